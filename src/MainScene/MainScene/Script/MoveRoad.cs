@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MoveRoad : MonoBehaviour {
+	public int index;
+
+	void OnTriggerEnter(Collider col){
+		if(col.gameObject.collider.tag==GameObjectTagName.MotorAI.ToString()){
+			ComponentFactory.roadHander.RoadRenderHandler(index);
+		}
+	}
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class PaticleSystem : MonoBehaviour {
+    ParticleAnimator particleAnimator;
+    bool isFirst = true;
+    float gameTime;
+    float speedUpTIme;
+    ItemType currentItemType;
+
+    void Start() {
+        particleAnimator = gameObject.GetComponent<ParticleAnimator>();
+    }
+
+    void Update() {
+        if (Config.CurrentMode == GameMode.MainPlayMode) {
+            DirectionControl();
+        }
+    }
+
+    void DirectionControl() {
+        float swing = ComponentFactory.motorGen.GetMotorAI().GetSwing();
+        particleAnimator.force = new Vector3(swing * 7, 0, 0);
+    }
+
+    public void StopParticle() {
+        speedUpTIme += Time.time - gameTime;
+        isFirst = true;
+        gameObject.particleEmitter.emit = false;
+    }
+
+    public void StartParticle() {
+        if (isFirst) {
+            gameTime = Time.time;
+            isFirst = false;
+        }
+        gameObject.particleEmitter.emit = true;
+    }
+
+    public void GetSpeedUpTime() {
+        speedUpTIme += Time.time - gameTime;
+        Config.speedupTime = speedUpTIme;
+    }
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class Lodestone : MonoBehaviour {
+
+	private float moveZ = 0.5f;
+	private float attractionDistance = 12f;
+	
+	void FixedUpdate(){
+		if(!Config.isCrash)
+		{
+			Attraction();
+		}
+		
+	}
+	
+	private void Attraction(){
+		
+		Vector3 motorPos = ComponentFactory.motorGen.GetMotorAI().GetCurrentPosition();
+		
+		if(Vector3.Distance(motorPos,this.transform.position) < attractionDistance){
+			
+			
+			
+			float floatX = motorPos.x - this.transform.position.x;
+			float floatZ = motorPos.z - this.transform.position.z;
+			
+			if(motorPos.z >this.transform.position.z){
+				moveZ =-0.5f;
+			}
+			
+						
+			float moveX = 0;
+			if(floatX == 0){
+				moveX = 0;
+				this.transform.position = new Vector3(motorPos.x,this.transform.position.y,this.transform.position.z-moveZ);  
+			}else{  //斜线
+				
+				moveX = (moveZ)*(floatX/floatZ);
+				if(Mathf.Abs(floatX) > Mathf.Abs(floatZ) ){
+					this.transform.position = motorPos;  
+				}else{
+					this.transform.position = new Vector3(this.transform.position.x-moveX,this.transform.position.y,this.transform.position.z-moveZ);  
+				}
+			}
+			
+		}
+		
+	}
+
+	
+	
+}
