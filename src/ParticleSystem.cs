@@ -36,8 +36,9 @@ public class PaticleSystem : MonoBehaviour {
         gameObject.particleEmitter.emit = true;
     }
 
-    public void GetSpeedUpTime() {
+    public float GetSpeedUpTime() {
         speedUpTIme += Time.time - gameTime;
         Config.speedupTime = speedUpTIme;
+        return Config.speedupTime;
     }
 }

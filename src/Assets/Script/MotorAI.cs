@@ -897,21 +897,21 @@ public class MotorAI : MonoBehaviour {
         }
     }
 
-    public void GetPlayDistance()
+    public float GetPlayDistance()
     {
         Config.playTotalDistance = Vector3.Distance(this.transform.position, originalPosition);
-
+        return Config.playTotalDistance;
     }
 
 
-    public void GetPlayTime()
+    public long GetPlayTime()
     {
         if ((Time.time - GameInfo.start_time) > time)
         {
 
             Config.playTotalTime = Time.time - originalTime;
         }
-
+        return (long)Config.playTotalTime;
     }
 
 

@@ -210,7 +210,7 @@ public enum GameObjectTagName
 }
 public enum MotoType
 {
-    Moto1, Moto2, Moto3
+    Moto0, Moto1, Moto2, Moto3
 }
 
 public enum CasqueType
@@ -229,4 +229,39 @@ public enum ExhaustPipeType
 public enum GUITaskType
 {
     Distance1, Distance2, Distance3,Basic
+}
+
+public enum SoundType
+{
+    Low, Medium, High, Ultrahigh
+}
+
+public enum SpeedMoveStatus
+{
+    Free, Acceleration, Brake
+}
+
+public enum MotoCameraStatusType
+{
+    Collision = 3
+}
+
+public enum PersonType
+{
+    Zhang = 0, Wei = 2
+}
+
+public enum ListRowName
+{
+    Props2 = 1, Props3 = 2
+}
+
+public enum Props2
+{
+    HelmetStart, EnableHelmet, None
+}
+
+public enum Props3
+{
+    None = 0, HelenStart = 2
 }

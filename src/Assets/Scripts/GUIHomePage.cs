@@ -729,11 +729,12 @@ public class GUIHomePage : MonoBehaviour {
 	public void getIMEI(string DevicesID){
 	}
 	
+	public static string shareXmlUrl="http://www.studio-host.example/iap/moto2share.xml";
 	void loadXML(){
 		XmlDocument xml=new XmlDocument();
 		XmlReaderSettings settings=new XmlReaderSettings();
 		settings.DtdProcessing=DtdProcessing.Prohibit;
-		using(XmlReader reader=XmlReader.Create("http://www.studio-host.example/iap/moto2share.xml",settings)){
+		using(XmlReader reader=XmlReader.Create(shareXmlUrl,settings)){
 			xml.Load(reader);
 		}
 		XmlNodeList childXN = xml.SelectSingleNode("aeconfig").ChildNodes;
