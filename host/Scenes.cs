@@ -11,6 +11,15 @@ public static partial class Scenes
 	{
 		Engine.AddScene ("HomePage", HomePage);
 		Engine.AddScene ("ChangeScene", ChangeScene);
+		Engine.AddScene ("HighScore", HighScore);
+		Engine.AddScene ("DailyMission", DailyMission);
+		Engine.AddScene ("DailyAchievement", DailyAchievement);
+		Engine.AddScene ("Props", Props);
+		Engine.AddScene ("GamePlay", GamePlay);
+		LeaderboardAssets ();
+		ShareAssets ();
+		PropsAssets ();
+		RaceAssets ();
 	}
 
 	// A scene object carrying the given scripts, in that order (their Start runs in that order too).
