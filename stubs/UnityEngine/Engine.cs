@@ -464,7 +464,7 @@ namespace UnityEngine
 				if (engine || own) flags |= BindingFlags.NonPublic;
 				foreach (FieldInfo f in t.GetFields (flags))
 				{
-					if (f.IsInitOnly || f.IsNotSerialized) continue;
+					if (f.IsInitOnly) continue;
 					f.SetValue (to, Remap (f.GetValue (from), map));
 				}
 			}
