@@ -35,7 +35,7 @@ public static class Program
 	}
 
 	const string Help = "commands: frames N | screen | tap X Y | press NAME [K] | drag X Y DX DY | key NAME | hold NAME N | "
-		+ "tilt X | type TEXT | net on|off | pause | prefs | quit";
+		+ "tilt X | type TEXT | net on|off | url URL | pause | prefs | quit";
 
 	static float F (string s) { return float.Parse (s, CultureInfo.InvariantCulture); }
 
@@ -61,6 +61,7 @@ public static class Program
 			Application.internetReachability = w[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
 			break;
 		case "pause": Engine.Broadcast ("OnApplicationPause", true); Engine.Frame (); break;
+		case "url": HighScoreService.URL = w[1]; break;
 		case "prefs":
 			foreach (KeyValuePair<string, object> kv in Engine.SavedValues ()) Console.WriteLine ("  " + kv.Key + " = " + kv.Value);
 			break;
