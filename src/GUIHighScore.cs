@@ -1677,7 +1677,7 @@ public class GUIHighScore : MonoBehaviour
                 case 1:
                     for (int i = 0; i < Config.highScoreDayList.Count; i++)
                     {
-                        GUI.Label(item1Rects[i], (i + 1).ToString(), itemStyle);
+                        GUI.Label(item1Rects[i], (pageIndex + i).ToString(), itemStyle);
 
                         switch (i)
                         {
@@ -1732,7 +1732,7 @@ public class GUIHighScore : MonoBehaviour
                 case 2:
                     for (int i = 0; i < Config.highscoreAllList.Count; i++)
                     {
-                        GUI.Label(item1Rects[i], (i + 1).ToString(), itemStyle);
+                        GUI.Label(item1Rects[i], (pageIndex + i).ToString(), itemStyle);
 
                         switch (i)
                         {
@@ -2025,11 +2025,11 @@ public class GUIHighScore : MonoBehaviour
 
         if (secord < 10)
         {
-            timeStr = "00:0" + minute + ":0" + secord;
+            timeStr = "00:" + minute.ToString("00") + ":0" + secord;
         }
         else
         {
-            timeStr = "00:0" + minute + ":" + secord;
+            timeStr = "00:" + minute.ToString("00") + ":" + secord;
         }
 
         return timeStr;
