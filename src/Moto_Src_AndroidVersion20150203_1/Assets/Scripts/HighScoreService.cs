@@ -20,8 +20,6 @@ public class HighScoreService : MonoBehaviour
     /// </summary>
     public static string URL = "http://leaderboard.example:80/";
 
-    //给HTTP请求传递参数   
-    private static Hashtable parameters = Hashtable.Synchronized(new Hashtable());
     /// <summary>
     /// 用户登陆
     /// </summary>
@@ -31,6 +29,7 @@ public class HighScoreService : MonoBehaviour
     /// <returns>result from service in Hashtable</returns>
     public static Hashtable UserLogin(string name, string appId, string t)
     {
+        Hashtable parameters = new Hashtable();//每次请求用新的参数表
         string httpString = URL + "Social/userLogin";
         parameters.Add("name", name);
         parameters.Add("appId", appId);
@@ -47,6 +46,7 @@ public class HighScoreService : MonoBehaviour
     /// <returns>result from service in List<Hashtable></returns>
     public static List<Hashtable> GetUserInfo(string userId)
     {
+        Hashtable parameters = new Hashtable();//每次请求用新的参数表
         List<Hashtable> records = new List<Hashtable>();
         string httpString = URL + "Social/userInfo?userId=" + userId;
         parameters = HttpResponse(httpString, "GetUserInfo", "Get", parameters);
@@ -72,6 +72,7 @@ public class HighScoreService : MonoBehaviour
     /// <returns>result from service in Hashtable</returns>
     public static Hashtable UserInfo(string method, string userId, string appId, string deviceId, string n, string i, string c)
     {
+        Hashtable parameters = new Hashtable();//每次请求用新的参数表
         string httpString = URL + "Social/userInfo";
         parameters.Add("method", method);
         parameters.Add("userId", userId);
@@ -97,6 +98,7 @@ public class HighScoreService : MonoBehaviour
     /// <returns>result from service in Hashtable</returns>
     public static Hashtable ScoreSave(string userId, string scorename, string score)
     {
+        Hashtable parameters = new Hashtable();//每次请求用新的参数表
         try
         {
             string httpString = URL + "LeaderBoard/score_save";
@@ -123,6 +125,7 @@ public class HighScoreService : MonoBehaviour
     /// <returns>result from service in List<Hashtable></returns>
     public static List<Hashtable> HighscoreDay(string scorename, string from, string to)
     {
+        Hashtable parameters = new Hashtable();//每次请求用新的参数表
         List<Hashtable> records = new List<Hashtable>();
         string httpString = URL + "LeaderBoard/highscore_day?scorename=" + scorename + "&from=" + from + "&to=" + to;
         parameters = HttpResponse(httpString, "HighscoreDay", "Get", parameters);
@@ -145,6 +148,7 @@ public class HighScoreService : MonoBehaviour
     /// <returns>result from service in List<Hashtable></returns>
     public static List<Hashtable> HighscoreAll(string scorename, string from, string to)
     {
+        Hashtable parameters = new Hashtable();//每次请求用新的参数表
         List<Hashtable> records = new List<Hashtable>();
         string httpString = URL + "LeaderBoard/highscore_all?scorename=" + scorename + "&from=" + from + "&to=" + to;
         parameters = HttpResponse(httpString, "HighscoreAll", "Get", parameters);
@@ -167,6 +171,7 @@ public class HighScoreService : MonoBehaviour
     /// <returns>result from service in List<Hashtable></returns>
     public static List<Hashtable> MyscoreDay(string userId, string scorename, string number)
     {
+        Hashtable parameters = new Hashtable();//每次请求用新的参数表
         List<Hashtable> records = new List<Hashtable>();
         string httpString = URL + "LeaderBoard/myscore_day?userId=" + userId + "&scorename=" + scorename + "&number=" + number;
         parameters = HttpResponse(httpString, "MyscoreDay", "Get", parameters);
@@ -184,6 +189,7 @@ public class HighScoreService : MonoBehaviour
     /// <returns>result from service in List<Hashtable></returns>
     public static List<Hashtable> MyscoreAll(string userId, string scorename, string number)
     {
+        Hashtable parameters = new Hashtable();//每次请求用新的参数表
         List<Hashtable> records = new List<Hashtable>();
         try
         {
