@@ -195,7 +195,8 @@ namespace UnityEngine
 			Rect view = ToScreen (position);
 			Record ("ScrollView", null, null, null, position);
 			views.Push (view);
-			offsets.Push (new Vector2 (view.x - scrollPosition.x, view.y - scrollPosition.y));
+			// As in Unity, content coordinates start at viewRect's corner.
+			offsets.Push (new Vector2 (view.x - viewRect.x - scrollPosition.x, view.y - viewRect.y - scrollPosition.y));
 			return scrollPosition;
 		}
 

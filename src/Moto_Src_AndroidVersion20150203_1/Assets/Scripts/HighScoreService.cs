@@ -20,8 +20,6 @@ public class HighScoreService : MonoBehaviour
     /// </summary>
     public static string URL = "http://leaderboard.example:80/";
 
-    //给HTTP请求传递参数   
-    private static Hashtable parameters = Hashtable.Synchronized(new Hashtable());
     /// <summary>
     /// 用户登陆
     /// </summary>
@@ -31,7 +29,7 @@ public class HighScoreService : MonoBehaviour
     /// <returns>result from service in Hashtable</returns>
     public static Hashtable UserLogin(string name, string appId, string t)
     {
-        Hashtable parameters = new Hashtable();
+        Hashtable parameters = new Hashtable();//每次请求用新的参数表
         string httpString = URL + "Social/userLogin";
         parameters.Add("name", name);
         parameters.Add("appId", appId);
@@ -48,7 +46,7 @@ public class HighScoreService : MonoBehaviour
     /// <returns>result from service in List<Hashtable></returns>
     public static List<Hashtable> GetUserInfo(string userId)
     {
-        Hashtable parameters = new Hashtable();
+        Hashtable parameters = new Hashtable();//每次请求用新的参数表
         List<Hashtable> records = new List<Hashtable>();
         string httpString = URL + "Social/userInfo?userId=" + userId;
         parameters = HttpResponse(httpString, "GetUserInfo", "Get", parameters);
@@ -74,7 +72,7 @@ public class HighScoreService : MonoBehaviour
     /// <returns>result from service in Hashtable</returns>
     public static Hashtable UserInfo(string method, string userId, string appId, string deviceId, string n, string i, string c)
     {
-        Hashtable parameters = new Hashtable();
+        Hashtable parameters = new Hashtable();//每次请求用新的参数表
         string httpString = URL + "Social/userInfo";
         parameters.Add("method", method);
         parameters.Add("userId", userId);
@@ -100,7 +98,7 @@ public class HighScoreService : MonoBehaviour
     /// <returns>result from service in Hashtable</returns>
     public static Hashtable ScoreSave(string userId, string scorename, string score)
     {
-        Hashtable parameters = new Hashtable();
+        Hashtable parameters = new Hashtable();//每次请求用新的参数表
         try
         {
             string httpString = URL + "LeaderBoard/score_save";
@@ -127,7 +125,7 @@ public class HighScoreService : MonoBehaviour
     /// <returns>result from service in List<Hashtable></returns>
     public static List<Hashtable> HighscoreDay(string scorename, string from, string to)
     {
-        Hashtable parameters = new Hashtable();
+        Hashtable parameters = new Hashtable();//每次请求用新的参数表
         List<Hashtable> records = new List<Hashtable>();
         string httpString = URL + "LeaderBoard/highscore_day?scorename=" + scorename + "&from=" + from + "&to=" + to;
         parameters = HttpResponse(httpString, "HighscoreDay", "Get", parameters);
@@ -150,7 +148,7 @@ public class HighScoreService : MonoBehaviour
     /// <returns>result from service in List<Hashtable></returns>
     public static List<Hashtable> HighscoreAll(string scorename, string from, string to)
     {
-        Hashtable parameters = new Hashtable();
+        Hashtable parameters = new Hashtable();//每次请求用新的参数表
         List<Hashtable> records = new List<Hashtable>();
         string httpString = URL + "LeaderBoard/highscore_all?scorename=" + scorename + "&from=" + from + "&to=" + to;
         parameters = HttpResponse(httpString, "HighscoreAll", "Get", parameters);
@@ -173,7 +171,7 @@ public class HighScoreService : MonoBehaviour
     /// <returns>result from service in List<Hashtable></returns>
     public static List<Hashtable> MyscoreDay(string userId, string scorename, string number)
     {
-        Hashtable parameters = new Hashtable();
+        Hashtable parameters = new Hashtable();//每次请求用新的参数表
         List<Hashtable> records = new List<Hashtable>();
         string httpString = URL + "LeaderBoard/myscore_day?userId=" + userId + "&scorename=" + scorename + "&number=" + number;
         parameters = HttpResponse(httpString, "MyscoreDay", "Get", parameters);
@@ -191,7 +189,7 @@ public class HighScoreService : MonoBehaviour
     /// <returns>result from service in List<Hashtable></returns>
     public static List<Hashtable> MyscoreAll(string userId, string scorename, string number)
     {
-        Hashtable parameters = new Hashtable();
+        Hashtable parameters = new Hashtable();//每次请求用新的参数表
         List<Hashtable> records = new List<Hashtable>();
         try
         {
