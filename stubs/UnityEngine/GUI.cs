@@ -152,7 +152,7 @@ namespace UnityEngine
 		{
 			if (pressName != null)
 			{
-				if (d.Named (pressName) && ++pressSeen == pressIndex) { pressName = null; return true; }
+				if (d.Named (pressName) && ++pressSeen == pressIndex) { pressName = null; tapUsed = true; return true; }
 				return false;
 			}
 			if (tap == null || tapUsed || !d.Rect.Contains (tap.Value)) return false;
@@ -194,8 +194,11 @@ namespace UnityEngine
 		{
 			Rect view = ToScreen (position);
 			Record ("ScrollView", null, null, null, position);
+			// As Unity: the scrollbars keep the position within the content; content at viewRect's corner shows at position's.
+			scrollPosition = new Vector2 (Mathf.Clamp (scrollPosition.x, 0, Mathf.Max (0, viewRect.width - position.width)),
+				Mathf.Clamp (scrollPosition.y, 0, Mathf.Max (0, viewRect.height - position.height)));
 			views.Push (view);
-			offsets.Push (new Vector2 (view.x - scrollPosition.x, view.y - scrollPosition.y));
+			offsets.Push (new Vector2 (view.x - scrollPosition.x - viewRect.x, view.y - scrollPosition.y - viewRect.y));
 			return scrollPosition;
 		}
 

@@ -1019,9 +1019,9 @@ public class GUIProps : MonoBehaviour {
 					case 0:
 						GUI.DrawTexture(skillTextRect,skillText1);
 						currentSkillLevel = PlayerGameStatusSys.GetInt(GameDataKey.driverSkillsZhang.ToString());
-						skillMultipleValue = Config.driverSkillsZhang[currentSkillLevel >= Config.driverSkillsZhang.Length ? currentSkillLevel: (currentSkillLevel+1)];
-						skillPayNum = Config.driverSkillsZhangUpgrade[currentSkillLevel >= Config.driverSkillsZhang.Length ? currentSkillLevel: (currentSkillLevel+1)];
-						if(currentSkillLevel+1 > Config.driverSkillsZhang.Length)
+						skillMultipleValue = Config.driverSkillsZhang[currentSkillLevel >= Config.driverSkillsZhang.Length - 1 ? currentSkillLevel: (currentSkillLevel+1)];
+						skillPayNum = Config.driverSkillsZhangUpgrade[currentSkillLevel >= Config.driverSkillsZhang.Length - 1 ? currentSkillLevel: (currentSkillLevel+1)];
+						if(currentSkillLevel+1 > Config.driverSkillsZhang.Length - 1)
 						{
 							isMaxLevel = true;
 						}
@@ -1029,9 +1029,9 @@ public class GUIProps : MonoBehaviour {
 					case 1:
 						GUI.DrawTexture(skillTextRect,skillText2);
 						currentSkillLevel = PlayerGameStatusSys.GetInt(GameDataKey.driverSkillsXue.ToString());
-						skillMultipleValue = Config.driverSkillsXue[currentSkillLevel >= Config.driverSkillsXue.Length ? currentSkillLevel: (currentSkillLevel+1)];
-						skillPayNum = Config.driverSkillsXueUpgrade[currentSkillLevel >= Config.driverSkillsXue.Length ? currentSkillLevel: (currentSkillLevel+1)];
-						if(currentSkillLevel+1 > Config.driverSkillsXue.Length)
+						skillMultipleValue = Config.driverSkillsXue[currentSkillLevel >= Config.driverSkillsXue.Length - 1 ? currentSkillLevel: (currentSkillLevel+1)];
+						skillPayNum = Config.driverSkillsXueUpgrade[currentSkillLevel >= Config.driverSkillsXue.Length - 1 ? currentSkillLevel: (currentSkillLevel+1)];
+						if(currentSkillLevel+1 > Config.driverSkillsXue.Length - 1)
 						{
 							isMaxLevel = true;
 						}
@@ -1039,9 +1039,9 @@ public class GUIProps : MonoBehaviour {
 					case 2:
 						GUI.DrawTexture(skillTextRect,skillText3);
 						currentSkillLevel = PlayerGameStatusSys.GetInt(GameDataKey.driverSkillsWei.ToString());
-						skillMultipleValue = Config.driverSkillsWei[currentSkillLevel >= Config.driverSkillsWei.Length ? currentSkillLevel: (currentSkillLevel+1)];
-						skillPayNum = Config.driverSkillsWeiUpgrade[currentSkillLevel >= Config.driverSkillsWei.Length ? currentSkillLevel: (currentSkillLevel+1)];
-						if(currentSkillLevel+1 > Config.driverSkillsWei.Length)
+						skillMultipleValue = Config.driverSkillsWei[currentSkillLevel >= Config.driverSkillsWei.Length - 1 ? currentSkillLevel: (currentSkillLevel+1)];
+						skillPayNum = Config.driverSkillsWeiUpgrade[currentSkillLevel >= Config.driverSkillsWei.Length - 1 ? currentSkillLevel: (currentSkillLevel+1)];
+						if(currentSkillLevel+1 > Config.driverSkillsWei.Length - 1)
 						{
 							isMaxLevel = true;
 						}
