@@ -70,7 +70,11 @@ namespace UnityEngine
 
 	public static class GUIUtility
 	{
-		public static void RotateAroundPivot (float angle, Vector2 pivotPoint) { }
+		// Recorded as a draw item (the angle as its text): a needle's turn is what a gauge shows.
+		public static void RotateAroundPivot (float angle, Vector2 pivotPoint)
+		{
+			GUI.Record ("Rotate", angle.ToString ("0.#", CultureInfo.InvariantCulture), null, null, new Rect (pivotPoint.x, pivotPoint.y, 0, 0));
+		}
 	}
 
 	public static class GUI
@@ -152,7 +156,7 @@ namespace UnityEngine
 		{
 			if (pressName != null)
 			{
-				if (d.Named (pressName) && ++pressSeen == pressIndex) { pressName = null; return true; }
+				if (d.Named (pressName) && ++pressSeen == pressIndex) { pressName = null; tapUsed = true; return true; }
 				return false;
 			}
 			if (tap == null || tapUsed || !d.Rect.Contains (tap.Value)) return false;
