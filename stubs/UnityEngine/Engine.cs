@@ -391,7 +391,7 @@ namespace UnityEngine
 		static void Forget (Component c)
 		{
 			c.destroyed = true;
-			if (c is MonoBehaviour) behaviours.Remove ((MonoBehaviour)c);
+			if (c is MonoBehaviour && behaviours.Remove ((MonoBehaviour)c) && ((MonoBehaviour)c).awoken) Send (c, "OnDestroy", null);
 		}
 
 		// ---- Instantiate ----

@@ -272,6 +272,13 @@ public class GUIAchievement : MonoBehaviour
 		shareRenRenStyle.normal.background = shareUnlock;
     }
 
+	void OnDestroy()
+	{
+		SinaWeibo.instance.OnCallBack -= onUpdateReturn;
+		TencentWeibo.instance.OnCallBack -= onUpdateReturn;
+		Renren.instance.OnCallBack -= onUpdateReturn;
+	}
+
     void Update()
     {
 
@@ -592,11 +599,11 @@ public class GUIAchievement : MonoBehaviour
 						GUI.DrawTexture(overCarCountBgItemRect[i], groupTextureAplah);
 					}
 					else{
-						GUI.DrawTexture(new Rect(overCarCountTextProgressRect[i].xMax - 170 * GUIConfig.scalingX,overCarCountTextProgressRect[i].yMin + 20 * GUIConfig.scalingY,achievementName.width * GUIConfig.scalingX, achievementName.height * GUIConfig.scalingY),achievementName);
+						GUI.DrawTexture(new Rect(overCarCountBgItemRect[i].xMax - 170 * GUIConfig.scalingX,overCarCountBgItemRect[i].yMin + 20 * GUIConfig.scalingY,achievementName.width * GUIConfig.scalingX, achievementName.height * GUIConfig.scalingY),achievementName);
 						switch(i){
 						case 0:
 							if(Config.achievementList[10] == 1){
-								if(GUI.Button(new Rect(overCarCountTextProgressRect[i].xMax - 170 * GUIConfig.scalingX,overCarCountTextProgressRect[i].yMin + 20 * GUIConfig.scalingY,achievementName.width * GUIConfig.scalingX, achievementName.height * GUIConfig.scalingY),string.Empty,getItemBtnStyle))
+								if(GUI.Button(new Rect(overCarCountBgItemRect[i].xMax - 170 * GUIConfig.scalingX,overCarCountBgItemRect[i].yMin + 20 * GUIConfig.scalingY,achievementName.width * GUIConfig.scalingX, achievementName.height * GUIConfig.scalingY),string.Empty,getItemBtnStyle))
 								{
 									if(!isShow){
 										Config.achievementList[10] = 2;
@@ -610,7 +617,7 @@ public class GUIAchievement : MonoBehaviour
 							break;
 						case 1:
 							if(Config.achievementList[11] == 1){
-								if(GUI.Button(new Rect(overCarCountTextProgressRect[i].xMax - 170 * GUIConfig.scalingX,overCarCountTextProgressRect[i].yMin + 20 * GUIConfig.scalingY,achievementName.width * GUIConfig.scalingX, achievementName.height * GUIConfig.scalingY),string.Empty,getItemBtnStyle))
+								if(GUI.Button(new Rect(overCarCountBgItemRect[i].xMax - 170 * GUIConfig.scalingX,overCarCountBgItemRect[i].yMin + 20 * GUIConfig.scalingY,achievementName.width * GUIConfig.scalingX, achievementName.height * GUIConfig.scalingY),string.Empty,getItemBtnStyle))
 								{
 									if(!isShow){
 										Config.achievementList[11] = 2;
@@ -624,7 +631,7 @@ public class GUIAchievement : MonoBehaviour
 							break;
 						case 2:
 							if(Config.achievementList[12] == 1){
-								if(GUI.Button(new Rect(overCarCountTextProgressRect[i].xMax - 170 * GUIConfig.scalingX,overCarCountTextProgressRect[i].yMin + 20 * GUIConfig.scalingY,achievementName.width * GUIConfig.scalingX, achievementName.height * GUIConfig.scalingY),string.Empty,getItemBtnStyle))
+								if(GUI.Button(new Rect(overCarCountBgItemRect[i].xMax - 170 * GUIConfig.scalingX,overCarCountBgItemRect[i].yMin + 20 * GUIConfig.scalingY,achievementName.width * GUIConfig.scalingX, achievementName.height * GUIConfig.scalingY),string.Empty,getItemBtnStyle))
 								{
 									if(!isShow){
 										Config.achievementList[12] = 2;
@@ -638,7 +645,7 @@ public class GUIAchievement : MonoBehaviour
 							break;
 						case 3:
 							if(Config.achievementList[13] == 1){
-								if(GUI.Button(new Rect(overCarCountTextProgressRect[i].xMax - 170 * GUIConfig.scalingX,overCarCountTextProgressRect[i].yMin + 20 * GUIConfig.scalingY,achievementName.width * GUIConfig.scalingX, achievementName.height * GUIConfig.scalingY),string.Empty,getItemBtnStyle))
+								if(GUI.Button(new Rect(overCarCountBgItemRect[i].xMax - 170 * GUIConfig.scalingX,overCarCountBgItemRect[i].yMin + 20 * GUIConfig.scalingY,achievementName.width * GUIConfig.scalingX, achievementName.height * GUIConfig.scalingY),string.Empty,getItemBtnStyle))
 								{
 									if(!isShow){
 										Config.achievementList[13] = 2;
