@@ -29,7 +29,7 @@ namespace UnityEngine
 		public static string persistentDataPath
 		{
 			get { return dataPath; }
-			set { dataPath = value; PlayerPrefs.Reload (); }
+			set { dataPath = value; Directory.CreateDirectory (value); PlayerPrefs.Reload (); }
 		}
 
 		public static void LoadLevel (string name) { Engine.LoadLevelLater (name); }
