@@ -145,7 +145,8 @@ public class DailyTests : MenuTest
 		if (seriesNow > seriesDays) Assert.Equal (seriesNow, Saved ("CombeLoginTimes"));
 	}
 
-	// On 1 January the last day of the year before counts as yesterday: 365 or 366 days back, by that year.
+	// On 1 January the last day of the year before counts as yesterday: 365 or 366 days back, by that year. (The game
+	// checks the new year for a leap year instead; the two agree until 2028.)
 	[Theory]
 	[InlineData (true)]
 	[InlineData (false)]
