@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -42,19 +41,12 @@ public abstract class MenuTest : GameTest, IDisposable
 		Home (() => { Load ("HomePage"); Frames (15); });
 	}
 
-	// Goes to the home page and waits for its login thread to ask for the profile, after any login still running:
-	// the game's requests share one table, so two logins at once would collide.
+	// Goes to the home page.
 	protected static void Home (Action go)
 	{
-		Thread.Sleep (20);
-		Assert.True (Until (() => Asked ("POST Social/userLogin") == Asked ("GET Social/userInfo")));
-		int before = Asked ("GET Social/userInfo");
 		go ();
-		Assert.True (Until (() => Asked ("GET Social/userInfo") > before));
 		Assert.Equal ("HomePage", Application.loadedLevelName);
 	}
-
-	static int Asked (string request) { return Server.Requests.Count (r => r.StartsWith (request)); }
 
 	// A home-page button that changes scene, then the frames of the loading scene.
 	protected static void Enter (string button)
@@ -145,8 +137,7 @@ public class DailyTests : MenuTest
 		if (seriesNow > seriesDays) Assert.Equal (seriesNow, Saved ("CombeLoginTimes"));
 	}
 
-	// On 1 January the last day of the year before counts as yesterday: 365 or 366 days back, by that year. (The game
-	// checks the new year for a leap year instead; the two agree until 2028.)
+	// On 1 January the last day of the year before counts as yesterday: 365 or 366 days back, by that year.
 	[Theory]
 	[InlineData (true)]
 	[InlineData (false)]

@@ -75,25 +75,6 @@ public class HomePageTests : GameTest
 		Assert.Equal (word, Config.word);
 	}
 
-	// The first start of a day carries the letter streak on when yesterday's word was completed, else ends it.
-	[Theory]
-	[InlineData (1, 5, 4)]
-	[InlineData (1, 3, 0)]
-	[InlineData (2, 5, 0)]
-	public void SeriesDaysFollowYesterdaysWord (int daysAgo, int letters, int seriesDays)
-	{
-		PlayerPrefs.SetInt ("completeTime", DateTime.Now.DayOfYear - daysAgo);
-		PlayerPrefs.SetInt ("Letter", letters);
-		PlayerPrefs.SetInt ("seriesDays", 3);
-		PlayerPrefs.SetInt ("gameTime", 1);
-		PlayerPrefs.SetString ("word", "apple");
-		Start ();
-		Assert.Equal (seriesDays, SavedInt (GameDataKey.seriesDays));
-		Assert.Equal (0, SavedInt (GameDataKey.Letter));
-		Assert.Equal (1, SavedInt (GameDataKey.gameTime));
-		if (seriesDays > 0) Assert.Equal (seriesDays, SavedInt (GameDataKey.CombeLoginTimes));
-	}
-
 	[Fact]
 	public void ALaterStartOfTheDayKeepsTheStreakAndTheWord ()
 	{

@@ -496,7 +496,7 @@ public class GUIHomePage : MonoBehaviour {
 				Config.seriesDays = 0;
 				PlayerGameStatusSys.SetInt(GameDataKey.seriesDays.ToString(),0);
 			} else if (DateTime.Now.DayOfYear - lastCompleteTime < 0) {
-				if (DateTime.IsLeapYear(DateTime.Now.Year)) {
+				if (DateTime.IsLeapYear(DateTime.Now.Year - 1)) {
 					if (DateTime.Now.DayOfYear - lastCompleteTime == - 365 && Config.letterCount == 5) {
 						Config.gameTime = 0;
 						PlayerGameStatusSys.SetInt(GameDataKey.Letter.ToString(),0);

@@ -384,7 +384,7 @@ public class GUIDailyMission : MonoBehaviour
 			PlayerGameStatusSys.SetInt(GameDataKey.seriesDays.ToString(),0);
 			
 		}else if(System.DateTime.Now.DayOfYear-lastCompleteTime<0){
-			if(System.DateTime.IsLeapYear(System.DateTime.Now.Year)){
+			if(System.DateTime.IsLeapYear(System.DateTime.Now.Year - 1)){
 				
 				if(System.DateTime.Now.DayOfYear-lastCompleteTime==-365&&Config.letterCount==5){
 					
