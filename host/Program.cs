@@ -20,6 +20,7 @@ public static class Program
 			Console.WriteLine ("game server stand-in at " + server.Url + "; type 'help' for the commands");
 			Engine.LoadLevel ("HomePage");
 			string line;
+			int heard = 0;
 			while (!Engine.QuitRequested && (line = Console.ReadLine ()) != null)
 			{
 				line = line.Trim ();
@@ -27,6 +28,9 @@ public static class Program
 				if (line == "quit") break;
 				try { Run (line); }
 				catch (Exception e) { Console.WriteLine ("? " + e.Message); }
+				// The sounds the command's frames played.
+				if (AudioSource.Played.Count > heard) Console.WriteLine ("[sounds] " + string.Join (", ", AudioSource.Played.GetRange (heard, AudioSource.Played.Count - heard)));
+				heard = AudioSource.Played.Count;
 				// Let the game's own threads (login, leaderboard) answer before the next command.
 				Thread.Sleep (50);
 			}
