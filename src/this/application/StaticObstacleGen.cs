@@ -333,7 +333,7 @@ public class StaticObstacleGen : MonoBehaviour {
 						
 						if(currentPosition.x >= 1.6f) {
 							roadway = 3;
-							RandomPattern();
+							flag = RandomPattern();
 						}
 						
 						break;
@@ -372,7 +372,7 @@ public class StaticObstacleGen : MonoBehaviour {
 						}
 						if(currentPosition.x <= -1.6f) {
 							roadway = 1;
-							RandomPattern();
+							flag = RandomPattern();
 						}
 						break;
 			}
