@@ -74,6 +74,7 @@ public class Ambulance : MonoBehaviour
 		if (col.gameObject.tag == GameObjectTagName.MotorAI.ToString() && !Config.isCrash) {
 		
 				if (PlayerGameStatusSys.GetInt (GameDataKey.BestTimeLimit.ToString()) == 0) {
+						Config.isBestTimeLimit = true;
 						PlayerGameStatusSys.SetInt (GameDataKey.BestTimeLimit.ToString(), Config.timeLimitMaxTime - Config.timeLimitCurrentTime);
 				} else if (Config.timeLimitMaxTime - Config.timeLimitCurrentTime < PlayerGameStatusSys.GetInt (GameDataKey.BestTimeLimit.ToString())) {
 						Config.isBestTimeLimit = true;

@@ -35,6 +35,7 @@ public class TaskSystem : MonoBehaviour
 	{	
 		ComponentFactory.cameraControl.InitCameraModel(Config.isCameraHorizontal);
 		Config.currentTaskType = taskMode;
+		Config.isDistanceSuccess = Config.isTimeLimitSuccess = false;
 
 		//Generate fuel tank and motor
 		ComponentFactory.motorGen.GenerateMoto (Config.moto);
@@ -594,7 +595,7 @@ public class TaskSystem : MonoBehaviour
 		if (Time.time - LimitTime > 1) {
 			if (Config.timeLimitCurrentTime == 0) {
 				Config.CurrentMode = GameMode.GameOverMode;
-				ComponentFactory.motorGen.GetMotorAI ().DestoryMotor ();
+				GetPlayParams (true);
 				return string.Empty;
 			} else {
 				if(Config.isSaveMe==false){
@@ -644,9 +645,9 @@ public class TaskSystem : MonoBehaviour
 		int min = time / 60;
 		int tmp = time % 60;
 		if (tmp < 10) {
-			str = "00:0" + min + ":0" + tmp;
+			str = "00:" + min.ToString("00") + ":0" + tmp;
 		} else {
-			str = "00:0" + min + ":" + tmp;
+			str = "00:" + min.ToString("00") + ":" + tmp;
 		}
 		return str;
 	}
