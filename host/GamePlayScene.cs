@@ -53,6 +53,9 @@ public static partial class Scenes
 		gui.GetComponent<Panel> ().gears = Textures ("gears", 5);
 		Messages (gui.GetComponent<MessageSys> ());
 		Messages (gui.GetComponent<GUITipMessage> ());
+		// The tips' textures remove themselves once shown.
+		gui.GetComponent<GUITipMessage> ().letterTexture.gameObject.AddComponent<Destory> ();
+		gui.GetComponent<GUITipMessage> ().dailyMissionCompleteTexture.gameObject.AddComponent<Destory> ();
 		Add ("SaveMe", typeof (GUISaveMe));
 		Add ("ScreenMainPlayStore", typeof (GUIMainPlayStore));
 	}

@@ -50,6 +50,7 @@ public class TaskTests : RideTest
 		Assert.True (Drawn ("congratulationBg2") && Drawn (Clock ((int)time)));
 		Press ("homepageStyle");
 		Assert.Equal ((int)time + "," + Config.LocalName, PlayerGameStatusSys.GetString ("HighScore_" + task));
+		Assert.Empty (Engine.Errors);
 	}
 
 	// A finished task plays no game-over sound; the next race's crash does.
@@ -123,6 +124,7 @@ public class TaskTests : RideTest
 		Assert.True (Drawn ("congratulationBg2") && Drawn (Clock (used)) && Drawn ("submitBtnStyle"));
 		Press ("homepageStyle");
 		Assert.Equal (used + "," + Config.LocalName, PlayerGameStatusSys.GetString ("HighScore_TimeLimit"));
+		Assert.Empty (Engine.Errors);
 	}
 
 	[Theory]
@@ -153,6 +155,7 @@ public class TaskTests : RideTest
 		Assert.True (Drawn ("failBg") && Drawn ("00:05:00"));
 		Assert.False (Drawn ("submitBtnStyle"));
 		Assert.Equal (3, Saved ("AchievementTimeLimit"));
+		Assert.Empty (Engine.Errors);
 	}
 
 	// Game over (the save-me bar run out) rates each task: here 1 star (the score under 10000 costs one), saved as the
