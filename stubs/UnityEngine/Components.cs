@@ -12,13 +12,9 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public Vector3 angularVelocity;
 		public bool useGravity = true;
 		public bool isKinematic;
 		public float drag;
-		public float mass = 1;
-
-		public void AddForce (Vector3 force) { velocity += force / mass * Time.fixedDeltaTime; }
 	}
 
 	public class Collider : Component
@@ -172,7 +168,6 @@ namespace UnityEngine
 		public Material[] materials = { new Material () };
 
 		public Material material { get { return materials[0]; } set { materials[0] = value; } }
-		public Material sharedMaterial { get { return materials[0]; } set { materials[0] = value; } }
 
 		internal void CopyMaterials ()
 		{
@@ -189,7 +184,6 @@ namespace UnityEngine
 		public float fieldOfView = 60;
 		public float farClipPlane = 1000;
 		public float far { get { return farClipPlane; } set { farClipPlane = value; } }
-		public static Camera main { get { foreach (Camera c in Engine.SceneComponents<Camera> ()) return c; return null; } }
 	}
 
 	public class AudioClip : Object
@@ -201,8 +195,6 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public bool loop;
-		public float volume = 1;
-		public bool playOnAwake;
 		float startedAt = -1;
 
 		/// <summary>The names of the clips played, in order, for tests and the host.</summary>

@@ -93,8 +93,6 @@ namespace UnityEngine
 			finally { buildingAssets--; }
 		}
 
-		public static bool IsAsset (GameObject go) { return go.isAsset; }
-
 		internal static void LoadLevelLater (string name) { pendingLevel = name; }
 
 		/// <summary>Loads a scene now, as the end of a frame does after Application.LoadLevel.</summary>

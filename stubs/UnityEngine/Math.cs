@@ -207,12 +207,10 @@ namespace UnityEngine
 		public static Color white { get { return new Color (1, 1, 1); } }
 		public static Color black { get { return new Color (0, 0, 0); } }
 		public static Color gray { get { return new Color (0.5f, 0.5f, 0.5f); } }
-		public static Color grey { get { return gray; } }
 		public static Color red { get { return new Color (1, 0, 0); } }
 		public static Color green { get { return new Color (0, 1, 0); } }
 		public static Color blue { get { return new Color (0, 0, 1); } }
 		public static Color yellow { get { return new Color (1, 0.92f, 0.016f); } }
-		public static Color clear { get { return new Color (0, 0, 0, 0); } }
 
 		public static implicit operator Color (Color32 c) { return new Color (c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
 		public override string ToString () { return string.Format ("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
@@ -241,7 +239,6 @@ namespace UnityEngine
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
-		public const float Infinity = float.PositiveInfinity;
 
 		public static float Abs (float f) { return Math.Abs (f); }
 		public static int Abs (int i) { return Math.Abs (i); }
@@ -257,14 +254,10 @@ namespace UnityEngine
 		public static float Sign (float f) { return f >= 0 ? 1 : -1; }
 		public static float Round (float f) { return (float)Math.Round (f); }
 		public static float Floor (float f) { return (float)Math.Floor (f); }
-		public static float Ceil (float f) { return (float)Math.Ceiling (f); }
 		public static int RoundToInt (float f) { return (int)Math.Round (f); }
-		public static int FloorToInt (float f) { return (int)Math.Floor (f); }
-		public static int CeilToInt (float f) { return (int)Math.Ceiling (f); }
 		public static float Clamp (float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 		public static int Clamp (int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01 (float v) { return Clamp (v, 0, 1); }
-		public static bool Approximately (float a, float b) { return Math.Abs (a - b) < 1e-6f * Math.Max (1f, Math.Max (Math.Abs (a), Math.Abs (b))); }
 
 		// At t >= 1 the result is exactly b, as in Unity.
 		public static float Lerp (float a, float b, float t)
@@ -283,9 +276,6 @@ namespace UnityEngine
 	public static class Random
 	{
 		static System.Random rng = new System.Random ();
-		static int seedValue;
-
-		public static int seed { get { return seedValue; } set { seedValue = value; rng = new System.Random (value); } }
 
 		public static float value { get { return (float)rng.NextDouble (); } }
 

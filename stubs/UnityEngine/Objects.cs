@@ -42,8 +42,6 @@ namespace UnityEngine
 			if (!IsNull (o)) Engine.ScheduleDestroy (o, Time.time + delay);
 		}
 
-		public static void DestroyImmediate (Object o) { if (!IsNull (o)) Engine.DestroyNow (o); }
-
 		public static void DontDestroyOnLoad (Object o)
 		{
 			GameObject go = o as GameObject;
@@ -183,8 +181,6 @@ namespace UnityEngine
 			return all.Length > 0 ? all[0] : null;
 		}
 
-		public static GameObject FindWithTag (string tag) { return FindGameObjectWithTag (tag); }
-
 		public static GameObject[] FindGameObjectsWithTag (string tag)
 		{
 			List<GameObject> found = new List<GameObject> ();
@@ -251,15 +247,11 @@ namespace UnityEngine
 			return co;
 		}
 
-		public void StopAllCoroutines () { coroutines.Clear (); }
-
 		public void Invoke (string methodName, float time) { invokes.Add (new KeyValuePair<string, float> (methodName, Time.time + time)); }
 
 		public void CancelInvoke () { invokes.Clear (); }
 
 		public void CancelInvoke (string methodName) { invokes.RemoveAll (i => i.Key == methodName); }
-
-		public bool IsInvoking (string methodName) { return invokes.Exists (i => i.Key == methodName); }
 
 		public static void print (object message) { Debug.Log (message); }
 	}
@@ -307,7 +299,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler (value); } }
-		public Vector3 localEulerAngles { get { return localRot.eulerAngles; } set { localRotation = Quaternion.Euler (value); } }
 
 		public Vector3 lossyScale
 		{
@@ -326,10 +317,6 @@ namespace UnityEngine
 			Vector3 s = lossyScale;
 			return new Vector3 (s.x == 0 ? 0 : d.x / s.x, s.y == 0 ? 0 : d.y / s.y, s.z == 0 ? 0 : d.z / s.z);
 		}
-
-		public int childCount { get { return children.Count; } }
-
-		public Transform GetChild (int index) { return children[index]; }
 
 		public Transform Find (string path)
 		{

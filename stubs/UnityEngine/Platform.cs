@@ -75,7 +75,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public float deltaTime;
 		public int tapCount;
@@ -148,7 +147,6 @@ namespace UnityEngine
 		public static int touchCount { get { return reset ? 0 : touchList.Length; } }
 		public static Touch GetTouch (int index) { return touchList[index]; }
 		public static bool GetMouseButtonDown (int button) { return button == 0 && GUI.tap != null && !reset; }
-		public static bool GetMouseButton (int button) { return GetMouseButtonDown (button); }
 		public static bool GetKeyDown (KeyCode key) { return down.Contains (key) && !reset; }
 		public static bool GetKey (KeyCode key) { return held.ContainsKey (key) && !reset; }
 		public static Vector3 acceleration { get { return new Vector3 (tilt, 0, 0); } }
@@ -159,8 +157,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log (object message) { Engine.Print (message == null ? "Null" : message.ToString ()); }
-		public static void LogWarning (object message) { Log (message); }
-		public static void LogError (object message) { Log (message); }
 	}
 
 	public static class PlayerPrefs
@@ -213,8 +209,6 @@ namespace UnityEngine
 		public static void SetFloat (string key, float value) { Set (key, value); }
 		public static void SetString (string key, string value) { Set (key, value ?? ""); }
 		public static bool HasKey (string key) { lock (gate) return Values ().ContainsKey (key); }
-		public static void DeleteKey (string key) { lock (gate) Values ().Remove (key); }
-		public static void DeleteAll () { lock (gate) Values ().Clear (); }
 
 		public static void Save ()
 		{
