@@ -61,6 +61,8 @@ public static partial class Scenes
 	}
 
 	// The animated GUITexture templates that the script instantiates, one per GUITexture field, textured after it.
+	// Their blank clips last a little longer than the longest time MessageSys gives a message (3.5 s), so that each
+	// message runs its whole time and MessageSys's own timer ends it.
 	static void Messages (MonoBehaviour script)
 	{
 		foreach (FieldInfo f in script.GetType ().GetFields ())
@@ -68,7 +70,7 @@ public static partial class Scenes
 				f.SetValue (script, Engine.BuildAsset (() => {
 					GameObject go = new GameObject (f.Name);
 					go.AddComponent<GUITexture> ().texture = new Texture2D (64, 64) { name = f.Name };
-					go.AddComponent<Animation> ();
+					go.AddComponent<Animation> ().clip = new AnimationClip { name = f.Name, length = 3.6f };
 					return go;
 				}).GetComponent<GUITexture> ());
 	}

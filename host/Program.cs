@@ -1,5 +1,6 @@
 // The start: plays the Unity player's part. It starts the game server stand-in, points the game's URL settings at
-// it, loads HomePage and reads commands, one per line, from the keyboard or a piped file.
+// it and reads commands, one per line, from the keyboard or a piped file; HomePage loads when the first command other
+// than net or url comes, so that those apply to the start. The saved values are written when it ends.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,14 +19,20 @@ public static class Program
 			Application.persistentDataPath = Path.Combine (Directory.GetCurrentDirectory (), "save");
 			Scenes.Register ();
 			Console.WriteLine ("game server stand-in at " + server.Url + "; type 'help' for the commands");
-			Engine.LoadLevel ("HomePage");
 			string line;
 			int heard = 0;
+			bool started = false;
 			while (!Engine.QuitRequested && (line = Console.ReadLine ()) != null)
 			{
 				line = line.Trim ();
 				if (line.Length == 0 || line.StartsWith ("#")) continue;
 				if (line == "quit") break;
+				string command = line.Split (' ')[0];
+				if (!started && command != "net" && command != "url")
+				{
+					started = true;
+					Engine.LoadLevel ("HomePage");
+				}
 				try { Run (line); }
 				catch (Exception e) { Console.WriteLine ("? " + e.Message); }
 				// The sounds the command's frames played.
@@ -34,6 +41,7 @@ public static class Program
 				// Let the game's own threads (login, leaderboard) answer before the next command.
 				Thread.Sleep (50);
 			}
+			PlayerPrefs.Save ();
 		}
 		return 0;
 	}
@@ -60,7 +68,7 @@ public static class Program
 		case "key": Engine.Key (ParseKey (w[1])); break;
 		case "hold": Engine.Hold (ParseKey (w[1]), int.Parse (w[2])); break;
 		case "tilt": Engine.Tilt (F (w[1])); break;
-		case "type": Engine.Type (line.Substring (line.IndexOf (' ') + 1)); break;
+		case "type": Engine.Type (w.Length > 1 ? line.Substring (line.IndexOf (' ') + 1) : ""); break;
 		case "net":
 			Application.internetReachability = w[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
 			break;

@@ -1,6 +1,6 @@
 // Stand-in for the social share SDK (Sina Weibo, Tencent Weibo, Renren): sign-in is plain, Authorize binds and
-// Logout unbinds, neither raises Success; ShareWithImage raises Success when the image file it is given exists,
-// a failure otherwise.
+// Logout unbinds, neither raises Success; ShareWithImage prints what it posts (platform, text, picture) and raises
+// Success when the image file it is given exists, a failure otherwise.
 using System;
 using System.IO;
 
@@ -24,8 +24,9 @@ public abstract class OpenPlatformBase
 
 	public void Logout () { IsBinded = false; }
 
-	protected void Share (string imagePath)
+	protected void Share (string text, string imagePath)
 	{
+		UnityEngine.Engine.Print ("[share] " + GetType ().Name + ": " + text + " | " + imagePath);
 		UniShare.ResponseResult result = new UniShare.ResponseResult ();
 		result.returnType = IsBinded && File.Exists (imagePath) ? UniShare.ReturnType.Success : UniShare.ReturnType.Failed;
 		if (OnCallBack != null) OnCallBack (result);
@@ -36,19 +37,19 @@ public class SinaWeibo : OpenPlatformBase
 {
 	public static readonly SinaWeibo instance = new SinaWeibo ();
 
-	public void ShareWithImage (string text, string imagePath) { Share (imagePath); }
+	public void ShareWithImage (string text, string imagePath) { Share (text, imagePath); }
 }
 
 public class TencentWeibo : OpenPlatformBase
 {
 	public static readonly TencentWeibo instance = new TencentWeibo ();
 
-	public void ShareWithImage (string text, string imagePath) { Share (imagePath); }
+	public void ShareWithImage (string text, string imagePath) { Share (text, imagePath); }
 }
 
 public class Renren : OpenPlatformBase
 {
 	public static readonly Renren instance = new Renren ();
 
-	public void ShareWithImage (string name, string description, string url, string message, string imagePath) { Share (imagePath); }
+	public void ShareWithImage (string name, string description, string url, string message, string imagePath) { Share (message, imagePath); }
 }

@@ -215,13 +215,21 @@ namespace UnityEngine
 		public void Pause () { startedAt = -1; }
 	}
 
+	public class AnimationClip : Object
+	{
+		public float length = 1;
+	}
+
+	// Plays from Play until its clip's length has passed in game time (a pause holds it), or Stop.
 	public class Animation : Behaviour
 	{
-		bool playing;
-		public bool isPlaying { get { return playing; } }
-		public bool Play () { playing = true; return true; }
+		public AnimationClip clip;
+		float startedAt = -1;
+
+		public bool isPlaying { get { return startedAt >= 0 && (clip == null || Time.time - startedAt < clip.length); } }
+		public bool Play () { startedAt = Time.time; return true; }
 		public bool Play (string animationName) { return Play (); }
-		public void Stop () { playing = false; }
+		public void Stop () { startedAt = -1; }
 	}
 
 	public class GUITexture : Behaviour

@@ -33,6 +33,12 @@ namespace UnityEngine
 		public static readonly List<Exception> Errors = new List<Exception> ();
 		public static bool QuitRequested;
 
+		// As the player does, an error on one of the game's own threads is logged and the game goes on.
+		static Engine ()
+		{
+			System.Runtime.ExceptionServices.ExceptionHandling.SetUnhandledExceptionHandler (e => { Fail (e); return true; });
+		}
+
 		public static void Print (string line)
 		{
 			lock (logLock)
@@ -231,7 +237,7 @@ namespace UnityEngine
 
 		static void Fail (Exception e)
 		{
-			Errors.Add (e);
+			lock (logLock) Errors.Add (e);
 			Print ("[error] " + e.GetType ().Name + ": " + e.Message + "\n" + e.StackTrace);
 		}
 

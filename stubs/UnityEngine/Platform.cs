@@ -36,8 +36,10 @@ namespace UnityEngine
 
 		public static void OpenURL (string url) { Engine.Print ("[url] " + url); }
 
+		// The player writes the saved values when the application quits.
 		public static void Quit ()
 		{
+			PlayerPrefs.Save ();
 			Engine.Print ("[quit]");
 			Engine.QuitRequested = true;
 		}

@@ -2,6 +2,8 @@
 // save folder), then drives frames and taps. Each test sets the saved values and Config fields it relies on.
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -40,6 +42,16 @@ public abstract class GameTest : IDisposable
 	}
 
 	protected static void Load (string scene) { Engine.LoadLevel (scene); }
+
+	// The address of a port on this machine where nothing listens.
+	protected static string ClosedPort ()
+	{
+		TcpListener l = new TcpListener (IPAddress.Loopback, 0);
+		l.Start ();
+		int port = ((IPEndPoint)l.LocalEndpoint).Port;
+		l.Stop ();
+		return "http://127.0.0.1:" + port + "/";
+	}
 
 	protected static void Frames (int n) { Engine.Frames (n); }
 

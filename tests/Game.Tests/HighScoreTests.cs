@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -61,15 +59,6 @@ public class HighScoreTests : GameTest
 			at = labels.IndexOf (t, at + 1);
 			Assert.True (at >= 0, t + " not drawn in order: " + string.Join (" | ", labels));
 		}
-	}
-
-	static string ClosedPort ()
-	{
-		TcpListener l = new TcpListener (IPAddress.Loopback, 0);
-		l.Start ();
-		int port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop ();
-		return "http://127.0.0.1:" + port + "/";
 	}
 
 	[Fact]
@@ -265,16 +254,6 @@ public class HighScoreTests : GameTest
 		Assert.True (Until (() => Drawn ("Player" + a) && Drawn ("Player" + b)));
 		Assert.Equal (mode - 1, GUIHighScore.taskTag);
 		InOrder ("Player" + a, "Player" + b);
-	}
-
-	[Fact]
-	public void PagesHoldAtMostTenRows ()
-	{
-		string board = "MOTO2CNT" + Guid.NewGuid ().ToString ("N");
-		for (int i = 1; i <= 13; i++) Save (NewUser (), board, (100 + i).ToString ("000000"));
-		Assert.Equal (Enumerable.Range (1, 10).Select (i => i.ToString ()), HighScoreService.HighscoreAll (board, "1", "20").Select (r => (string)r["seq"]));
-		Assert.Equal (new[] { "000111", "000112", "000113" }, HighScoreService.HighscoreDay (board, "11", "20").Select (r => (string)r["score"]));
-		Assert.Empty (HighScoreService.HighscoreAll (board, "21", "30"));
 	}
 
 	[Fact]

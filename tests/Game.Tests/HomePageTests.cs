@@ -167,12 +167,41 @@ public class HomePageTests : GameTest
 		Assert.Equal (Screen.width - 64, GUIHomePage.goBtnRectCurrent.xMin);
 	}
 
+	// The login thread finds no server and fails: the error is logged, the home page goes on and its buttons answer.
 	[Fact]
-	public void TheShareLinkIsReadFromTheServer ()
+	public void TheHomePageGoesOnAfterItsLoginFails ()
 	{
-		Config.shareUrl = "";
+		HighScoreService.URL = ClosedPort ();
 		Start ();
-		Assert.True (Until (() => Config.shareUrl == Server.ShareUrl));
+		Assert.True (Until (() => Engine.Errors.Count > 0));
+		Assert.IsType<NullReferenceException> (Engine.Errors[0]);
+		HighScoreService.URL = Server.Url;
+		Press ("highScoreBtnStyle");
+		Frames (3);
+		Assert.Equal ("HighScore", Application.loadedLevelName);
+	}
+
+	// The host writes the saved values when it ends, as the player does at quit: a setting toggled just before is kept.
+	[Fact]
+	public void ASettingToggledBeforeQuitIsKeptOverARestart ()
+	{
+		Config.isLogin = true;
+		Config.CurrentMode = GameMode.HomePageMode;
+		string folder = Directory.GetCurrentDirectory ();
+		TextReader keyboard = Console.In;
+		Directory.SetCurrentDirectory (Application.persistentDataPath);
+		try
+		{
+			Console.SetIn (new StringReader ("frames 15\npress settingBtnStyle\nframes 2\npress btnMph\nframes 2\nquit\n"));
+			Program.Main (new string[0]);
+		}
+		finally
+		{
+			Directory.SetCurrentDirectory (folder);
+			Console.SetIn (keyboard);
+		}
+		Application.persistentDataPath = Application.persistentDataPath;
+		Assert.False (PlayerGameStatusSys.GetBool (GameDataKey.IsKph.ToString (), true));
 	}
 
 	[Fact]

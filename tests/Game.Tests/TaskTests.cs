@@ -141,13 +141,18 @@ public class TaskTests : RideTest
 
 	// The HUD counts down from 5 minutes; at 0 the run is over, failed, and rated on its whole time: 5 for 300 s,
 	// less one for the score under 10000 and one for the item used (a helmet's lives carry the ride after a gift).
+	// A clock gift, caught, would stop the clock and lengthen the run: each one is taken off the road as it comes.
 	[Fact]
 	public void TheClockRunningOutEndsTheTimeLimitRun ()
 	{
 		Race (TaskType.TimeLimit, "AchievementTimeLimit", 0, "Props2", 1, "Casque2LifeValue", 1000);
 		Shield ();
 		Assert.Contains (GUI.LastFrame, d => d.Text != null && d.Text.StartsWith ("00:04:5"));
-		Assert.True (Ride (() => Config.CurrentMode == GameMode.GameOverMode, 370));
+		Assert.True (Ride (() => {
+			GameObject clockGift = GameObject.Find ("lock(Clone)");
+			if (clockGift != null) clockGift.SetActive (false);
+			return Config.CurrentMode == GameMode.GameOverMode;
+		}, 370));
 		Assert.Equal (0, Config.timeLimitCurrentTime);
 		Frames (1);
 		Assert.False (Config.isTimeLimitSuccess);
