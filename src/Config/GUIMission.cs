@@ -197,6 +197,7 @@ public class GUIMission : MonoBehaviour {
 					scrollVelocity = (int)(lastDeltaPos.y * 0.5 / Input.GetTouch (0).deltaTime);
 					print (scrollVelocity);
 				}
+				lastDeltaPos = Vector2.zero;
 				timeTouchPhaseEnded = Time.time;
 			}
 		} else if (scrollVelocity != 0) {
@@ -205,7 +206,7 @@ public class GUIMission : MonoBehaviour {
 			float frameVelocity = Mathf.Lerp (scrollVelocity, 0, t);
 			scrollPosition.y += frameVelocity * Time.deltaTime;
 			// 若时间超过阻尼时间，速度为0
-			if (t >= inertiaDuration) {
+			if (t >= 1) {
 				scrollVelocity = 0;
 			}
 		}

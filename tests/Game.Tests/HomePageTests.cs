@@ -155,6 +155,23 @@ public class HomePageTests : GameTest
 		Assert.Equal ("GamePlay", GameObject.Find ("ChangeScene").GetComponent<WaitingSys> ().SceneName);
 	}
 
+	// A flick sets the task list gliding until it stops; a later plain tap sets nothing going again.
+	[Fact]
+	public void ATapAfterAFlickLeavesTheTaskListStill ()
+	{
+		Start ();
+		Press ("modelBtnStyle");
+		Frames (1);
+		GUIMission list = GameObject.Find ("HomePage").GetComponent<GUIMission> ();
+		Engine.Drag (400, 900, 0, -100);
+		Engine.Tap (700, 1200);
+		Assert.NotEqual (0, list.scrollVelocity);
+		Frames (20);
+		Assert.Equal (0, list.scrollVelocity);
+		Engine.Tap (700, 1200);
+		Assert.Equal (0, list.scrollVelocity);
+	}
+
 	[Fact]
 	public void MissionListHomeSlidesTheButtonsInAgain ()
 	{

@@ -351,7 +351,7 @@ public class GUIDailyMission : MonoBehaviour
 		//dt为当天的24:00则为次日的00:00 
 		System.TimeSpan remindTime=dt-System.DateTime.Parse(currentTime);
 		//当第二天00:00时，所有日程进度将会归0
-		if(remindTime.Hours==0&&remindTime.Minutes==0&&remindTime.Seconds==0){
+		if(remindTime.TotalSeconds<=0){
 			dt=new System.DateTime(System.DateTime.Now.Year,System.DateTime.Now.Month,System.DateTime.Now.Day,0,0,0).AddDays(1);
 			PlayerGameStatusSys.SetInt(GameDataKey.Letter.ToString(),0);
 			

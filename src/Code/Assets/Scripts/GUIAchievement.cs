@@ -306,6 +306,7 @@ public class GUIAchievement : MonoBehaviour
                     scrollVelocity = (int)((lastDeltaPos.y * 1.5) / Input.GetTouch(0).deltaTime);
                     print(scrollVelocity);
                 }
+                lastDeltaPos = Vector2.zero;
 
                 // 记录触摸结束的时间（用于惯性滚动时间插值（类似 Lerp））
                 timeTouchPhaseEnded = Time.time;
@@ -323,7 +324,7 @@ public class GUIAchievement : MonoBehaviour
             scrollPosition.y += frameVelocity * Time.deltaTime;
 
             // 滚动完了
-            if (t >= inertiaDuration)
+            if (t >= 1)
             {
                 // 把速度清零
                 scrollVelocity = 0;
@@ -1622,6 +1623,7 @@ public class GUIAchievement : MonoBehaviour
 		target.Apply();
 		
 		File.WriteAllBytes (Application.persistentDataPath + "/hello.png", target.EncodeToPNG ());
+		Destroy (target);
 		
 		OneKeyShare (plat);
 	}
