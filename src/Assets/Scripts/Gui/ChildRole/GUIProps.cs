@@ -375,7 +375,7 @@ public class GUIProps : MonoBehaviour {
 		listBGRect = new Rect((Screen.width - listBG.width * MyGUIConfig.scalingX)/2, (Screen.height - listBG.height * MyGUIConfig.scalingY)/2, listBG.width * MyGUIConfig.scalingX, listBG.height * MyGUIConfig.scalingY);
 		listCoinTextureRect = new Rect(MyGUIConfig.centreVector.x + 150 * MyGUIConfig.scalingX, listBGRect.yMin + 40 * MyGUIConfig.scalingY, coinTexture.width * MyGUIConfig.scalingX, coinTexture.height * MyGUIConfig.scalingY);
 		listCoinNumRect = new Rect(MyGUIConfig.centreVector.x + 200 * MyGUIConfig.scalingX, listBGRect.yMin + 40 * MyGUIConfig.scalingY, 120 * MyGUIConfig.scalingX, 40 * MyGUIConfig.scalingY);
-		listFrameRect0 = new Rect(MyGUIConfig.centreVector.x - listFrame.width * MyGUIConfig.scalingX / 2, listBGRect.yMin + 105 * MyGUIConfig.scalingY, listFrame.width * MyGUIConfig.scalingX, listFrame.height * MyGUIConfig.scalingX);
+		listFrameRect0 = new Rect(MyGUIConfig.centreVector.x - listFrame.width * MyGUIConfig.scalingX / 2, listBGRect.yMin + 105 * MyGUIConfig.scalingY, listFrame.width * MyGUIConfig.scalingX, listFrame.height * MyGUIConfig.scalingY);
 		
 		// 购买背景矩形
 		buyBGRect = new Rect((Screen.width - buyBG.width * MyGUIConfig.scalingX)/2, (Screen.height - (buyBG.height + 100) * MyGUIConfig.scalingY)/2, buyBG.width * MyGUIConfig.scalingX, buyBG.height * MyGUIConfig.scalingY);
@@ -632,6 +632,7 @@ public class GUIProps : MonoBehaviour {
 					{
 						scrollVelocity = (int)(lastDeltaPos.y * 0.5 / Input.GetTouch(0).deltaTime);
 					}
+					lastDeltaPos = Vector2.zero;
 					timeTouchPhaseEnded = Time.time;
 				}
 			}
@@ -640,7 +641,7 @@ public class GUIProps : MonoBehaviour {
 				float t = (Time.time - timeTouchPhaseEnded) / inertiaDuration;
 				float dtscroll = Mathf.Lerp(scrollVelocity, 0, t);
 				scrollPosition.y += dtscroll * Time.deltaTime;
-				if (t >= inertiaDuration)
+				if (t >= 1)
 					scrollVelocity = 0;
 			}
 		}
@@ -1429,7 +1430,7 @@ public class GUIProps : MonoBehaviour {
 				// 海伦（避免技能文字不起来）
 				if(currentProps == 3 && currentChild == 2)
 				{
-					GUI.Label(descriptionRectHelen, description, descriptionStyle);
+					GUI.Label(descriptionRectHelen, description, descriptionStyleHelen);
 				}
 				else
 				{
@@ -1890,6 +1891,7 @@ public class GUIProps : MonoBehaviour {
 						JudgeIsCheckOut();
 						// 转换为当前种类当前阔选中
 						currentChild = childSelected[currentProps - 1];
+						if(currentProps != 5) SetMotoShow();
 						
 					}
 					else
@@ -1952,6 +1954,7 @@ public class GUIProps : MonoBehaviour {
 					JudgeIsCheckOut();
 					// 转换为当前种类当前阔选中
 					currentChild = childSelected[currentProps - 1];
+					if(currentProps != 5) SetMotoShow();
 				}
 			}
 			
