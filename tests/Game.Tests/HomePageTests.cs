@@ -97,6 +97,7 @@ public class HomePageTests : GameTest
 		Press ("settingBtnStyle");
 		Frames (1);
 		Assert.Equal (GameMode.SettingMode, Config.CurrentMode);
+		Assert.True (Drawn ("mainBG") && Drawn ("goBtn") && Drawn ("settingBtn"));
 		foreach (string toggle in new[] { "btnMph", "btnMusic", "btnShock", "btnVideo", "btnRight" }) Press (toggle);
 		Frames (1);
 		Assert.Equal (0, SavedInt (GameDataKey.IsKph));

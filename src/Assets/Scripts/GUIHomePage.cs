@@ -338,8 +338,8 @@ public class GUIHomePage : MonoBehaviour {
 	}
 	
 	void OnGUI(){
-		if(Config.CurrentMode == GameMode.HomePageMode){
-			if(!isQuit){
+		if(Config.CurrentMode == GameMode.HomePageMode || Config.CurrentMode == GameMode.SettingMode){
+			if(Config.CurrentMode == GameMode.HomePageMode && !isQuit){
 				GUI.DrawTexture(mainBGPosition, mainBG);
 				if(GUI.Button(goBtnRectCurrent,"",goBtnStyle)){
 					if (String.IsNullOrEmpty(PlayerGameStatusSys.GetString(GameDataKey.lastTaskType.ToString()))) {
