@@ -261,7 +261,7 @@ public class GUIMainPage : MonoBehaviour
                     {
 
                         Vector2 vec2 = new Vector2(touch.position.x, Screen.height - touch.position.y);
-                        foreach (KeyValuePair<string,Rect> item in itemDic)
+                        foreach (KeyValuePair<string,Rect> item in new List<KeyValuePair<string,Rect>>(itemDic))
                         {
                            
                             if (item.Key.Equals(ItemType.Lodestone.ToString()) && PlayerGameStatusSys.GetInt(ItemType.Lodestone.ToString()) > 0)
