@@ -163,7 +163,7 @@ public class GUIPause : MonoBehaviour
 				if (GUI.Button (cameraBtnRect, cameraHorizontalBtn, GUIStyle.none)) {
 					GameObject[] coin = GameObject.FindGameObjectsWithTag("gold");
 					for (int i=0; i<coin.Length; i++){
-						coin[i].transform.rotation = Quaternion.Euler(new Vector3(coin[i].transform.rotation.x, coin[i].transform.rotation.y, 130f));
+						coin[i].transform.rotation = Quaternion.Euler(new Vector3(coin[i].transform.rotation.eulerAngles.x, coin[i].transform.rotation.eulerAngles.y, 130f));
 					}
 					Config.isCameraHorizontal = false;
 					ComponentFactory.cameraControl.InitCameraModel(Config.isCameraHorizontal);
@@ -174,7 +174,7 @@ public class GUIPause : MonoBehaviour
 					GameObject[] coin = GameObject.FindGameObjectsWithTag("gold");
 					for (int i=0; i<coin.Length; i++){
 						coin[i].transform.position.Scale(new Vector3(0.8f,0.8f,0.8f));
-						coin[i].transform.rotation = Quaternion.Euler(new Vector3(coin[i].transform.rotation.x, coin[i].transform.rotation.y, 90f));
+						coin[i].transform.rotation = Quaternion.Euler(new Vector3(coin[i].transform.rotation.eulerAngles.x, coin[i].transform.rotation.eulerAngles.y, 90f));
 					}
 					Config.isCameraHorizontal = true;
 					ComponentFactory.cameraControl.InitCameraModel(Config.isCameraHorizontal);
