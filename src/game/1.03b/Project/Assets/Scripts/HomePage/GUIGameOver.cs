@@ -170,7 +170,7 @@ public class GUIGameOver:MonoBehaviour
 		                          replayBtn.height * GUIConfig.scalingY);
 
 		scoreTitleRect = new Rect (GUIConfig.centreVector.x-240*GUIConfig.scalingX,
-		                           GUIConfig.centreVector.y-40*GUIConfig.scalingX,
+		                           GUIConfig.centreVector.y-40*GUIConfig.scalingY,
 		                           scoreTitle.width * GUIConfig.scalingX,
 		                           scoreTitle.height * GUIConfig.scalingX);
 
