@@ -760,7 +760,7 @@ public class GUIHomePage : MonoBehaviour {
 	
 	private IEnumerator GetRecommandField(){
 		if(RecommandModel.fieldList.Count > 0){
-			int index = UnityEngine.Random.Range(0,RecommandModel.fieldList.Count-1);
+			int index = UnityEngine.Random.Range(0,RecommandModel.fieldList.Count);
 			fieldModel = RecommandModel.fieldList[index];
 		}
 		if(fieldModel != null && File.Exists(dataPath + "/" + fieldModel.name + "2" + ".png")){
