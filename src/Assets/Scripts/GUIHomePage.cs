@@ -798,10 +798,10 @@ public class GUIHomePage : MonoBehaviour {
 		WR=WebRequest.Create(Url);
 
 		// Ask for the response
-		WResp=WR.GetResponse();
+		using(WResp=WR.GetResponse())
 		//使用从服务器接收的 Stream 类型填充此属性。
-		S = WResp.GetResponseStream();
-		FS = File.Open(Path,FileMode.Create);
+		using(S = WResp.GetResponseStream())
+		using(FS = File.Open(Path,FileMode.Create)){
 			
 
 		byte[] b = new byte[1024];
@@ -815,6 +815,7 @@ public class GUIHomePage : MonoBehaviour {
 		S.Close();
 		FS.Dispose();
 		S.Dispose();
+		}
 		WR = null;
 		WResp = null;
 }
