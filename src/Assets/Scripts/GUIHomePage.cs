@@ -338,8 +338,8 @@ public class GUIHomePage : MonoBehaviour {
 	}
 	
 	void OnGUI(){
-		if(Config.CurrentMode == GameMode.HomePageMode){
-			if(!isQuit){
+		if(Config.CurrentMode == GameMode.HomePageMode || Config.CurrentMode == GameMode.SettingMode){
+			if(Config.CurrentMode == GameMode.HomePageMode && !isQuit){
 				GUI.DrawTexture(mainBGPosition, mainBG);
 				if(GUI.Button(goBtnRectCurrent,"",goBtnStyle)){
 					if (String.IsNullOrEmpty(PlayerGameStatusSys.GetString(GameDataKey.lastTaskType.ToString()))) {
@@ -760,7 +760,7 @@ public class GUIHomePage : MonoBehaviour {
 	
 	private IEnumerator GetRecommandField(){
 		if(RecommandModel.fieldList.Count > 0){
-			int index = UnityEngine.Random.Range(0,RecommandModel.fieldList.Count-1);
+			int index = UnityEngine.Random.Range(0,RecommandModel.fieldList.Count);
 			fieldModel = RecommandModel.fieldList[index];
 		}
 		if(fieldModel != null && File.Exists(dataPath + "/" + fieldModel.name + "2" + ".png")){
@@ -798,10 +798,10 @@ public class GUIHomePage : MonoBehaviour {
 		WR=WebRequest.Create(Url);
 
 		// Ask for the response
-		WResp=WR.GetResponse();
+		using(WResp=WR.GetResponse())
 		//使用从服务器接收的 Stream 类型填充此属性。
-		S = WResp.GetResponseStream();
-		FS = File.Open(Path,FileMode.Create);
+		using(S = WResp.GetResponseStream())
+		using(FS = File.Open(Path,FileMode.Create)){
 			
 
 		byte[] b = new byte[1024];
@@ -815,6 +815,7 @@ public class GUIHomePage : MonoBehaviour {
 		S.Close();
 		FS.Dispose();
 		S.Dispose();
+		}
 		WR = null;
 		WResp = null;
 }
