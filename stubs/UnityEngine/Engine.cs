@@ -446,7 +446,7 @@ namespace UnityEngine
 			foreach (Component c in source.components)
 			{
 				if (c is Transform || c.destroyed) continue;
-				Component cc = (Component)Activator.CreateInstance (c.GetType (), true);
+				Component cc = Construct (c.GetType ());
 				cc.owner = copy;
 				copy.components.Add (cc);
 				map[c] = cc;
@@ -454,6 +454,14 @@ namespace UnityEngine
 			}
 			foreach (Transform child in source.transform.children) CopyTree (child.gameObject, copy.transform, map);
 			return copy;
+		}
+
+		// A new component: its constructor and field initializers run without Time, as in Unity.
+		internal static Component Construct (Type type)
+		{
+			Time.constructing = true;
+			try { return (Component)Activator.CreateInstance (type, true); }
+			finally { Time.constructing = false; }
 		}
 
 		// The engine's own components copy all their state; the game's scripts copy their public (serialized) fields.

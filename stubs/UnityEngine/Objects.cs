@@ -102,7 +102,7 @@ namespace UnityEngine
 
 		public Component AddComponent (Type type)
 		{
-			Component c = (Component)Activator.CreateInstance (type, true);
+			Component c = Engine.Construct (type);
 			c.owner = this;
 			components.Add (c);
 			if ((Engine.loadingScene || isAsset) && c is MonoBehaviour) Engine.FillSerialized (c);

@@ -57,8 +57,11 @@ namespace UnityEngine
 		public const float Step = 1f / 30f;
 		static float scale = 1;
 		internal static bool fixedStep;
+		static float now;
+		// Unity refuses Time in a script's constructor or field initializer: what is read there stays 0.
+		[ThreadStatic] internal static bool constructing;
 
-		public static float time { get; private set; }
+		public static float time { get { return constructing ? 0 : now; } }
 		public static float realtimeSinceStartup { get; private set; }
 		public static int frameCount { get; private set; }
 		public static float deltaTime { get { return Step * scale; } }
@@ -68,7 +71,7 @@ namespace UnityEngine
 		internal static void NextFrame ()
 		{
 			frameCount++;
-			time += deltaTime;
+			now += deltaTime;
 			realtimeSinceStartup += Step;
 		}
 	}

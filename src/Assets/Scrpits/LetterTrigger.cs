@@ -3,12 +3,13 @@ using UnityEngine;
 public class LetterTrigger : MonoBehaviour {
 
 	private Vector3 oriPosition;
-	private float destoryTime =  Time.time;
+	private float destoryTime;
 
 
 	// Use this for initialization
 	void Start () {
 		oriPosition = transform.position;
+		destoryTime = Time.time;
 	}
 	
 	// Update is called once per frame

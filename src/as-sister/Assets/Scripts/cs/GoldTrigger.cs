@@ -7,12 +7,13 @@ public class GoldTrigger : MonoBehaviour
 		//保存金币的初始位置，方便旋转
 		private Vector3 oriPosition;
 		//记录放大或缩小的时间
-		private float destoryTime = Time.time;
+		private float destoryTime;
 
 		// Use this for initialization
 		void Start ()
 		{
 				oriPosition = this.transform.position;
+				destoryTime = Time.time;
 		
 				this.transform.position.Scale (new Vector3 (0.8f, 0.8f, 0.8f));
 		
