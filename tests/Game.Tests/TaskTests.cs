@@ -139,6 +139,23 @@ public class TaskTests : RideTest
 		Assert.Equal (record, Drawn ("congratulationBg2"));
 	}
 
+	// A replay in the revive's countdown starts a new run: the ambulance sets off from the start again.
+	[Fact]
+	public void AReplayRightAfterAReviveStartsTheAmbulanceAgain ()
+	{
+		Race (TaskType.TimeLimit, "Emerald", 1);
+		GameObject ambulance = GameObject.Find ("jiuhuche(Clone)");
+		Assert.True (Ride (() => ambulance.transform.position.z > Z + 3900, 3));
+		CarAhead ();
+		Frames (35);
+		Press ("useStyle");
+		Frames (1);
+		Press ("pauseStyle");
+		Press ("replayBtnStyle");
+		Assert.Equal (GameMode.MainPlayMode, Config.CurrentMode);
+		Assert.InRange (ambulance.transform.position.z, 10, 20);
+	}
+
 	// The HUD counts down from 5 minutes; at 0 the run is over, failed, and rated on its whole time: 5 for 300 s,
 	// less one for the score under 10000 and one for the item used (a helmet's lives carry the ride after a gift).
 	// A clock gift, caught, would stop the clock and lengthen the run: each one is taken off the road as it comes.

@@ -37,6 +37,9 @@ public class TaskSystem : MonoBehaviour
 		Config.currentTaskType = taskMode;
 		Config.isDistanceSuccess = Config.isTimeLimitSuccess = false;
 
+		//Not a revived run
+		Config.isSaveMe = false;
+
 		//Generate fuel tank and motor
 		ComponentFactory.motorGen.GenerateMoto (Config.moto);
 
@@ -78,9 +81,6 @@ public class TaskSystem : MonoBehaviour
 
 		//Set the default background music off
 		BgSoundSys.bgMusicStatus = false;
-
-		//Not a revived run
-		Config.isSaveMe = false;
 
 		//Change game mode
 		Config.CurrentMode = GameMode.MainPlayMode;
