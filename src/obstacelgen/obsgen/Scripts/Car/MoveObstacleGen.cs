@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class MoveObstacleGen : MonoBehaviour {
     private float[] carStandardPostionX = { -2.0f, 0.0f, 2.0f };
-    private float[] carLength = { 2.0f, 3.0f, 7.0f };
+    private float[] carLength = { 2.0f, 3.0f, 7.0f, 5.0f, 5.0f, 5.0f };
     private GameObject ClosedCar;
     private GameObject PickupCar;
     private GameObject FreightCar;
@@ -304,7 +304,7 @@ public class MoveObstacleGen : MonoBehaviour {
     /// </summary>
     public void ResetMoveObstacleGen() {
         int position = -10;
-        foreach (KeyValuePair<int, GameObjectConfig> kvp in GlobalCacheSys.gameObjectCache) {
+        foreach (KeyValuePair<int, GameObjectConfig> kvp in new List<KeyValuePair<int, GameObjectConfig>>(GlobalCacheSys.gameObjectCache)) {
 
             if (kvp.Value.obj == null) {
                 GlobalCacheSys.gameObjectCache.Remove(kvp.Key);
