@@ -23,7 +23,8 @@ public class PaticleSystem : MonoBehaviour {
     }
 
     public void StopParticle() {
-        speedUpTIme += Time.time - gameTime;
+        if (!isFirst)
+            speedUpTIme += Time.time - gameTime;
         isFirst = true;
         gameObject.particleEmitter.emit = false;
     }
@@ -37,7 +38,10 @@ public class PaticleSystem : MonoBehaviour {
     }
 
     public float GetSpeedUpTime() {
-        speedUpTIme += Time.time - gameTime;
+        if (!isFirst) {
+            speedUpTIme += Time.time - gameTime;
+            gameTime = Time.time;
+        }
         Config.speedupTime = speedUpTIme;
         return Config.speedupTime;
     }

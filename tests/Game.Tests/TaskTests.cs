@@ -202,6 +202,16 @@ public class TaskTests : RideTest
 		Assert.Equal (1 + Config.playTotalTime / 3600, SavedTime ("GamePlayTotalTime"), 5);
 	}
 
+	// The speed-up time that the rating compares with the play time is the time the throttle was held.
+	[Fact]
+	public void TheSpeedUpTimeIsTheTimeTheThrottleWasHeld ()
+	{
+		Race (TaskType.Standard1, "Emerald", 0);
+		Engine.Hold (KeyCode.W, 60);
+		CrashAndGiveUp ();
+		Assert.InRange (Config.speedupTime, 1.9f, 2.1f);
+	}
+
 	// Stars of a finished distance task: 5 for the whole distance, less one each for a score under 10000, a revive
 	// and an item used from the HUD.
 	[Theory]
