@@ -26,6 +26,8 @@ public class Lodestone : MonoBehaviour {
 			
 			if(motorPos.z >this.transform.position.z){
 				moveZ =-0.5f;
+			}else{
+				moveZ =0.5f;
 			}
 			
 						

@@ -141,6 +141,15 @@ public class CarAI : MonoBehaviour
 								case 3:
 										transform.renderer.materials [0].mainTexture = car3Textures [color] [1];
 										break;
+								case 4:
+										transform.renderer.materials [0].mainTexture = car4FireTruckCar [1];
+										break;
+								case 5:
+										transform.renderer.materials [0].mainTexture = car5PikaCar [1];
+										break;
+								case 6:
+										transform.renderer.materials [0].mainTexture = car6SchoolBus [1];
+										break;
 							
 								}
 						

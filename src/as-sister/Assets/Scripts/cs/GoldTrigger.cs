@@ -15,10 +15,10 @@ public class GoldTrigger : MonoBehaviour
 				oriPosition = this.transform.position;
 				destoryTime = Time.time;
 		
-				this.transform.position.Scale (new Vector3 (0.8f, 0.8f, 0.8f));
+				this.transform.localScale = Vector3.Scale (this.transform.localScale, new Vector3 (0.8f, 0.8f, 0.8f));
 		
 				if (!Config.isCameraHorizontal) {
-						this.transform.rotation = Quaternion.Euler (new Vector3 (transform.rotation.x, transform.rotation.y, 130));
+						this.transform.rotation = Quaternion.Euler (new Vector3 (transform.eulerAngles.x, transform.eulerAngles.y, 130));
 				}
 
 		}
