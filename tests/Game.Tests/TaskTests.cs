@@ -139,6 +139,23 @@ public class TaskTests : RideTest
 		Assert.Equal (record, Drawn ("congratulationBg2"));
 	}
 
+	// A replay in the revive's countdown starts a new run: the ambulance sets off from the start again.
+	[Fact]
+	public void AReplayRightAfterAReviveStartsTheAmbulanceAgain ()
+	{
+		Race (TaskType.TimeLimit, "Emerald", 1);
+		GameObject ambulance = GameObject.Find ("jiuhuche(Clone)");
+		Assert.True (Ride (() => ambulance.transform.position.z > Z + 3900, 3));
+		CarAhead ();
+		Frames (35);
+		Press ("useStyle");
+		Frames (1);
+		Press ("pauseStyle");
+		Press ("replayBtnStyle");
+		Assert.Equal (GameMode.MainPlayMode, Config.CurrentMode);
+		Assert.InRange (ambulance.transform.position.z, 10, 20);
+	}
+
 	// The HUD counts down from 5 minutes; at 0 the run is over, failed, and rated on its whole time: 5 for 300 s,
 	// less one for the score under 10000 and one for the item used (a helmet's lives carry the ride after a gift).
 	// A clock gift, caught, would stop the clock and lengthen the run: each one is taken off the road as it comes.
@@ -183,6 +200,16 @@ public class TaskTests : RideTest
 		Assert.True (Config.playTotalDistance > 40 && Config.playTotalTime > 3);
 		Assert.Equal (2 + Config.playTotalDistance / 1000, SavedTime ("GameTotalDistance"), 4);
 		Assert.Equal (1 + Config.playTotalTime / 3600, SavedTime ("GamePlayTotalTime"), 5);
+	}
+
+	// The speed-up time that the rating compares with the play time is the time the throttle was held.
+	[Fact]
+	public void TheSpeedUpTimeIsTheTimeTheThrottleWasHeld ()
+	{
+		Race (TaskType.Standard1, "Emerald", 0);
+		Engine.Hold (KeyCode.W, 60);
+		CrashAndGiveUp ();
+		Assert.InRange (Config.speedupTime, 1.9f, 2.1f);
 	}
 
 	// Stars of a finished distance task: 5 for the whole distance, less one each for a score under 10000, a revive
