@@ -1,7 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -47,6 +51,32 @@ public class HighScoreTests : GameTest
 	{
 		DrawItem d = GUI.LastFrame.First (i => i.Texture == "mission" + n);
 		Engine.Tap (d.Rect.center.x, d.Rect.center.y);
+	}
+
+	// A server of the test's own on this machine: each request (method, path and query, body) gets what answer returns.
+	static string Serve (Func<string, string, string, string> answer)
+	{
+		string url = ClosedPort ();
+		HttpListener listener = new HttpListener ();
+		listener.Prefixes.Add (url);
+		listener.Start ();
+		new Thread (() => {
+			while (true)
+			{
+				HttpListenerContext c = listener.GetContext ();
+				ThreadPool.QueueUserWorkItem (_ => {
+					try
+					{
+						string body = new StreamReader (c.Request.InputStream).ReadToEnd ();
+						byte[] reply = Encoding.UTF8.GetBytes (answer (c.Request.HttpMethod, c.Request.RawUrl.Substring (1), body));
+						c.Response.OutputStream.Write (reply, 0, reply.Length);
+						c.Response.Close ();
+					}
+					catch (Exception) { }
+				});
+			}
+		}) { IsBackground = true }.Start ();
+		return url;
 	}
 
 	// The texts were drawn as labels in this order.
@@ -208,6 +238,15 @@ public class HighScoreTests : GameTest
 		Press ("history");
 		Assert.True (Until (() => GUIHighScore.staticTag == 2));
 		Assert.False (Drawn ("errorTig"));
+		// a server whose answer is empty
+		int asked = 0;
+		HighScoreService.URL = Serve ((method, path, body) => {
+			Interlocked.Increment (ref asked);
+			return string.Empty;
+		});
+		Press ("hour");
+		Assert.True (Until (() => Drawn ("errorTig") && asked == 2));
+		Assert.Equal (2, GUIHighScore.staticTag);
 	}
 
 	[Fact]
@@ -272,6 +311,7 @@ public class HighScoreTests : GameTest
 	{
 		HighScoreService.URL = ClosedPort ();
 		Assert.Null (HighScoreService.GetUserInfo ("1"));
+		Assert.Null (HighScoreService.MyscoreDay ("1", "MOTO2CNS1", "0"));
 		HighScoreService.URL = Server.Url;
 		Hashtable login = HighScoreService.UserLogin ("device-" + Guid.NewGuid ().ToString ("N"), Config.AppID, "guest");
 		Assert.Equal (new[] { "ERROR", "id" }, login.Keys.Cast<string> ().OrderBy (k => k));

@@ -175,6 +175,10 @@ public class HighScoreService : MonoBehaviour
         List<Hashtable> records = new List<Hashtable>();
         string httpString = URL + "LeaderBoard/myscore_day?userId=" + userId + "&scorename=" + scorename + "&number=" + number;
         parameters = HttpResponse(httpString, "MyscoreDay", "Get", parameters);
+        if (parameters == null || parameters["ERROR"].ToString() != "null")
+        {
+            return null;
+        }
         records = JsonParseRecord(parameters["records"].ToString());
 
         return records;
@@ -388,6 +392,7 @@ public class HighScoreService : MonoBehaviour
         catch (Exception e)
         {
             Console.WriteLine("e = " + e);
+            return null;
         }
         return hash;
     }
