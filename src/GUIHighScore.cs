@@ -409,7 +409,7 @@ public class GUIHighScore : MonoBehaviour
                     {
                         if (isHit)
                         {
-                            if (Config.personalInfoList.Count > 0)
+                            if (Config.personalInfoList.Count > 0 && Config.personalInfoList[0].ContainsKey("displayName"))
                             {
                                 Config.LocalName = Config.personalInfoList[0]["displayName"].ToString();
                             }
@@ -1803,7 +1803,7 @@ public class GUIHighScore : MonoBehaviour
                         isHit = true;
                     }
 
-                    if (Config.personalInfoList.Count > 0 && Config.personalInfoList[0]["icon"].ToString().Equals(string.Empty))
+                    if (Config.personalInfoList.Count > 0 && (!Config.personalInfoList[0].ContainsKey("icon") || Config.personalInfoList[0]["icon"].ToString().Equals(string.Empty)))
                     {
                         GUI.DrawTexture(personalHeadRect, (Texture2D)headDic["0"]);
                     }

@@ -224,6 +224,24 @@ public class HighScoreTests : GameTest
 	}
 
 	[Fact]
+	public void ProfileDialogOpensForInfoWithoutDisplayNameOrHead ()
+	{
+		OpenBoard ();
+		int asked = 0;
+		HighScoreService.URL = Serve ((method, path, body) => {
+			Interlocked.Increment (ref asked);
+			return "{\"ERROR\":\"null\",\"user_display_name\":\"Ann\",\"country\":\"JP\"}";
+		});
+		// once to fetch that info, once more with it
+		for (int i = 1; i <= 2; i++)
+		{
+			Press ("personalInfoBtnStyle");
+			Assert.True (Until (() => Drawn ("saveBtnStyle") && asked == i));
+			Press ("closeBtn", 2);
+		}
+	}
+
+	[Fact]
 	public void UnreachableServerShowsTheErrorOverlayAndTheBoardGoesOn ()
 	{
 		OpenBoard ();
