@@ -1835,7 +1835,7 @@ public class GUIHighScore : MonoBehaviour
                             Thread t = new Thread(tc.SaveInfo);
                             t.Start();
                             ThreadControl tc1 = new ThreadControl();
-                            Thread t1 = new Thread(tc.GetPersonalInfo);
+                            Thread t1 = new Thread(() => { t.Join(); tc1.GetPersonalInfo(); });
                             t1.Start();
                         }
                     }

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -11,6 +12,7 @@ using Xunit;
 
 public class HighScoreTests : GameTest
 {
+	static readonly HttpClient http = new HttpClient ();
 	static readonly string[] Boards = { "MOTO2CNS1", "MOTO2CNS2", "MOTO2CNT1", "MOTO2CNT2", "MOTO2CNT3", "MOTO2CNT4" };
 
 	// Home page (its login answered) → high-score button → ChangeScene → HighScore.
@@ -203,6 +205,16 @@ public class HighScoreTests : GameTest
 	public void ProfileDialogSavesNameHeadAndCountry ()
 	{
 		OpenBoard ();
+		// the server takes a second to save
+		HighScoreService.URL = Serve ((method, path, body) => {
+			HttpRequestMessage m = new HttpRequestMessage (new HttpMethod (method), Server.Url + path);
+			if (method == "POST")
+			{
+				Thread.Sleep (1000);
+				m.Content = new StringContent (body);
+			}
+			return http.Send (m).Content.ReadAsStringAsync ().Result;
+		});
 		Press ("personalInfoBtnStyle");
 		Assert.True (Until (() => Drawn ("saveBtnStyle"), 20));
 		while (Drawn ("personalPrevStyle")) Press ("personalPrevStyle");
