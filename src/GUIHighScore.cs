@@ -278,6 +278,7 @@ public class GUIHighScore : MonoBehaviour
                     scrollVelocity = (int)(lastDeltaPos.y * 0.5 / Input.GetTouch(0).deltaTime);
                     print(scrollVelocity);
                 }
+                lastDeltaPos = Vector2.zero;
                 timeTouchPhaseEnded = Time.time;
             }
         }
@@ -286,7 +287,7 @@ public class GUIHighScore : MonoBehaviour
             float t = (Time.time - timeTouchPhaseEnded) / inertiaDuration;
             float frameVelocity = Mathf.Lerp(scrollVelocity, 0, t);
             scrollPosition.y += frameVelocity * Time.deltaTime;
-            if (t >= inertiaDuration)
+            if (t >= 1)
             {
                 scrollVelocity = 0;
             }
