@@ -17,10 +17,10 @@ public static class FileSys
     {
         try
         {
-            FileStream fs = File.Create(filePath);
-            fs.Write(bytes, 0, bytes.Length);
-            fs.Close();
-            fs.Dispose();
+            using (FileStream fs = File.Create(filePath))
+            {
+                fs.Write(bytes, 0, bytes.Length);
+            }
             return true;
         }
         catch (Exception e)

@@ -222,6 +222,7 @@ public class HighScoreService : MonoBehaviour
         {
             HttpWebResponse response = CreateGetHttpResponse(url, timeout);
             ip = new StreamReader(response.GetResponseStream(), Encoding.Default).ReadToEnd();
+            response.Close();
 
             ip = ip.Substring(ip.Length - 4, 3).Trim();
 
@@ -259,6 +260,7 @@ public class HighScoreService : MonoBehaviour
             }
             //将请求响应以StreamReader流的形式保存
             httpResult = new StreamReader(response.GetResponseStream(), Encoding.GetEncoding("utf-8")).ReadToEnd();
+            response.Close();
         }
         catch (Exception e)
         {
