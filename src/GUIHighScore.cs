@@ -278,6 +278,7 @@ public class GUIHighScore : MonoBehaviour
                     scrollVelocity = (int)(lastDeltaPos.y * 0.5 / Input.GetTouch(0).deltaTime);
                     print(scrollVelocity);
                 }
+                lastDeltaPos = Vector2.zero;
                 timeTouchPhaseEnded = Time.time;
             }
         }
@@ -286,7 +287,7 @@ public class GUIHighScore : MonoBehaviour
             float t = (Time.time - timeTouchPhaseEnded) / inertiaDuration;
             float frameVelocity = Mathf.Lerp(scrollVelocity, 0, t);
             scrollPosition.y += frameVelocity * Time.deltaTime;
-            if (t >= inertiaDuration)
+            if (t >= 1)
             {
                 scrollVelocity = 0;
             }
@@ -409,7 +410,7 @@ public class GUIHighScore : MonoBehaviour
                     {
                         if (isHit)
                         {
-                            if (Config.personalInfoList.Count > 0)
+                            if (Config.personalInfoList.Count > 0 && Config.personalInfoList[0].ContainsKey("displayName"))
                             {
                                 Config.LocalName = Config.personalInfoList[0]["displayName"].ToString();
                             }
@@ -1803,7 +1804,7 @@ public class GUIHighScore : MonoBehaviour
                         isHit = true;
                     }
 
-                    if (Config.personalInfoList.Count > 0 && Config.personalInfoList[0]["icon"].ToString().Equals(string.Empty))
+                    if (Config.personalInfoList.Count > 0 && (!Config.personalInfoList[0].ContainsKey("icon") || Config.personalInfoList[0]["icon"].ToString().Equals(string.Empty)))
                     {
                         GUI.DrawTexture(personalHeadRect, (Texture2D)headDic["0"]);
                     }
@@ -1835,7 +1836,7 @@ public class GUIHighScore : MonoBehaviour
                             Thread t = new Thread(tc.SaveInfo);
                             t.Start();
                             ThreadControl tc1 = new ThreadControl();
-                            Thread t1 = new Thread(tc.GetPersonalInfo);
+                            Thread t1 = new Thread(() => { t.Join(); tc1.GetPersonalInfo(); });
                             t1.Start();
                         }
                     }

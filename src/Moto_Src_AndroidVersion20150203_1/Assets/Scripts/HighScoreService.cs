@@ -175,6 +175,10 @@ public class HighScoreService : MonoBehaviour
         List<Hashtable> records = new List<Hashtable>();
         string httpString = URL + "LeaderBoard/myscore_day?userId=" + userId + "&scorename=" + scorename + "&number=" + number;
         parameters = HttpResponse(httpString, "MyscoreDay", "Get", parameters);
+        if (parameters == null || parameters["ERROR"].ToString() != "null")
+        {
+            return null;
+        }
         records = JsonParseRecord(parameters["records"].ToString());
 
         return records;
@@ -218,6 +222,7 @@ public class HighScoreService : MonoBehaviour
         {
             HttpWebResponse response = CreateGetHttpResponse(url, timeout);
             ip = new StreamReader(response.GetResponseStream(), Encoding.Default).ReadToEnd();
+            response.Close();
 
             ip = ip.Substring(ip.Length - 4, 3).Trim();
 
@@ -255,6 +260,7 @@ public class HighScoreService : MonoBehaviour
             }
             //将请求响应以StreamReader流的形式保存
             httpResult = new StreamReader(response.GetResponseStream(), Encoding.GetEncoding("utf-8")).ReadToEnd();
+            response.Close();
         }
         catch (Exception e)
         {
@@ -388,6 +394,7 @@ public class HighScoreService : MonoBehaviour
         catch (Exception e)
         {
             Console.WriteLine("e = " + e);
+            return null;
         }
         return hash;
     }
