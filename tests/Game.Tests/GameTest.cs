@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -51,6 +52,32 @@ public abstract class GameTest : IDisposable
 		int port = ((IPEndPoint)l.LocalEndpoint).Port;
 		l.Stop ();
 		return "http://127.0.0.1:" + port + "/";
+	}
+
+	// A server of the test's own on this machine: each request (method, path and query, body) gets what answer returns.
+	protected static string Serve (Func<string, string, string, string> answer)
+	{
+		string url = ClosedPort ();
+		HttpListener listener = new HttpListener ();
+		listener.Prefixes.Add (url);
+		listener.Start ();
+		new Thread (() => {
+			while (true)
+			{
+				HttpListenerContext c = listener.GetContext ();
+				ThreadPool.QueueUserWorkItem (_ => {
+					try
+					{
+						string body = new StreamReader (c.Request.InputStream).ReadToEnd ();
+						byte[] reply = Encoding.UTF8.GetBytes (answer (c.Request.HttpMethod, c.Request.RawUrl.Substring (1), body));
+						c.Response.OutputStream.Write (reply, 0, reply.Length);
+						c.Response.Close ();
+					}
+					catch (Exception) { }
+				});
+			}
+		}) { IsBackground = true }.Start ();
+		return url;
 	}
 
 	protected static void Frames (int n) { Engine.Frames (n); }

@@ -1,11 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.Http;
-using System.Text;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -53,32 +50,6 @@ public class HighScoreTests : GameTest
 	{
 		DrawItem d = GUI.LastFrame.First (i => i.Texture == "mission" + n);
 		Engine.Tap (d.Rect.center.x, d.Rect.center.y);
-	}
-
-	// A server of the test's own on this machine: each request (method, path and query, body) gets what answer returns.
-	static string Serve (Func<string, string, string, string> answer)
-	{
-		string url = ClosedPort ();
-		HttpListener listener = new HttpListener ();
-		listener.Prefixes.Add (url);
-		listener.Start ();
-		new Thread (() => {
-			while (true)
-			{
-				HttpListenerContext c = listener.GetContext ();
-				ThreadPool.QueueUserWorkItem (_ => {
-					try
-					{
-						string body = new StreamReader (c.Request.InputStream).ReadToEnd ();
-						byte[] reply = Encoding.UTF8.GetBytes (answer (c.Request.HttpMethod, c.Request.RawUrl.Substring (1), body));
-						c.Response.OutputStream.Write (reply, 0, reply.Length);
-						c.Response.Close ();
-					}
-					catch (Exception) { }
-				});
-			}
-		}) { IsBackground = true }.Start ();
-		return url;
 	}
 
 	// The texts were drawn as labels in this order.

@@ -90,6 +90,17 @@ public class HomePageTests : GameTest
 		Assert.Equal ("apple", Config.word);
 	}
 
+	// User info without a display name: the login keeps the rest of it.
+	[Fact]
+	public void LoginKeepsUserInfoThatHasNoDisplayName ()
+	{
+		Config.personalInfoList = new System.Collections.Generic.List<System.Collections.Hashtable> ();
+		HighScoreService.URL = Serve ((method, path, body) => path.StartsWith ("Social/userLogin")
+			? "{\"ERROR\":\"null\",\"id\":\"7\"}" : "{\"ERROR\":\"null\",\"user_display_name\":\"Ann\",\"country\":\"NZ\"}");
+		Start ();
+		Assert.True (Until (() => Config.personalInfoList.Count == 1 && "NZ".Equals (Config.personalInfoList[0]["country"])));
+	}
+
 	[Fact]
 	public void SettingsTogglesAreSavedAndLeadToTheMissionListOrHome ()
 	{

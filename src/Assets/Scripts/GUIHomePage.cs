@@ -721,7 +721,7 @@ public class GUIHomePage : MonoBehaviour {
 
 		List<Hashtable> personalInfoList = HighScoreService.GetUserInfo (Config.userId.ToString ());
 		if (personalInfoList != null) {
-			Config.LocalName = personalInfoList [0] ["displayName"].ToString ();
+			if (personalInfoList [0].ContainsKey ("displayName")) Config.LocalName = personalInfoList [0] ["displayName"].ToString ();
 			Config.personalInfoList = personalInfoList;	
 		}
 	}
