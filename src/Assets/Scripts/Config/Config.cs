@@ -95,7 +95,7 @@ public static partial class Config {
 
     public static int inputControl = 0;
 
-    public static bool isKphOrMph = true;
+    public static bool isKph = true;
 
     public static bool isFirst = true;
 

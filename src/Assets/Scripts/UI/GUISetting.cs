@@ -85,7 +85,7 @@ public class GUISetting : MonoBehaviour
     {
         GUIConfig.GetGUIConfig();
         Config.inputControl = PlayerGameStatusSys.GetInt(GameDataKey.ControlMode.ToString(), 0);
-        Config.isKphOrMph = PlayerGameStatusSys.GetBool(GameDataKey.IsKph.ToString(), true);
+        Config.isKph = PlayerGameStatusSys.GetBool(GameDataKey.IsKph.ToString(), true);
         Config.isPlaySound = PlayerGameStatusSys.GetBool(GameDataKey.IsPlaySound.ToString(), true);
         Config.isShake = PlayerGameStatusSys.GetBool(GameDataKey.IsShake.ToString(), true);
         Config.isCameraHorizontal = PlayerGameStatusSys.GetBool(GameDataKey.CameraHorizontal.ToString(), false);
@@ -132,13 +132,13 @@ public class GUISetting : MonoBehaviour
             }
             if (GUI.Button(btnKphRect, string.Empty, btnKphStyle))
             {
-                Config.isKphOrMph = true;
-                PlayerGameStatusSys.SetBool(GameDataKey.IsKph.ToString(), Config.isKphOrMph);
+                Config.isKph = true;
+                PlayerGameStatusSys.SetBool(GameDataKey.IsKph.ToString(), Config.isKph);
             }
             if (GUI.Button(btnMphRect, string.Empty, btnMphStyle))
             {
-                Config.isKphOrMph = false;
-                PlayerGameStatusSys.SetBool(GameDataKey.IsKph.ToString(), Config.isKphOrMph);
+                Config.isKph = false;
+                PlayerGameStatusSys.SetBool(GameDataKey.IsKph.ToString(), Config.isKph);
             }
             if (GUI.Button(btnMusicRect, string.Empty, btnMusicStyle))
             {
@@ -168,7 +168,7 @@ public class GUISetting : MonoBehaviour
                     break;
             }
 
-            if (Config.isKphOrMph)
+            if (Config.isKph)
             {
                 btnKphStyle.normal.background = btnKphOn;
                 btnMphStyle.normal.background = btnMph;

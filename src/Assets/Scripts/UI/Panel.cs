@@ -80,7 +80,7 @@ public class Panel : MonoBehaviour
             GUI.DrawTexture(bg_panelRect, bg_panel);
             GUI.Label(scoreRect, ComponentFactory.motorGen.GetMotorAI().GetScore().ToString(), scoreStyle);
 
-            if (!Config.isKphOrMph) {
+            if (!Config.isKph) {
                 speed = (int)(ComponentFactory.motorGen.GetMotorAI().GetCurrentSpeed() * 3.6f * 0.6213712f + 0.001f);
                 GUI.Label(mphRect, "MPH", mphStyle);
             } else {
