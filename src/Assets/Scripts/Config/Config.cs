@@ -227,7 +227,7 @@ public static partial class Config {
 
     public static int maxGold = 15;
 
-    public static float goldInvetalDistance = 2.5f;
+    public static float goldIntervalDistance = 2.5f;
 
     public static float goldDestoryDuration = 12;
 

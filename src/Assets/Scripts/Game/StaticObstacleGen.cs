@@ -320,14 +320,14 @@ public class StaticObstacleGen : MonoBehaviour {
 						switch(flag)
 						{	
 							case 1:
-								currentPosition = new Vector3(currentPosition.x,goldPre.transform.position.y,currentPosition.z+Config.goldInvetalDistance);
+								currentPosition = new Vector3(currentPosition.x,goldPre.transform.position.y,currentPosition.z+Config.goldIntervalDistance);
 								if(goldCount == patternGold )
 								{
 									flag = 2;
 								}
 								break;
 							case 2:
-								currentPosition = new Vector3(currentPosition.x+0.4f,goldPre.transform.position.y,currentPosition.z+Config.goldInvetalDistance); 
+								currentPosition = new Vector3(currentPosition.x+0.4f,goldPre.transform.position.y,currentPosition.z+Config.goldIntervalDistance); 
 								break;
 						}
 						
@@ -341,14 +341,14 @@ public class StaticObstacleGen : MonoBehaviour {
 						switch(flag)
 						{	
 							case 1:
-								currentPosition = new Vector3(currentPosition.x-0.4f,goldPre.transform.position.y,currentPosition.z+Config.goldInvetalDistance);
+								currentPosition = new Vector3(currentPosition.x-0.4f,goldPre.transform.position.y,currentPosition.z+Config.goldIntervalDistance);
 								if(currentPosition.x == -2f)
 								{
 									flag = 2;
 								}
 								break;
 							case 2:
-								currentPosition = new Vector3(currentPosition.x+0.4f,goldPre.transform.position.y,currentPosition.z+Config.goldInvetalDistance);
+								currentPosition = new Vector3(currentPosition.x+0.4f,goldPre.transform.position.y,currentPosition.z+Config.goldIntervalDistance);
 								if(currentPosition.x == 2f)
 								{
 									flag = 1;
@@ -360,14 +360,14 @@ public class StaticObstacleGen : MonoBehaviour {
 						switch(flag)
 						{	
 							case 1:
-								currentPosition = new Vector3(currentPosition.x,goldPre.transform.position.y,currentPosition.z+Config.goldInvetalDistance);
+								currentPosition = new Vector3(currentPosition.x,goldPre.transform.position.y,currentPosition.z+Config.goldIntervalDistance);
 								if(goldCount == patternGold )
 								{
 									flag = 2;
 								}
 								break;
 							case 2:
-								currentPosition = new Vector3(currentPosition.x-0.4f,goldPre.transform.position.y,currentPosition.z+Config.goldInvetalDistance);
+								currentPosition = new Vector3(currentPosition.x-0.4f,goldPre.transform.position.y,currentPosition.z+Config.goldIntervalDistance);
 								break;
 						}
 						if(currentPosition.x <= -1.6f) {
@@ -430,8 +430,8 @@ public class StaticObstacleGen : MonoBehaviour {
             	position2 = new Vector3(xForGoldRoad2, goldPre.transform.position.y, start + 1f);
             }else
             {
-            	position1 = new Vector3(xForGoldRoad1, goldPre.transform.position.y, position1.z+Config.goldInvetalDistance);
-            	position2 = new Vector3(xForGoldRoad2, goldPre.transform.position.y, position2.z+Config.goldInvetalDistance);
+            	position1 = new Vector3(xForGoldRoad1, goldPre.transform.position.y, position1.z+Config.goldIntervalDistance);
+            	position2 = new Vector3(xForGoldRoad2, goldPre.transform.position.y, position2.z+Config.goldIntervalDistance);
             }
             
             GameObject gold1 = UnityEngine.Object.Instantiate(goldPre, position1, goldPre.transform.rotation) as GameObject;
