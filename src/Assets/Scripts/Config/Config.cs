@@ -22,7 +22,7 @@ public static partial class Config {
 
     public static float playTotalDistance = 0;
 
-    public static int profectTime = 0;
+    public static int perfectTime = 0;
 
     public static float speedupTime = 0;
 

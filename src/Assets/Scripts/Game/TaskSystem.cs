@@ -222,7 +222,7 @@ public class TaskSystem : MonoBehaviour
 		InputController.stopTouchTime = Time.time + 5;
 		GUIMainPage.SetDefault ();
 		IntoHole.gameLevel = 0;
-		Config.profectTime = 0;
+		Config.perfectTime = 0;
 		Config.speedupTime = 0;
 		Config.playTotalTime = 0;
 		Config.playTotalDistance = 0;
@@ -826,7 +826,7 @@ public class TaskSystem : MonoBehaviour
 		speedUpTime = 0;
 		playTotalTime = 0;
 		playTotalDistance = 0;
-		int profectTime = Config.profectTime;
+		int perfectTime = Config.perfectTime;
 		if (speedUpTime == 0) {
 			speedUpTime = Config.speedupTime;
 		}
@@ -844,7 +844,7 @@ public class TaskSystem : MonoBehaviour
 		float distanceRate=0;
 		float scoreRate=0;
 		float speedRate=0;
-		if (profectTime >MissionSys.GetOverCarCount()*0.3f && profectTime > 20) {
+		if (perfectTime >MissionSys.GetOverCarCount()*0.3f && perfectTime > 20) {
 			carRate = 1;
 		}
 		int score=ComponentFactory.motorGen.GetMotorAI ().GetScore ();
