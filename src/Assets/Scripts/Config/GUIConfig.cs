@@ -37,7 +37,6 @@ public class GUIConfig
 	/// </summary>
 	/// <returns>The screen scale.</returns>
 	public static float GetScreenScale(){
-		float temp = (float)Screen.width/(float)Screen.height;
-		return temp;
+		return (float)Screen.width/Screen.height;
 	}
 }
