@@ -35,7 +35,7 @@ public static partial class Config {
     /// </summary>
     public static List<Hashtable> personalInfoList = new List<Hashtable>();
 
-    public static string socreName;
+    public static string scoreName;
 
     public static bool isFromGameOver = false;
 

@@ -754,7 +754,7 @@ public class GUIGameOver:MonoBehaviour
 		switch (currentType)
 		{
 		case TaskType.Standard1:
-			Config.socreName = "MOTO2CNS1";
+			Config.scoreName = "MOTO2CNS1";
 
 			userData.score = ComponentFactory.motorGen.GetMotorAI().GetScore();
 			userData.name = Config.LocalName;
@@ -764,7 +764,7 @@ public class GUIGameOver:MonoBehaviour
 
 			break;
 		case TaskType.Standard2:
-			Config.socreName = "MOTO2CNS2";
+			Config.scoreName = "MOTO2CNS2";
 
 			userData.score = ComponentFactory.motorGen.GetMotorAI().GetScore();
 			userData.name = Config.LocalName;
@@ -774,7 +774,7 @@ public class GUIGameOver:MonoBehaviour
 
 			break;
 		case TaskType.Distance1:
-			Config.socreName = "MOTO2CNT1";
+			Config.scoreName = "MOTO2CNT1";
 
 			if((int)PlayerGameStatusSys.GetFloat(GameDataKey.Distance1.ToString())>0)
 			{
@@ -788,7 +788,7 @@ public class GUIGameOver:MonoBehaviour
 
 			break;
 		case TaskType.Distance2:
-			Config.socreName = "MOTO2CNT2";
+			Config.scoreName = "MOTO2CNT2";
 
 			if((int)PlayerGameStatusSys.GetFloat(GameDataKey.Distance2.ToString())>0)
 			{
@@ -802,7 +802,7 @@ public class GUIGameOver:MonoBehaviour
 
 			break;
 		case TaskType.Distance3:
-			Config.socreName = "MOTO2CNT3";
+			Config.scoreName = "MOTO2CNT3";
 
 			if((int)PlayerGameStatusSys.GetFloat(GameDataKey.Distance3.ToString())>0)
 			{
@@ -816,7 +816,7 @@ public class GUIGameOver:MonoBehaviour
 
 			break;
 		case TaskType.TimeLimit:
-			Config.socreName = "MOTO2CNT4";
+			Config.scoreName = "MOTO2CNT4";
 
 			userData.score = Config.timeLimitMaxTime-Config.timeLimitCurrentTime;
 			userData.name = Config.LocalName;
@@ -834,32 +834,32 @@ public class GUIGameOver:MonoBehaviour
 		{
 		case TaskType.Standard1:
 			//更新记录
-			HighScoreService.ScoreSave (Config.userId.ToString(), Config.socreName, userData.score.ToString());
+			HighScoreService.ScoreSave (Config.userId.ToString(), Config.scoreName, userData.score.ToString());
 		
 			break;
 		case TaskType.Standard2:
 			//更新记录
-			HighScoreService.ScoreSave (Config.userId.ToString(), Config.socreName, userData.score.ToString());
+			HighScoreService.ScoreSave (Config.userId.ToString(), Config.scoreName, userData.score.ToString());
 			
 			break;
 		case TaskType.Distance1:
 			//更新记录
-			HighScoreService.ScoreSave (Config.userId.ToString(), Config.socreName, ComponentFactory.taskSystem.TimeConvertToString(userData.score).Replace(":", string.Empty));
+			HighScoreService.ScoreSave (Config.userId.ToString(), Config.scoreName, ComponentFactory.taskSystem.TimeConvertToString(userData.score).Replace(":", string.Empty));
 			
 			break;
 		case TaskType.Distance2:
 			//更新记录
-			HighScoreService.ScoreSave (Config.userId.ToString(), Config.socreName, ComponentFactory.taskSystem.TimeConvertToString(userData.score).Replace(":", string.Empty));
+			HighScoreService.ScoreSave (Config.userId.ToString(), Config.scoreName, ComponentFactory.taskSystem.TimeConvertToString(userData.score).Replace(":", string.Empty));
 			
 			break;
 		case TaskType.Distance3:
 			//更新记录
-			HighScoreService.ScoreSave (Config.userId.ToString(), Config.socreName, ComponentFactory.taskSystem.TimeConvertToString(userData.score).Replace(":", string.Empty));
+			HighScoreService.ScoreSave (Config.userId.ToString(), Config.scoreName, ComponentFactory.taskSystem.TimeConvertToString(userData.score).Replace(":", string.Empty));
 			
 			break;
 		case TaskType.TimeLimit:
 			//更新记录
-			HighScoreService.ScoreSave (Config.userId.ToString(), Config.socreName, ComponentFactory.taskSystem.TimeConvertToString(userData.score).Replace(":", string.Empty));
+			HighScoreService.ScoreSave (Config.userId.ToString(), Config.scoreName, ComponentFactory.taskSystem.TimeConvertToString(userData.score).Replace(":", string.Empty));
 			
 			break;
 		}
