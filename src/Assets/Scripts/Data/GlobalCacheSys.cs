@@ -86,11 +86,11 @@ public static class GlobalCacheSys
     /// <summary>
     /// 添加要缓存的对象
     /// </summary>
-    /// <param name="tyep">Type.</param>
+    /// <param name="name">Name.</param>
     /// <param name="obj">Object.</param>
-    public static void AddCacheGameOrignalObject(OrignalObjectName tyep, GameObject obj)
+    public static void AddCacheGameOrignalObject(OrignalObjectName name, GameObject obj)
     {
-        gameObjectOrignal.Add(tyep, obj);
+        gameObjectOrignal.Add(name, obj);
     }
 
     /// <summary>
