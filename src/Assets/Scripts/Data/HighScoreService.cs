@@ -133,8 +133,7 @@ public class HighScoreService : MonoBehaviour
         {
             return null;
         }
-        string tempRecords = parameters["records"].ToString();
-        records = JsonParseRecord(tempRecords);
+        records = JsonParseRecord(parameters["records"].ToString());
 
         return records;
     }
@@ -156,8 +155,7 @@ public class HighScoreService : MonoBehaviour
         {
             return null;
         }
-        string tempRecords = parameters["records"].ToString();
-        records = JsonParseRecord(tempRecords);
+        records = JsonParseRecord(parameters["records"].ToString());
 
         return records;
     }
@@ -352,8 +350,7 @@ public class HighScoreService : MonoBehaviour
         {
             request.Timeout = timeout.Value;
         }
-        HttpWebResponse response = request.GetResponse() as HttpWebResponse;
-        return response;
+        return request.GetResponse() as HttpWebResponse;
     }
 
     /// <summary>
