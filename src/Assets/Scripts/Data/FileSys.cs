@@ -74,8 +74,7 @@ public static class FileSys
         {
             if (File.Exists(filePath))
             {
-                byte[] bytes = File.ReadAllBytes(filePath);
-                return bytes;
+                return File.ReadAllBytes(filePath);
             }
             return null;
         }
