@@ -383,8 +383,8 @@ public class HighScoreService : MonoBehaviour
                 string[] strings = tempString.Split(',');
                 foreach (string s in strings)
                 {
-                    string[] error = s.Split(':');
-                    hash.Add(error[0], error[1]);
+                    string[] pair = s.Split(':');
+                    hash.Add(pair[0], pair[1]);
                 }
             }
         }
@@ -405,16 +405,16 @@ public class HighScoreService : MonoBehaviour
     {
         List<Hashtable> records = new List<Hashtable>();
         string[] strings = record.Split('{', '}');
-        foreach (string record1 in strings)
+        foreach (string recordText in strings)
         {
-            if (record1 != null && !record1.Equals(string.Empty) && !record1.Equals(","))
+            if (recordText != null && !recordText.Equals(string.Empty) && !recordText.Equals(","))
             {
                 Hashtable hash = Hashtable.Synchronized(new Hashtable());
-                string[] ss = record1.Split(',');
+                string[] ss = recordText.Split(',');
                 foreach (string s in ss)
                 {
-                    string[] error = s.Split(':');
-                    hash.Add(error[0], error[1]);
+                    string[] pair = s.Split(':');
+                    hash.Add(pair[0], pair[1]);
                 }
                 records.Add(hash);
             }
