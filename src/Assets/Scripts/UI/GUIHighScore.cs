@@ -151,7 +151,7 @@ public class GUIHighScore : MonoBehaviour
     private static bool isGetInfoSuccess = false;
     private static bool isPersonalInfo = false;
     private static int headIndex = 0;
-    private static string myip = "CN";
+    private static string myCountry = "CN";
     #region MonoBehaviour
     void Start()
     {
@@ -1848,7 +1848,7 @@ public class GUIHighScore : MonoBehaviour
                         isSelet = !isSelet;
                     }
 
-                    GUI.DrawTexture(personalFlagRect, (Texture2D)flagDic[myip]);
+                    GUI.DrawTexture(personalFlagRect, (Texture2D)flagDic[myCountry]);
                 }
                 else
                 {
@@ -1866,7 +1866,7 @@ public class GUIHighScore : MonoBehaviour
                     if (GUI.Button(personalFlagRects[tag], string.Empty, personalFlagItemBgStyle))
                     {
                         isSelet = false;
-                        myip = (string)de.Key;
+                        myCountry = (string)de.Key;
                     }
 
                     GUI.DrawTexture(new Rect(personalFlagRects[tag].x + personalFlagRects[tag].width / 2 - ((Texture2D)de.Value).width * GUIConfig.scalingX / 2,
@@ -2164,10 +2164,9 @@ public class GUIHighScore : MonoBehaviour
                 }
                 if (Config.personalInfoList[0]["country"] != null && !Config.personalInfoList[0]["country"].ToString().Equals(string.Empty))
                 {
-                    string coun = Config.personalInfoList[0]["country"].ToString();
-                    myip = coun;
+                    myCountry = Config.personalInfoList[0]["country"].ToString();
                 } else if(CurrentCountry != string.Empty) {
-                    myip = CurrentCountry;
+                    myCountry = CurrentCountry;
                 }
             }
 
@@ -2178,7 +2177,7 @@ public class GUIHighScore : MonoBehaviour
         public void SaveInfo()
         {
             isLoading = true;
-            Hashtable info = HighScoreService.UserInfo("1", Config.userId.ToString(), Config.AppID, Config.DevicesID, Config.LocalName, headIndex.ToString(), myip);
+            Hashtable info = HighScoreService.UserInfo("1", Config.userId.ToString(), Config.AppID, Config.DevicesID, Config.LocalName, headIndex.ToString(), myCountry);
             if (info == null)
             {
                 isError = true;
