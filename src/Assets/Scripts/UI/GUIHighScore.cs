@@ -1998,20 +1998,20 @@ public class GUIHighScore : MonoBehaviour
     /// <returns></returns>
     string StringConvertToTime(string time)
     {
-        string a = string.Empty;
+        string timeStr = string.Empty;
         if (!time.Equals(string.Empty))
         {
             if (time.Length == 6)
             {
-                a = time.Substring(0, 2) + ":" + time.Substring(2, 2) + ":" + time.Substring(4, 2);
+                timeStr = time.Substring(0, 2) + ":" + time.Substring(2, 2) + ":" + time.Substring(4, 2);
             }
             else if (time.Length < 6)
             {
-                string _ = (int.Parse(time) + 1000000).ToString();
-                a = _.Substring(1, 2) + ":" + _.Substring(3, 2) + ":" + _.Substring(5, 2);
+                string padded = (int.Parse(time) + 1000000).ToString();
+                timeStr = padded.Substring(1, 2) + ":" + padded.Substring(3, 2) + ":" + padded.Substring(5, 2);
             }
         }
-        return a;
+        return timeStr;
     }
     /// <summary>
     /// 把整数转为时间
@@ -2022,15 +2022,15 @@ public class GUIHighScore : MonoBehaviour
     {
         string timeStr = string.Empty;
         int minute = time / 60;
-        int secord = time % 60;
+        int second = time % 60;
 
-        if (secord < 10)
+        if (second < 10)
         {
-            timeStr = "00:" + minute.ToString("00") + ":0" + secord;
+            timeStr = "00:" + minute.ToString("00") + ":0" + second;
         }
         else
         {
-            timeStr = "00:" + minute.ToString("00") + ":" + secord;
+            timeStr = "00:" + minute.ToString("00") + ":" + second;
         }
 
         return timeStr;
