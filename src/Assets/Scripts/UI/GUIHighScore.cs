@@ -1974,7 +1974,7 @@ public class GUIHighScore : MonoBehaviour
     /// </summary>
     void InitFlagResource()
     {
-        UnityEngine.Object[] texs = Resource.LoadResourceAll("Flag");
+        UnityEngine.Object[] texs = Resource.LoadResourceAll(Config.ResourcePath.flagPath);
         foreach (Texture2D tex in texs)
         {
             flagDic.Add(tex.name, tex);
@@ -1985,7 +1985,7 @@ public class GUIHighScore : MonoBehaviour
     /// </summary>
     void InitHeadresource()
     {
-        UnityEngine.Object[] texs = Resource.LoadResourceAll("HeadImage");
+        UnityEngine.Object[] texs = Resource.LoadResourceAll(Config.ResourcePath.headPath);
         foreach (Texture2D tex in texs)
         {
             headDic.Add(tex.name, tex);
