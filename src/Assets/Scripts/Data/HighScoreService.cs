@@ -133,8 +133,7 @@ public class HighScoreService : MonoBehaviour
         {
             return null;
         }
-        string tempRecords = parameters["records"].ToString();
-        records = JsonParseRecord(tempRecords);
+        records = JsonParseRecord(parameters["records"].ToString());
 
         return records;
     }
@@ -156,8 +155,7 @@ public class HighScoreService : MonoBehaviour
         {
             return null;
         }
-        string tempRecords = parameters["records"].ToString();
-        records = JsonParseRecord(tempRecords);
+        records = JsonParseRecord(parameters["records"].ToString());
 
         return records;
     }
@@ -352,8 +350,7 @@ public class HighScoreService : MonoBehaviour
         {
             request.Timeout = timeout.Value;
         }
-        HttpWebResponse response = request.GetResponse() as HttpWebResponse;
-        return response;
+        return request.GetResponse() as HttpWebResponse;
     }
 
     /// <summary>
@@ -386,8 +383,8 @@ public class HighScoreService : MonoBehaviour
                 string[] strings = tempString.Split(',');
                 foreach (string s in strings)
                 {
-                    string[] error = s.Split(':');
-                    hash.Add(error[0], error[1]);
+                    string[] pair = s.Split(':');
+                    hash.Add(pair[0], pair[1]);
                 }
             }
         }
@@ -408,16 +405,16 @@ public class HighScoreService : MonoBehaviour
     {
         List<Hashtable> records = new List<Hashtable>();
         string[] strings = record.Split('{', '}');
-        foreach (string record1 in strings)
+        foreach (string recordText in strings)
         {
-            if (record1 != null && !record1.Equals(string.Empty) && !record1.Equals(","))
+            if (recordText != null && !recordText.Equals(string.Empty) && !recordText.Equals(","))
             {
                 Hashtable hash = Hashtable.Synchronized(new Hashtable());
-                string[] ss = record1.Split(',');
+                string[] ss = recordText.Split(',');
                 foreach (string s in ss)
                 {
-                    string[] error = s.Split(':');
-                    hash.Add(error[0], error[1]);
+                    string[] pair = s.Split(':');
+                    hash.Add(pair[0], pair[1]);
                 }
                 records.Add(hash);
             }

@@ -151,7 +151,7 @@ public class GUIHighScore : MonoBehaviour
     private static bool isGetInfoSuccess = false;
     private static bool isPersonalInfo = false;
     private static int headIndex = 0;
-    private static string myip = "CN";
+    private static string myCountry = "CN";
     #region MonoBehaviour
     void Start()
     {
@@ -1848,7 +1848,7 @@ public class GUIHighScore : MonoBehaviour
                         isSelet = !isSelet;
                     }
 
-                    GUI.DrawTexture(personalFlagRect, (Texture2D)flagDic[myip]);
+                    GUI.DrawTexture(personalFlagRect, (Texture2D)flagDic[myCountry]);
                 }
                 else
                 {
@@ -1866,7 +1866,7 @@ public class GUIHighScore : MonoBehaviour
                     if (GUI.Button(personalFlagRects[tag], string.Empty, personalFlagItemBgStyle))
                     {
                         isSelet = false;
-                        myip = (string)de.Key;
+                        myCountry = (string)de.Key;
                     }
 
                     GUI.DrawTexture(new Rect(personalFlagRects[tag].x + personalFlagRects[tag].width / 2 - ((Texture2D)de.Value).width * GUIConfig.scalingX / 2,
@@ -1974,7 +1974,7 @@ public class GUIHighScore : MonoBehaviour
     /// </summary>
     void InitFlagResource()
     {
-        UnityEngine.Object[] texs = Resource.LoadResourceAll("Flag");
+        UnityEngine.Object[] texs = Resource.LoadResourceAll(Config.ResourcePath.flagPath);
         foreach (Texture2D tex in texs)
         {
             flagDic.Add(tex.name, tex);
@@ -1985,7 +1985,7 @@ public class GUIHighScore : MonoBehaviour
     /// </summary>
     void InitHeadresource()
     {
-        UnityEngine.Object[] texs = Resource.LoadResourceAll("HeadImage");
+        UnityEngine.Object[] texs = Resource.LoadResourceAll(Config.ResourcePath.headPath);
         foreach (Texture2D tex in texs)
         {
             headDic.Add(tex.name, tex);
@@ -1998,20 +1998,20 @@ public class GUIHighScore : MonoBehaviour
     /// <returns></returns>
     string StringConvertToTime(string time)
     {
-        string a = string.Empty;
+        string timeStr = string.Empty;
         if (!time.Equals(string.Empty))
         {
             if (time.Length == 6)
             {
-                a = time.Substring(0, 2) + ":" + time.Substring(2, 2) + ":" + time.Substring(4, 2);
+                timeStr = time.Substring(0, 2) + ":" + time.Substring(2, 2) + ":" + time.Substring(4, 2);
             }
             else if (time.Length < 6)
             {
-                string _ = (int.Parse(time) + 1000000).ToString();
-                a = _.Substring(1, 2) + ":" + _.Substring(3, 2) + ":" + _.Substring(5, 2);
+                string padded = (int.Parse(time) + 1000000).ToString();
+                timeStr = padded.Substring(1, 2) + ":" + padded.Substring(3, 2) + ":" + padded.Substring(5, 2);
             }
         }
-        return a;
+        return timeStr;
     }
     /// <summary>
     /// 把整数转为时间
@@ -2022,15 +2022,15 @@ public class GUIHighScore : MonoBehaviour
     {
         string timeStr = string.Empty;
         int minute = time / 60;
-        int secord = time % 60;
+        int second = time % 60;
 
-        if (secord < 10)
+        if (second < 10)
         {
-            timeStr = "00:" + minute.ToString("00") + ":0" + secord;
+            timeStr = "00:" + minute.ToString("00") + ":0" + second;
         }
         else
         {
-            timeStr = "00:" + minute.ToString("00") + ":" + secord;
+            timeStr = "00:" + minute.ToString("00") + ":" + second;
         }
 
         return timeStr;
@@ -2164,10 +2164,9 @@ public class GUIHighScore : MonoBehaviour
                 }
                 if (Config.personalInfoList[0]["country"] != null && !Config.personalInfoList[0]["country"].ToString().Equals(string.Empty))
                 {
-                    string coun = Config.personalInfoList[0]["country"].ToString();
-                    myip = coun;
+                    myCountry = Config.personalInfoList[0]["country"].ToString();
                 } else if(CurrentCountry != string.Empty) {
-                    myip = CurrentCountry;
+                    myCountry = CurrentCountry;
                 }
             }
 
@@ -2178,7 +2177,7 @@ public class GUIHighScore : MonoBehaviour
         public void SaveInfo()
         {
             isLoading = true;
-            Hashtable info = HighScoreService.UserInfo("1", Config.userId.ToString(), Config.AppID, Config.DevicesID, Config.LocalName, headIndex.ToString(), myip);
+            Hashtable info = HighScoreService.UserInfo("1", Config.userId.ToString(), Config.AppID, Config.DevicesID, Config.LocalName, headIndex.ToString(), myCountry);
             if (info == null)
             {
                 isError = true;
