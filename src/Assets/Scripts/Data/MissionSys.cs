@@ -4,15 +4,15 @@ public class MissionSys : MonoBehaviour
 {
     public static int GetTotalRate ()
 	{
-        int rateStandardOne=PlayerGameStatusSys.GetInt(GameDataKey.AchievementDistance1.ToString(),Config.RateStarCount);
-		int rateStandardTwo =PlayerGameStatusSys.GetInt(GameDataKey.AchievementDistance2.ToString(),Config.RateStarCount);
-		int rateStandardThree =PlayerGameStatusSys.GetInt(GameDataKey.AchievementDistance3.ToString(),Config.RateStarCount);
+        int rateDistanceOne=PlayerGameStatusSys.GetInt(GameDataKey.AchievementDistance1.ToString(),Config.RateStarCount);
+		int rateDistanceTwo =PlayerGameStatusSys.GetInt(GameDataKey.AchievementDistance2.ToString(),Config.RateStarCount);
+		int rateDistanceThree =PlayerGameStatusSys.GetInt(GameDataKey.AchievementDistance3.ToString(),Config.RateStarCount);
 
-		int rateStdOne = PlayerGameStatusSys.GetInt(GameDataKey.AchievementStandard1.ToString(),Config.RateStarCount);
-		int rateStdTwo =PlayerGameStatusSys.GetInt(GameDataKey.AchievementStandard2.ToString(),Config.RateStarCount);
+		int rateStandardOne = PlayerGameStatusSys.GetInt(GameDataKey.AchievementStandard1.ToString(),Config.RateStarCount);
+		int rateStandardTwo =PlayerGameStatusSys.GetInt(GameDataKey.AchievementStandard2.ToString(),Config.RateStarCount);
 		int rateTimeLimit =PlayerGameStatusSys.GetInt(GameDataKey.AchievementTimeLimit.ToString(),Config.RateStarCount);
 
-		return rateStandardOne+ rateStandardTwo+ rateStandardThree+ rateStdOne+ rateStdTwo+ rateTimeLimit;
+		return rateDistanceOne+ rateDistanceTwo+ rateDistanceThree+ rateStandardOne+ rateStandardTwo+ rateTimeLimit;
 	}
 
     public static int GetLoginTimes ()
