@@ -97,7 +97,7 @@ public class GUIAchievement : MonoBehaviour
 	private Rect totalCountDistanceMainBgRect;
 	
 	private Rect[] overCarCountBgItemRect = new Rect[4];
-	private Rect[] overCarCountIocnRect = new Rect[4];
+	private Rect[] overCarCountIconRect = new Rect[4];
 	private Rect[] overCarCountDescRect = new Rect[4];
 	private Rect[] overCarCountTextProgressRect = new Rect[4];
 	private Rect overCarCountBgRect;
@@ -233,7 +233,7 @@ public class GUIAchievement : MonoBehaviour
 			totalCountDistanceDescRect[i].Set(descX * GUIConfig.scalingX, totalCountDistanceY * GUIConfig.scalingY + loginBgItemPostion, (groupTexture.width - 290) * GUIConfig.scalingX, groupTexture.height * GUIConfig.scalingY);
 			totalCountDistanceTextProgressRect[i].Set(progressX  * GUIConfig.scalingX, totalCountDistanceY * GUIConfig.scalingY + loginBgItemPostion, 200 * GUIConfig.scalingX, groupTexture.height * GUIConfig.scalingY);
 			overCarCountBgItemRect[i].Set (itemBgX * GUIConfig.scalingX, overCarCountY * GUIConfig.scalingY + loginBgItemPostion, groupTexture.width * GUIConfig.scalingX, groupTexture.height * GUIConfig.scalingY);
-			overCarCountIocnRect[i].Set (itemBgX * GUIConfig.scalingX, (overCarCountY - 5) * GUIConfig.scalingY + loginIconPostion, star.width * GUIConfig.scalingX, star.height * GUIConfig.scalingY);
+			overCarCountIconRect[i].Set (itemBgX * GUIConfig.scalingX, (overCarCountY - 5) * GUIConfig.scalingY + loginIconPostion, star.width * GUIConfig.scalingX, star.height * GUIConfig.scalingY);
 			overCarCountDescRect[i].Set(descX * GUIConfig.scalingX, overCarCountY * GUIConfig.scalingY + loginBgItemPostion, (groupTexture.width - 290) * GUIConfig.scalingX, groupTexture.height * GUIConfig.scalingY);
 			overCarCountTextProgressRect[i].Set(progressX  * GUIConfig.scalingX, overCarCountY * GUIConfig.scalingY + loginBgItemPostion, 200 * GUIConfig.scalingX, groupTexture.height * GUIConfig.scalingY);
 			totalPlayTimeBgItemRect[i].Set (itemBgX * GUIConfig.scalingX, totalPlayTimeY * GUIConfig.scalingY + loginBgItemPostion, groupTexture.width * GUIConfig.scalingX, groupTexture.height * GUIConfig.scalingY);
@@ -593,7 +593,7 @@ public class GUIAchievement : MonoBehaviour
 					}
 
 					GUI.DrawTexture(overCarCountBgItemRect[i], groupTexture);
-					GUI.DrawTexture(overCarCountIocnRect[i], overCarCountBg[i]);
+					GUI.DrawTexture(overCarCountIconRect[i], overCarCountBg[i]);
 					GUI.Label(overCarCountDescRect[i],"超车达" + overCarCountsArray[i] + "辆",descTextStyle);
 					if(overCarCounts[i] != 100){
 						GUI.Label(overCarCountTextProgressRect[i], overCarCounts[i].ToString("0") + "%", notCompleteStyle);	
