@@ -964,12 +964,12 @@ public class GUIAchievement : MonoBehaviour
 
     private void SaveStatus()
     {
-        string temp = null;
+        string status = null;
         for (int i = 0; i < 25; i++)
         {
-            temp += Config.achievementList[i] + "#";
+            status += Config.achievementList[i] + "#";
         }
-        PlayerGameStatusSys.SetString(GameDataKey.AchievementStatus.ToString(), temp);
+        PlayerGameStatusSys.SetString(GameDataKey.AchievementStatus.ToString(), status);
         PlayerGameStatusSys.Flush();
     }
 
@@ -1004,17 +1004,17 @@ public class GUIAchievement : MonoBehaviour
     private void GetAchievementData()
     {
 		Config.achievementList.Clear ();
-        string temp = PlayerGameStatusSys.GetString(GameDataKey.AchievementStatus.ToString(),string.Empty);
+        string status = PlayerGameStatusSys.GetString(GameDataKey.AchievementStatus.ToString(),string.Empty);
         int[] array = new int[25];
-		if (temp.Length <= 0) {
+		if (status.Length <= 0) {
 			for (int i = 0; i < 25; i++) {
 				array [i] = 0;
 				Config.achievementList.Add (array [i]);
 			}
 		} else {
-			string[] array2 = temp.Split (new char[]{ '#' });
+			string[] statuses = status.Split (new char[]{ '#' });
 			for (int i = 0; i < 25; i++) {
-				Config.achievementList.Add (int.Parse (array2 [i]));
+				Config.achievementList.Add (int.Parse (statuses [i]));
 			}
 		}
 		shareSinaStatus = PlayerGameStatusSys.GetInt(GameDataKey.shareSinaStatus.ToString(),0);
