@@ -1005,11 +1005,9 @@ public class GUIAchievement : MonoBehaviour
     {
 		Config.achievementList.Clear ();
         string status = PlayerGameStatusSys.GetString(GameDataKey.AchievementStatus.ToString(),string.Empty);
-        int[] array = new int[25];
 		if (status.Length <= 0) {
 			for (int i = 0; i < 25; i++) {
-				array [i] = 0;
-				Config.achievementList.Add (array [i]);
+				Config.achievementList.Add (0);
 			}
 		} else {
 			string[] statuses = status.Split (new char[]{ '#' });
