@@ -809,7 +809,7 @@ public class GUIAchievement : MonoBehaviour
 				}
 				if(GUI.Button(homeBtnRect,string.Empty,homeBtnStyle))
 				{
-					if(!isShow && !isShow){
+					if(!isShow){
 						SaveStatus();
 						WaitingSys loadSys = GameObject.Find("ChangeScene").GetComponent<WaitingSys>();
 						loadSys.SceneName = "HomePage";
