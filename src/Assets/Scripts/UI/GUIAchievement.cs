@@ -54,7 +54,7 @@ public class GUIAchievement : MonoBehaviour
     private Rect titleRect;
     private Rect homeBtnRect;
     private Rect scrollViewRect;
-    private Rect scrollView1Rect;
+    private Rect scrollContentRect;
 
 	private Rect dialogBgRect;
 	private Rect IknowBgRect;
@@ -183,7 +183,7 @@ public class GUIAchievement : MonoBehaviour
 		titleRect = new Rect(GUIConfig.centreVector.x - 170 * GUIConfig.scalingX, GUIConfig.centreVector.y - 580 * GUIConfig.scalingY, titlebg.width * GUIConfig.scalingX, titlebg.height * GUIConfig.scalingY);
 		homeBtnRect = new Rect(GUIConfig.centreVector.x - 340 * GUIConfig.scalingX, GUIConfig.centreVector.y - 560 * GUIConfig.scalingY, homeBtn.width * GUIConfig.scalingX, homeBtn.height * GUIConfig.scalingY);
         scrollViewRect = new Rect(0, GUIConfig.centreVector.y - 450 * GUIConfig.scalingY, Screen.width + 50, Screen.height);
-        scrollView1Rect = new Rect(0, GUIConfig.centreVector.y - 450 * GUIConfig.scalingY, Screen.width, 3700 * GUIConfig.scalingY);
+        scrollContentRect = new Rect(0, GUIConfig.centreVector.y - 450 * GUIConfig.scalingY, Screen.width, 3700 * GUIConfig.scalingY);
 		groupMainBgRect = new Rect(mainBgX * GUIConfig.scalingX, starBgY * GUIConfig.scalingY, groupMainBg.width * GUIConfig.scalingX, groupMainBg.height * GUIConfig.scalingY);
 		itemMainBgRect = new Rect(itemBgX * GUIConfig.scalingX, starY * GUIConfig.scalingY, groupTexture.width * GUIConfig.scalingX, groupTexture.height * GUIConfig.scalingY);
 		starRect = new Rect(itemBgX * GUIConfig.scalingX, (starY + 6) * GUIConfig.scalingY, star.width * GUIConfig.scalingX, star.height * GUIConfig.scalingY);
@@ -341,7 +341,7 @@ public class GUIAchievement : MonoBehaviour
 			if(!isShare){
 
 				GUI.DrawTexture(titleRect,titlebg);
-				scrollPosition = GUI.BeginScrollView(scrollViewRect, scrollPosition, scrollView1Rect, false, true);
+				scrollPosition = GUI.BeginScrollView(scrollViewRect, scrollPosition, scrollContentRect, false, true);
 
 				GUI.DrawTexture(groupMainBgRect,groupMainBg);
 				GUI.DrawTexture(itemMainBgRect, groupTexture);
