@@ -1643,8 +1643,8 @@ public class GUIAchievement : MonoBehaviour
 			break;
 		case 2:
 			if (platforms [2].IsBinded) {
-				string descJson = string.Format(Config.shareText + Config.shareUrl, DateTime.Now.ToString());
-				Renren.instance.ShareWithImage ("3D MOTO2", "Desc", "http://www.game-studio.example", descJson, Application.persistentDataPath+"/hello.png");
+				string message = string.Format(Config.shareText + Config.shareUrl, DateTime.Now.ToString());
+				Renren.instance.ShareWithImage ("3D MOTO2", "Desc", "http://www.game-studio.example", message, Application.persistentDataPath+"/hello.png");
 			}
 			break;
 		}
