@@ -194,9 +194,9 @@ public class GUIDailyMission : MonoBehaviour
 			if(GUI.Button(homeBtnRect,string.Empty,homeBtnStyle)&&!isShow)
 			{	
 				postion=0;
-				WaitingSys gameOver=GameObject.Find("ChangeScene").GetComponent<WaitingSys>();
-				gameOver.SceneName="HomePage";
-				gameOver.currentMode=GameMode.HomePageMode;
+				WaitingSys loadSys=GameObject.Find("ChangeScene").GetComponent<WaitingSys>();
+				loadSys.SceneName="HomePage";
+				loadSys.currentMode=GameMode.HomePageMode;
 				Application.LoadLevel("ChangeScene");
 				SaveStatus();
 				DataTrack.CloseTrack();
