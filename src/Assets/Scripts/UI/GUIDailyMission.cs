@@ -50,7 +50,7 @@ public class GUIDailyMission : MonoBehaviour
 	
 	private float time;
 	private string currentTime;
-	private System.DateTime dt;
+	private System.DateTime nextMidnight;
 	
 	private int lastCompleteTime;
 	private int shutDownTime;
@@ -152,7 +152,7 @@ public class GUIDailyMission : MonoBehaviour
 		shutDownTime=PlayerGameStatusSys.GetInt(GameDataKey.shutDownTime.ToString(),System.DateTime.Now.DayOfYear);
 		lastCompleteTime=PlayerGameStatusSys.GetInt(GameDataKey.completeTime.ToString(),System.DateTime.Now.DayOfYear);
 		
-		dt=new System.DateTime(System.DateTime.Now.Year,System.DateTime.Now.Month,System.DateTime.Now.Day,0,0,0).AddDays(1);
+		nextMidnight=new System.DateTime(System.DateTime.Now.Year,System.DateTime.Now.Month,System.DateTime.Now.Day,0,0,0).AddDays(1);
 
 	}
 	
@@ -348,11 +348,11 @@ public class GUIDailyMission : MonoBehaviour
 	//计算剩余时间
 	private System.TimeSpan DayTime(string currentTime)
 	{
-		//dt为当天的24:00则为次日的00:00 
-		System.TimeSpan remindTime=dt-System.DateTime.Parse(currentTime);
+		//nextMidnight为当天的24:00则为次日的00:00 
+		System.TimeSpan remainTime=nextMidnight-System.DateTime.Parse(currentTime);
 		//当第二天00:00时，所有日程进度将会归0
-		if(remindTime.TotalSeconds<=0){
-			dt=new System.DateTime(System.DateTime.Now.Year,System.DateTime.Now.Month,System.DateTime.Now.Day,0,0,0).AddDays(1);
+		if(remainTime.TotalSeconds<=0){
+			nextMidnight=new System.DateTime(System.DateTime.Now.Year,System.DateTime.Now.Month,System.DateTime.Now.Day,0,0,0).AddDays(1);
 			PlayerGameStatusSys.SetInt(GameDataKey.Letter.ToString(),0);
 			
 			//检测是否达成连续登陆
@@ -363,7 +363,7 @@ public class GUIDailyMission : MonoBehaviour
 			SetLetter();
 		}
 		
-		return remindTime;
+		return remainTime;
 	}
 	//检测是否达成连续登陆
 	private void IsSeriesDay()
