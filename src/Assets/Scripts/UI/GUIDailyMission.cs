@@ -160,7 +160,7 @@ public class GUIDailyMission : MonoBehaviour
 		
 		Config.letterCount=PlayerGameStatusSys.GetInt(GameDataKey.Letter.ToString());
 		letter=Config.word.ToUpperInvariant().ToCharArray();
-		letter_on=ArrayToArray(Config.letterCount);
+		letter_on=FirstLetters(Config.letterCount);
 		num_on=Config.letterCount;
 		letterRect[0].Set(Screen.width/6.3f,300.0f*(Screen.height/1280.0f),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
 		letterRect[1].Set(Screen.width/3.25f,300.0f*(Screen.height/1280.0f),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
@@ -427,7 +427,7 @@ public class GUIDailyMission : MonoBehaviour
 		
 	}
 	
-	private char[] ArrayToArray(int count){
+	private char[] FirstLetters(int count){
 		char[] tempArray=new char[count];
 		
 		for(int i=0;i<count;i++){
