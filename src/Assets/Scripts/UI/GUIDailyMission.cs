@@ -162,11 +162,11 @@ public class GUIDailyMission : MonoBehaviour
 		letter=Config.word.ToUpperInvariant().ToCharArray();
 		letter_on=FirstLetters(Config.letterCount);
 		num_on=Config.letterCount;
-		letterRect[0].Set(Screen.width/6.3f,300.0f*(Screen.height/1280.0f),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
-		letterRect[1].Set(Screen.width/3.25f,300.0f*(Screen.height/1280.0f),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
-		letterRect[2].Set(Screen.width/2.175f,300.0f*(Screen.height/1280.0f),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
-		letterRect[3].Set(Screen.width/1.65f,300.0f*(Screen.height/1280.0f),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
-		letterRect[4].Set(Screen.width/1.325f,300.0f*(Screen.height/1280.0f),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
+		letterRect[0].Set(Screen.width/6.3f,300.0f*(Screen.height/GUIConfig.maxBGHeight),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
+		letterRect[1].Set(Screen.width/3.25f,300.0f*(Screen.height/GUIConfig.maxBGHeight),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
+		letterRect[2].Set(Screen.width/2.175f,300.0f*(Screen.height/GUIConfig.maxBGHeight),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
+		letterRect[3].Set(Screen.width/1.65f,300.0f*(Screen.height/GUIConfig.maxBGHeight),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
+		letterRect[4].Set(Screen.width/1.325f,300.0f*(Screen.height/GUIConfig.maxBGHeight),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
 		
 	}
 	void Update()
