@@ -73,11 +73,11 @@ public class MessageSys : MonoBehaviour
         public float duration;
         public float startPlayTime;
 
-        public MessageInfo(GUITexture gui1, float duration1, float startPlayTime1)
+        public MessageInfo(GUITexture gui, float duration, float startPlayTime)
         {
-            this.gui = gui1;
-            this.duration = duration1;
-            this.startPlayTime = startPlayTime1;
+            this.gui = gui;
+            this.duration = duration;
+            this.startPlayTime = startPlayTime;
         }
     }
     // Use this for initialization
