@@ -23,7 +23,7 @@ public class GUITipMessage : MonoBehaviour {
             time = Time.time;
 
             letter = Instantiate(letterTexture) as GUITexture;
-            letter.texture = Resource.LoadResource("letter_on/" + Config.word.ToCharArray()[Config.letterCount - 1] + "_on") as Texture;
+            letter.texture = Resource.LoadResource(Config.ResourcePath.letterOnPath + Config.word.ToCharArray()[Config.letterCount - 1] + "_on") as Texture;
 
             if (Config.letterCount == 5 && !dailyMissionCompleteTexture.animation.isPlaying) {
 
