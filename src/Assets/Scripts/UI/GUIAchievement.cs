@@ -54,7 +54,7 @@ public class GUIAchievement : MonoBehaviour
     private Rect titleRect;
     private Rect homeBtnRect;
     private Rect scrollViewRect;
-    private Rect scrollView1Rect;
+    private Rect scrollContentRect;
 
 	private Rect dialogBgRect;
 	private Rect IknowBgRect;
@@ -97,7 +97,7 @@ public class GUIAchievement : MonoBehaviour
 	private Rect totalCountDistanceMainBgRect;
 	
 	private Rect[] overCarCountBgItemRect = new Rect[4];
-	private Rect[] overCarCountIocnRect = new Rect[4];
+	private Rect[] overCarCountIconRect = new Rect[4];
 	private Rect[] overCarCountDescRect = new Rect[4];
 	private Rect[] overCarCountTextProgressRect = new Rect[4];
 	private Rect overCarCountBgRect;
@@ -183,7 +183,7 @@ public class GUIAchievement : MonoBehaviour
 		titleRect = new Rect(GUIConfig.centreVector.x - 170 * GUIConfig.scalingX, GUIConfig.centreVector.y - 580 * GUIConfig.scalingY, titlebg.width * GUIConfig.scalingX, titlebg.height * GUIConfig.scalingY);
 		homeBtnRect = new Rect(GUIConfig.centreVector.x - 340 * GUIConfig.scalingX, GUIConfig.centreVector.y - 560 * GUIConfig.scalingY, homeBtn.width * GUIConfig.scalingX, homeBtn.height * GUIConfig.scalingY);
         scrollViewRect = new Rect(0, GUIConfig.centreVector.y - 450 * GUIConfig.scalingY, Screen.width + 50, Screen.height);
-        scrollView1Rect = new Rect(0, GUIConfig.centreVector.y - 450 * GUIConfig.scalingY, Screen.width, 3700 * GUIConfig.scalingY);
+        scrollContentRect = new Rect(0, GUIConfig.centreVector.y - 450 * GUIConfig.scalingY, Screen.width, 3700 * GUIConfig.scalingY);
 		groupMainBgRect = new Rect(mainBgX * GUIConfig.scalingX, starBgY * GUIConfig.scalingY, groupMainBg.width * GUIConfig.scalingX, groupMainBg.height * GUIConfig.scalingY);
 		itemMainBgRect = new Rect(itemBgX * GUIConfig.scalingX, starY * GUIConfig.scalingY, groupTexture.width * GUIConfig.scalingX, groupTexture.height * GUIConfig.scalingY);
 		starRect = new Rect(itemBgX * GUIConfig.scalingX, (starY + 6) * GUIConfig.scalingY, star.width * GUIConfig.scalingX, star.height * GUIConfig.scalingY);
@@ -233,7 +233,7 @@ public class GUIAchievement : MonoBehaviour
 			totalCountDistanceDescRect[i].Set(descX * GUIConfig.scalingX, totalCountDistanceY * GUIConfig.scalingY + loginBgItemPostion, (groupTexture.width - 290) * GUIConfig.scalingX, groupTexture.height * GUIConfig.scalingY);
 			totalCountDistanceTextProgressRect[i].Set(progressX  * GUIConfig.scalingX, totalCountDistanceY * GUIConfig.scalingY + loginBgItemPostion, 200 * GUIConfig.scalingX, groupTexture.height * GUIConfig.scalingY);
 			overCarCountBgItemRect[i].Set (itemBgX * GUIConfig.scalingX, overCarCountY * GUIConfig.scalingY + loginBgItemPostion, groupTexture.width * GUIConfig.scalingX, groupTexture.height * GUIConfig.scalingY);
-			overCarCountIocnRect[i].Set (itemBgX * GUIConfig.scalingX, (overCarCountY - 5) * GUIConfig.scalingY + loginIconPostion, star.width * GUIConfig.scalingX, star.height * GUIConfig.scalingY);
+			overCarCountIconRect[i].Set (itemBgX * GUIConfig.scalingX, (overCarCountY - 5) * GUIConfig.scalingY + loginIconPostion, star.width * GUIConfig.scalingX, star.height * GUIConfig.scalingY);
 			overCarCountDescRect[i].Set(descX * GUIConfig.scalingX, overCarCountY * GUIConfig.scalingY + loginBgItemPostion, (groupTexture.width - 290) * GUIConfig.scalingX, groupTexture.height * GUIConfig.scalingY);
 			overCarCountTextProgressRect[i].Set(progressX  * GUIConfig.scalingX, overCarCountY * GUIConfig.scalingY + loginBgItemPostion, 200 * GUIConfig.scalingX, groupTexture.height * GUIConfig.scalingY);
 			totalPlayTimeBgItemRect[i].Set (itemBgX * GUIConfig.scalingX, totalPlayTimeY * GUIConfig.scalingY + loginBgItemPostion, groupTexture.width * GUIConfig.scalingX, groupTexture.height * GUIConfig.scalingY);
@@ -341,7 +341,7 @@ public class GUIAchievement : MonoBehaviour
 			if(!isShare){
 
 				GUI.DrawTexture(titleRect,titlebg);
-				scrollPosition = GUI.BeginScrollView(scrollViewRect, scrollPosition, scrollView1Rect, false, true);
+				scrollPosition = GUI.BeginScrollView(scrollViewRect, scrollPosition, scrollContentRect, false, true);
 
 				GUI.DrawTexture(groupMainBgRect,groupMainBg);
 				GUI.DrawTexture(itemMainBgRect, groupTexture);
@@ -593,7 +593,7 @@ public class GUIAchievement : MonoBehaviour
 					}
 
 					GUI.DrawTexture(overCarCountBgItemRect[i], groupTexture);
-					GUI.DrawTexture(overCarCountIocnRect[i], overCarCountBg[i]);
+					GUI.DrawTexture(overCarCountIconRect[i], overCarCountBg[i]);
 					GUI.Label(overCarCountDescRect[i],"超车达" + overCarCountsArray[i] + "辆",descTextStyle);
 					if(overCarCounts[i] != 100){
 						GUI.Label(overCarCountTextProgressRect[i], overCarCounts[i].ToString("0") + "%", notCompleteStyle);	
@@ -809,7 +809,7 @@ public class GUIAchievement : MonoBehaviour
 				}
 				if(GUI.Button(homeBtnRect,string.Empty,homeBtnStyle))
 				{
-					if(!isShow && !isShow){
+					if(!isShow){
 						SaveStatus();
 						WaitingSys loadSys = GameObject.Find("ChangeScene").GetComponent<WaitingSys>();
 						loadSys.SceneName = "HomePage";
@@ -964,12 +964,12 @@ public class GUIAchievement : MonoBehaviour
 
     private void SaveStatus()
     {
-        string temp = null;
+        string status = null;
         for (int i = 0; i < 25; i++)
         {
-            temp += Config.achievementList[i] + "#";
+            status += Config.achievementList[i] + "#";
         }
-        PlayerGameStatusSys.SetString(GameDataKey.AchievementStatus.ToString(), temp);
+        PlayerGameStatusSys.SetString(GameDataKey.AchievementStatus.ToString(), status);
         PlayerGameStatusSys.Flush();
     }
 
@@ -1004,17 +1004,15 @@ public class GUIAchievement : MonoBehaviour
     private void GetAchievementData()
     {
 		Config.achievementList.Clear ();
-        string temp = PlayerGameStatusSys.GetString(GameDataKey.AchievementStatus.ToString(),string.Empty);
-        int[] array = new int[25];
-		if (temp.Length <= 0) {
+        string status = PlayerGameStatusSys.GetString(GameDataKey.AchievementStatus.ToString(),string.Empty);
+		if (status.Length <= 0) {
 			for (int i = 0; i < 25; i++) {
-				array [i] = 0;
-				Config.achievementList.Add (array [i]);
+				Config.achievementList.Add (0);
 			}
 		} else {
-			string[] array2 = temp.Split (new char[]{ '#' });
+			string[] statuses = status.Split (new char[]{ '#' });
 			for (int i = 0; i < 25; i++) {
-				Config.achievementList.Add (int.Parse (array2 [i]));
+				Config.achievementList.Add (int.Parse (statuses [i]));
 			}
 		}
 		shareSinaStatus = PlayerGameStatusSys.GetInt(GameDataKey.shareSinaStatus.ToString(),0);
@@ -1645,8 +1643,8 @@ public class GUIAchievement : MonoBehaviour
 			break;
 		case 2:
 			if (platforms [2].IsBinded) {
-				string descJson = string.Format(Config.shareText + Config.shareUrl, DateTime.Now.ToString());
-				Renren.instance.ShareWithImage ("3D MOTO2", "Desc", "http://www.game-studio.example", descJson, Application.persistentDataPath+"/hello.png");
+				string message = string.Format(Config.shareText + Config.shareUrl, DateTime.Now.ToString());
+				Renren.instance.ShareWithImage ("3D MOTO2", "Desc", "http://www.game-studio.example", message, Application.persistentDataPath+"/hello.png");
 			}
 			break;
 		}

@@ -50,7 +50,7 @@ public class GUIDailyMission : MonoBehaviour
 	
 	private float time;
 	private string currentTime;
-	private System.DateTime dt;
+	private System.DateTime nextMidnight;
 	
 	private int lastCompleteTime;
 	private int shutDownTime;
@@ -152,7 +152,7 @@ public class GUIDailyMission : MonoBehaviour
 		shutDownTime=PlayerGameStatusSys.GetInt(GameDataKey.shutDownTime.ToString(),System.DateTime.Now.DayOfYear);
 		lastCompleteTime=PlayerGameStatusSys.GetInt(GameDataKey.completeTime.ToString(),System.DateTime.Now.DayOfYear);
 		
-		dt=new System.DateTime(System.DateTime.Now.Year,System.DateTime.Now.Month,System.DateTime.Now.Day,0,0,0).AddDays(1);
+		nextMidnight=new System.DateTime(System.DateTime.Now.Year,System.DateTime.Now.Month,System.DateTime.Now.Day,0,0,0).AddDays(1);
 
 	}
 	
@@ -160,13 +160,13 @@ public class GUIDailyMission : MonoBehaviour
 		
 		Config.letterCount=PlayerGameStatusSys.GetInt(GameDataKey.Letter.ToString());
 		letter=Config.word.ToUpperInvariant().ToCharArray();
-		letter_on=ArrayToArray(Config.letterCount);
+		letter_on=FirstLetters(Config.letterCount);
 		num_on=Config.letterCount;
-		letterRect[0].Set(Screen.width/6.3f,300.0f*(Screen.height/1280.0f),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
-		letterRect[1].Set(Screen.width/3.25f,300.0f*(Screen.height/1280.0f),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
-		letterRect[2].Set(Screen.width/2.175f,300.0f*(Screen.height/1280.0f),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
-		letterRect[3].Set(Screen.width/1.65f,300.0f*(Screen.height/1280.0f),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
-		letterRect[4].Set(Screen.width/1.325f,300.0f*(Screen.height/1280.0f),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
+		letterRect[0].Set(Screen.width/6.3f,300.0f*(Screen.height/GUIConfig.maxBGHeight),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
+		letterRect[1].Set(Screen.width/3.25f,300.0f*(Screen.height/GUIConfig.maxBGHeight),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
+		letterRect[2].Set(Screen.width/2.175f,300.0f*(Screen.height/GUIConfig.maxBGHeight),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
+		letterRect[3].Set(Screen.width/1.65f,300.0f*(Screen.height/GUIConfig.maxBGHeight),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
+		letterRect[4].Set(Screen.width/1.325f,300.0f*(Screen.height/GUIConfig.maxBGHeight),67.0f*GUIConfig.scalingX,68.0f*GUIConfig.scalingY);
 		
 	}
 	void Update()
@@ -194,9 +194,9 @@ public class GUIDailyMission : MonoBehaviour
 			if(GUI.Button(homeBtnRect,string.Empty,homeBtnStyle)&&!isShow)
 			{	
 				postion=0;
-				WaitingSys gameOver=GameObject.Find("ChangeScene").GetComponent<WaitingSys>();
-				gameOver.SceneName="HomePage";
-				gameOver.currentMode=GameMode.HomePageMode;
+				WaitingSys loadSys=GameObject.Find("ChangeScene").GetComponent<WaitingSys>();
+				loadSys.SceneName="HomePage";
+				loadSys.currentMode=GameMode.HomePageMode;
 				Application.LoadLevel("ChangeScene");
 				SaveStatus();
 				DataTrack.CloseTrack();
@@ -348,11 +348,11 @@ public class GUIDailyMission : MonoBehaviour
 	//计算剩余时间
 	private System.TimeSpan DayTime(string currentTime)
 	{
-		//dt为当天的24:00则为次日的00:00 
-		System.TimeSpan remindTime=dt-System.DateTime.Parse(currentTime);
+		//nextMidnight为当天的24:00则为次日的00:00 
+		System.TimeSpan remainTime=nextMidnight-System.DateTime.Parse(currentTime);
 		//当第二天00:00时，所有日程进度将会归0
-		if(remindTime.TotalSeconds<=0){
-			dt=new System.DateTime(System.DateTime.Now.Year,System.DateTime.Now.Month,System.DateTime.Now.Day,0,0,0).AddDays(1);
+		if(remainTime.TotalSeconds<=0){
+			nextMidnight=new System.DateTime(System.DateTime.Now.Year,System.DateTime.Now.Month,System.DateTime.Now.Day,0,0,0).AddDays(1);
 			PlayerGameStatusSys.SetInt(GameDataKey.Letter.ToString(),0);
 			
 			//检测是否达成连续登陆
@@ -363,7 +363,7 @@ public class GUIDailyMission : MonoBehaviour
 			SetLetter();
 		}
 		
-		return remindTime;
+		return remainTime;
 	}
 	//检测是否达成连续登陆
 	private void IsSeriesDay()
@@ -427,7 +427,7 @@ public class GUIDailyMission : MonoBehaviour
 		
 	}
 	
-	private char[] ArrayToArray(int count){
+	private char[] FirstLetters(int count){
 		char[] tempArray=new char[count];
 		
 		for(int i=0;i<count;i++){
