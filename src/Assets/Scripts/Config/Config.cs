@@ -170,7 +170,7 @@ public static partial class Config {
 
     public static string currenDailyMissionLetter = string.Empty;
 
-    public static int currenItem = 0;
+    public static int currentItem = 0;
 
     public static bool isLoadData = false;
 

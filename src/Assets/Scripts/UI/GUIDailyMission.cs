@@ -483,9 +483,9 @@ public class GUIDailyMission : MonoBehaviour
 				case 4:
 				if(!isRandom){
 				//还未随机出奖品
-					Config.currenItem=Random.Range(0,4);
+					Config.currentItem=Random.Range(0,4);
 				}
-				switch(Config.currenItem){
+				switch(Config.currentItem){
 					case 0:
 					gift=ItemType.Nitrogen;
 					getNum=5;
