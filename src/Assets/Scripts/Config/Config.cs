@@ -168,7 +168,7 @@ public static partial class Config {
 
     public static float tipTime = 0;
 
-    public static string currenDailyMissionLetter = string.Empty;
+    public static string currentDailyMissionLetter = string.Empty;
 
     public static int currentItem = 0;
 

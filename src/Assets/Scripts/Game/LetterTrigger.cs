@@ -66,10 +66,10 @@ public class LetterTrigger : MonoBehaviour {
 	}
 
 	private void CharToString() {
-		Config.currenDailyMissionLetter = string.Empty;
+		Config.currentDailyMissionLetter = string.Empty;
 		char[] letter = Config.word.ToCharArray();
 		for (int i = 0, n = letter.Length; i < n; i++) {
-						Config.currenDailyMissionLetter += letter[i] + " ";
+						Config.currentDailyMissionLetter += letter[i] + " ";
 				}
 	}
 

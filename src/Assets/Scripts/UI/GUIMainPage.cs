@@ -563,8 +563,8 @@ public class GUIMainPage : MonoBehaviour
                 if (Config.isTip)
                 {
                     GUI.DrawTexture(dailyMissionTipBgRect, dailyMissionTipBg);
-                    GUI.Label(dailyMissionTipTextBgRect, Config.currenDailyMissionLetter.ToUpperInvariant(), dailyMissionLetterStyle);
-                    GUI.Label(dailyMissionTipTextBgRect, Config.currenDailyMissionLetter.ToUpperInvariant().Substring(0, Config.letterCount * 2), dailyMissionLetterCompleteStyle);
+                    GUI.Label(dailyMissionTipTextBgRect, Config.currentDailyMissionLetter.ToUpperInvariant(), dailyMissionLetterStyle);
+                    GUI.Label(dailyMissionTipTextBgRect, Config.currentDailyMissionLetter.ToUpperInvariant().Substring(0, Config.letterCount * 2), dailyMissionLetterCompleteStyle);
                     if (Time.time - Config.tipTime > 3f)
                     {
                         Config.isTip = false;
