@@ -472,15 +472,15 @@ public class GUIProps : MonoBehaviour {
 		upgradeInfoStyle.alignment = TextAnchor.MiddleLeft;
 		upgradeInfoStyle.wordWrap = true;
 
-		string Data = PlayerGameStatusSys.GetString(GameDataKey.PropsUnlock.ToString(), string.Empty);
-		string[] outTemp = Data.Split(new char[1] {'|'}, System.StringSplitOptions.RemoveEmptyEntries);
+		string propsUnlockData = PlayerGameStatusSys.GetString(GameDataKey.PropsUnlock.ToString(), string.Empty);
+		string[] unlockRows = propsUnlockData.Split(new char[1] {'|'}, System.StringSplitOptions.RemoveEmptyEntries);
 		
-		for(int i=0;i<outTemp.Length;i++)
+		for(int i=0;i<unlockRows.Length;i++)
 		{
-			string[] outTemp2 = outTemp[i].Split(new char[1] {'.'}, System.StringSplitOptions.RemoveEmptyEntries);
-			for(int j=0;j<outTemp2.Length;j++)
+			string[] unlockStates = unlockRows[i].Split(new char[1] {'.'}, System.StringSplitOptions.RemoveEmptyEntries);
+			for(int j=0;j<unlockStates.Length;j++)
 			{
-				Config.propsUnlock[i,j] = bool.Parse (outTemp2[j]);
+				Config.propsUnlock[i,j] = bool.Parse (unlockStates[j]);
 			}
 		}
 		
@@ -2245,17 +2245,17 @@ public class GUIProps : MonoBehaviour {
 		PlayerGameStatusSys.SetInt(GameDataKey.Props3.ToString(), playerSelected[2]);
 		PlayerGameStatusSys.SetInt(GameDataKey.Props4.ToString(), playerSelected[3]);
 		
-		string Data = string.Empty;
+		string propsUnlockData = string.Empty;
 		for(int i=0;i<4;i++)
 		{
-			Data += "|";
+			propsUnlockData += "|";
 			for(int j=0;j<4;j++)
 			{
-				Data += ".";
-				Data += Config.propsUnlock[i,j].ToString();
+				propsUnlockData += ".";
+				propsUnlockData += Config.propsUnlock[i,j].ToString();
 			}
 		}
-		PlayerGameStatusSys.SetString(GameDataKey.PropsUnlock.ToString(), Data);
+		PlayerGameStatusSys.SetString(GameDataKey.PropsUnlock.ToString(), propsUnlockData);
 		
 		PlayerGameStatusSys.Flush();
 		
