@@ -508,11 +508,11 @@ public class GUIGameOver:MonoBehaviour
 
 							Config.isFromGameOver = true;
 
-							SaveHighSocre (Config.currentTaskType);
+							SaveHighScore (Config.currentTaskType);
 							
 							//网络提交数据
-							Thread upLoadHighScoreThead = new Thread (new ThreadStart (SubmitThread));
-							upLoadHighScoreThead.Start ();
+							Thread uploadHighScoreThread = new Thread (new ThreadStart (SubmitThread));
+							uploadHighScoreThread.Start ();
 
 							//进入排行榜
 							WaitingSys waitingSys = GameObject.Find ("ChangeScene").GetComponent<WaitingSys> ();
@@ -566,11 +566,11 @@ public class GUIGameOver:MonoBehaviour
 
 							Config.isFromGameOver = true;
 
-							SaveHighSocre (Config.currentTaskType);
+							SaveHighScore (Config.currentTaskType);
 							
 							//网络提交数据
-							Thread upLoadHighScoreThead = new Thread (new ThreadStart (SubmitThread));
-							upLoadHighScoreThead.Start ();
+							Thread uploadHighScoreThread = new Thread (new ThreadStart (SubmitThread));
+							uploadHighScoreThread.Start ();
 							
 							//进入排行榜
 							WaitingSys waitingSys = GameObject.Find ("ChangeScene").GetComponent<WaitingSys> ();
@@ -618,11 +618,11 @@ public class GUIGameOver:MonoBehaviour
 
 						Config.isFromGameOver = true;
 
-						SaveHighSocre (Config.currentTaskType);
+						SaveHighScore (Config.currentTaskType);
 						
 						//网络提交数据
-						Thread upLoadHighScoreThead = new Thread (new ThreadStart (SubmitThread));
-						upLoadHighScoreThead.Start ();
+						Thread uploadHighScoreThread = new Thread (new ThreadStart (SubmitThread));
+						uploadHighScoreThread.Start ();
 						
 						//进入排行榜
 						WaitingSys waitingSys = GameObject.Find ("ChangeScene").GetComponent<WaitingSys> ();
@@ -712,27 +712,27 @@ public class GUIGameOver:MonoBehaviour
 		{
 		case TaskType.Standard1:
 		case TaskType.Standard2:
-			SaveHighSocre (Config.currentTaskType);
+			SaveHighScore (Config.currentTaskType);
 			break;
 		case TaskType.Distance1:
 		case TaskType.Distance2:
 		case TaskType.Distance3:
 			if(Config.isDistanceSuccess)
 			{
-				SaveHighSocre (Config.currentTaskType);
+				SaveHighScore (Config.currentTaskType);
 			}
 			break;
 		case TaskType.TimeLimit:
 			if(Config.isTimeLimitSuccess)
 			{
-				SaveHighSocre (Config.currentTaskType);
+				SaveHighScore (Config.currentTaskType);
 			}
 			break;
 		}
 	}
 
 	//保存记录
-	private void SaveHighSocre(TaskType currentType)
+	private void SaveHighScore(TaskType currentType)
 	{
 		bool nameHas = false;
 
