@@ -356,9 +356,9 @@ public class GUIHomePage : MonoBehaviour {
 				}
 				
 				if(GUI.Button(depotBtnRectCurrent,"",depotBtnStyle)){
-					WaitingSys a=GameObject.Find("ChangeScene").GetComponent<WaitingSys>();
-					a.SceneName="Props";
-					a.currentMode=GameMode.PropsMode;
+					WaitingSys waitingSys=GameObject.Find("ChangeScene").GetComponent<WaitingSys>();
+					waitingSys.SceneName="Props";
+					waitingSys.currentMode=GameMode.PropsMode;
 					Application.LoadLevel("ChangeScene");
 				}
 				
@@ -373,24 +373,24 @@ public class GUIHomePage : MonoBehaviour {
 				}
 				
 				if(GUI.Button(highScoreBtnRect,"",highScoreBtnStyle)){
-					WaitingSys b=GameObject.Find("ChangeScene").GetComponent<WaitingSys>();
-					b.SceneName="HighScore";
-					b.currentMode=GameMode.HighScoreMode;
+					WaitingSys waitingSys=GameObject.Find("ChangeScene").GetComponent<WaitingSys>();
+					waitingSys.SceneName="HighScore";
+					waitingSys.currentMode=GameMode.HighScoreMode;
 					Application.LoadLevel("ChangeScene");
 				}
 				
 				if(GUI.Button(rateusBtnRect,"",rateusBtnStyle)){
-					WaitingSys b=GameObject.Find("ChangeScene").GetComponent<WaitingSys>();
-					b.SceneName="Props";
-					b.currentMode=GameMode.BuyMode;
+					WaitingSys waitingSys=GameObject.Find("ChangeScene").GetComponent<WaitingSys>();
+					waitingSys.SceneName="Props";
+					waitingSys.currentMode=GameMode.BuyMode;
 					Application.LoadLevel("ChangeScene");
 				}
 				
 				if(GUI.Button(dailynissionsRectCurrent,"",dailynissionsStyle)){
 					Config.isLoadLetter = true;
-					WaitingSys a=GameObject.Find("ChangeScene").GetComponent<WaitingSys>();
-					a.SceneName="DailyMission";
-					a.currentMode=GameMode.DailyMissionsMode;
+					WaitingSys waitingSys=GameObject.Find("ChangeScene").GetComponent<WaitingSys>();
+					waitingSys.SceneName="DailyMission";
+					waitingSys.currentMode=GameMode.DailyMissionsMode;
 					Application.LoadLevel("ChangeScene");
 				}
 				
@@ -401,9 +401,9 @@ public class GUIHomePage : MonoBehaviour {
 				
 				if(GUI.Button(achievementRectCurrent,"",achievementStyle)){
 					Config.isLoadData = true;
-					WaitingSys b=GameObject.Find("ChangeScene").GetComponent<WaitingSys>();
-					b.SceneName="DailyAchievement";
-					b.currentMode=GameMode.Achievement;
+					WaitingSys waitingSys=GameObject.Find("ChangeScene").GetComponent<WaitingSys>();
+					waitingSys.SceneName="DailyAchievement";
+					waitingSys.currentMode=GameMode.Achievement;
 					Application.LoadLevel("ChangeScene");
 				}
 				
