@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Threading;
-using System.Collections;
 using System;
 using System.Xml;
 public class GUIHomePage : MonoBehaviour {
@@ -345,7 +344,7 @@ public class GUIHomePage : MonoBehaviour {
 					if (String.IsNullOrEmpty(PlayerGameStatusSys.GetString(GameDataKey.lastTaskType.ToString()))) {
 						Config.currentTaskType = TaskType.Standard1;
 					}else {
-						Config.currentTaskType =(TaskType)(int)Enum.Parse(typeof(TaskType), PlayerGameStatusSys.GetString(GameDataKey.lastTaskType.ToString()));
+						Config.currentTaskType =(TaskType)Enum.Parse(typeof(TaskType), PlayerGameStatusSys.GetString(GameDataKey.lastTaskType.ToString()));
 					}
 					GameObject.Find("ChangeScene").GetComponent<WaitingSys>().SceneName="GamePlay";
 					Application.LoadLevel("ChangeScene");
