@@ -127,74 +127,74 @@ public class GUIHomePage : MonoBehaviour {
 			
 			string highScore=PlayerGameStatusSys.GetString(GameDataKey.HighScore_Standard1.ToString());
 			if(highScore!=null && !string.Empty.Equals(highScore)){
-				string[] args=highScore.Split('#');
+				string[] entries=highScore.Split('#');
 				
-				for(int i=0;i<args.Length;i++){
-					string[] name=args[i].Split(',');
+				for(int i=0;i<entries.Length;i++){
+					string[] entry=entries[i].Split(',');
 					UserData user=new UserData();
-					user.score=int.Parse(name[0]);
-					user.name=name[1];
+					user.score=int.Parse(entry[0]);
+					user.name=entry[1];
 					Config.Standard1List.Add(user);
 				}
 			}
 			
 			string highScore2=PlayerGameStatusSys.GetString(GameDataKey.HighScore_Standard2.ToString());
 			if(highScore2!=null && !string.Empty.Equals(highScore2)){
-				string[] args2=highScore2.Split('#');
+				string[] entries2=highScore2.Split('#');
 				
-				for(int j=0;j<args2.Length;j++){
-					string[] name2=args2[j].Split(',');
+				for(int j=0;j<entries2.Length;j++){
+					string[] entry2=entries2[j].Split(',');
 					UserData user2=new UserData();
-					user2.score=int.Parse(name2[0]);
-					user2.name=name2[1];
+					user2.score=int.Parse(entry2[0]);
+					user2.name=entry2[1];
 					Config.Standard2List.Add(user2);
 				}
 			}
 			
 			string highScore3=PlayerGameStatusSys.GetString(GameDataKey.HighScore_Distance1.ToString());
 			if(highScore3!=null && !string.Empty.Equals(highScore3)){
-				string[] args3=highScore3.Split('#');
-				for(int k=0;k<args3.Length;k++){
-					string[] name3=args3[k].Split(',');
+				string[] entries3=highScore3.Split('#');
+				for(int k=0;k<entries3.Length;k++){
+					string[] entry3=entries3[k].Split(',');
 					UserData user3=new UserData();
-					user3.score=int.Parse(name3[0]);
-					user3.name=name3[1];
+					user3.score=int.Parse(entry3[0]);
+					user3.name=entry3[1];
 					Config.Distance1List.Add(user3);
 				}
 			}
 			
 			string highScore4=PlayerGameStatusSys.GetString(GameDataKey.HighScore_Distance2.ToString());
 			if(highScore4!=null && !string.Empty.Equals(highScore4)){
-				string[] args4=highScore4.Split('#');
-				for(int l=0;l<args4.Length;l++){
-					string[] name4=args4[l].Split(',');
+				string[] entries4=highScore4.Split('#');
+				for(int l=0;l<entries4.Length;l++){
+					string[] entry4=entries4[l].Split(',');
 					UserData user4=new UserData();
-					user4.score=int.Parse(name4[0]);
-					user4.name=name4[1];
+					user4.score=int.Parse(entry4[0]);
+					user4.name=entry4[1];
 					Config.Distance2List.Add(user4);
 				}
 			}
 			
 			string highScore5=PlayerGameStatusSys.GetString(GameDataKey.HighScore_Distance3.ToString());
 			if(highScore5!=null && !string.Empty.Equals(highScore5)){
-				string[] args5=highScore5.Split('#');
-				for(int m=0;m<args5.Length;m++){
-					string[] name5=args5[m].Split(',');
+				string[] entries5=highScore5.Split('#');
+				for(int m=0;m<entries5.Length;m++){
+					string[] entry5=entries5[m].Split(',');
 					UserData user5=new UserData();
-					user5.score=int.Parse(name5[0]);
-					user5.name=name5[1];
+					user5.score=int.Parse(entry5[0]);
+					user5.name=entry5[1];
 					Config.Distance3List.Add(user5);
 				}
 			}
 			
 			string highScore6=PlayerGameStatusSys.GetString(GameDataKey.HighScore_TimeLimit.ToString());
 			if(highScore6!=null && !string.Empty.Equals(highScore6)){
-				string[] args6=highScore6.Split('#');
-				for(int n=0;n<args6.Length;n++){
-					string[] name6=args6[n].Split(',');
+				string[] entries6=highScore6.Split('#');
+				for(int n=0;n<entries6.Length;n++){
+					string[] entry6=entries6[n].Split(',');
 					UserData user6=new UserData();
-					user6.score=int.Parse(name6[0]);
-					user6.name=name6[1];
+					user6.score=int.Parse(entry6[0]);
+					user6.name=entry6[1];
 					Config.TimeLimitList.Add(user6);
 				}
 			}
