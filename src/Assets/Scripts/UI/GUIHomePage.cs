@@ -700,11 +700,9 @@ public class GUIHomePage : MonoBehaviour {
 	private void GetAchievementData () {
 		Config.achievementList.Clear();
 		string achievement = PlayerGameStatusSys.GetString(GameDataKey.AchievementStatus.ToString(),string.Empty);
-		int[] achievementList = new int[25];
 		if(achievement.Length <= 0){
 			for(int i = 0;i < 25;i++){
-				achievementList[i] = 0;
-				Config.achievementList.Add(achievementList[i]);
+				Config.achievementList.Add(0);
 			}
 			return;
 		}
