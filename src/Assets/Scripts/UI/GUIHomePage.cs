@@ -770,10 +770,10 @@ public class GUIHomePage : MonoBehaviour {
 		
 		yield return new WaitForSeconds(.5f);
 	}
-	private Texture2D LoadLocalRGBA32Image(string file,int width,int hight){
+	private Texture2D LoadLocalRGBA32Image(string file,int width,int height){
 		try{
 			byte[] bytes = File.ReadAllBytes(file);
-			Texture2D texture = new Texture2D(width,hight,TextureFormat.RGBA32,false);
+			Texture2D texture = new Texture2D(width,height,TextureFormat.RGBA32,false);
 			texture.LoadImage(bytes);
 			return texture;
 		}catch(Exception ex){
