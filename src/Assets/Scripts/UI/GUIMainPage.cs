@@ -116,7 +116,7 @@ public class GUIMainPage : MonoBehaviour
             ComponentFactory.taskSystem.setTaskMode(TaskType.TimeLimit);
         }
         //初始化游戏区域
-        GUIConfig.centreVector = new Vector2((float)(Screen.width / 2), (float)(Screen.height / 2));
+        GUIConfig.centreVector = new Vector2(Screen.width / 2, Screen.height / 2);
         if (Screen.height >= GUIConfig.maxBGHeight && Screen.width >= GUIConfig.maxBGWidth)
         {
             GUIConfig.scalingX = 1f;
