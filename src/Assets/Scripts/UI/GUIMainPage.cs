@@ -57,7 +57,7 @@ public class GUIMainPage : MonoBehaviour
     private float gameTime3;
     private float gameTime4;
     public static Dictionary<string,Rect> itemDic = new Dictionary<string, Rect>();
-    private float invertal1, invertal2, invertal3, invertal4;
+    private float interval1, interval2, interval3, interval4;
 
     public static bool isLodestone, isNitrogen, isInvincible, isTime;
 
@@ -198,10 +198,10 @@ public class GUIMainPage : MonoBehaviour
         saveMeStyle.alignment = TextAnchor.MiddleCenter;
         saveMeStyle.fontStyle = FontStyle.Bold;
 
-        invertal1 = Config.lodestoneDuration / loadings.Length;
-        invertal2 = Config.nitrogenDuration / loadings.Length;
-        invertal3 = Config.invincibleDuration / loadings.Length;
-        invertal4 = Config.TimeAdd / loadings.Length;
+        interval1 = Config.lodestoneDuration / loadings.Length;
+        interval2 = Config.nitrogenDuration / loadings.Length;
+        interval3 = Config.invincibleDuration / loadings.Length;
+        interval4 = Config.TimeAdd / loadings.Length;
 
         itemRects = new Rect[]{ lodestoneBgRect, nitrogenBgRect, invincibleBgRect, timeBgRect };
         oriItemRects = new Rect[]{ lodestoneBgRect, nitrogenBgRect, invincibleBgRect, timeBgRect };
@@ -334,7 +334,7 @@ public class GUIMainPage : MonoBehaviour
                     }
                 }
 
-                if (isLodestone && (Time.time - gameTime1) > invertal1)
+                if (isLodestone && (Time.time - gameTime1) > interval1)
                 {	
                     index1++;
                     if (index1 > loadings.Length - 1)
@@ -358,7 +358,7 @@ public class GUIMainPage : MonoBehaviour
                     }
                     gameTime1 = Time.time;
                 }
-                if (isNitrogen && (Time.time - gameTime2) > invertal2)
+                if (isNitrogen && (Time.time - gameTime2) > interval2)
                 {
                     index2++;
                     if (index2 > loadings.Length - 1)
@@ -385,7 +385,7 @@ public class GUIMainPage : MonoBehaviour
                     gameTime2 = Time.time;
                 }
 
-                if (isInvincible && (Time.time - gameTime3) > invertal3)
+                if (isInvincible && (Time.time - gameTime3) > interval3)
                 {
                     index3++;
                     if (index3 > loadings.Length - 1)
@@ -408,7 +408,7 @@ public class GUIMainPage : MonoBehaviour
                     gameTime3 = Time.time;
                 }
 
-                if (isTime && (Time.time - gameTime4) > invertal4)
+                if (isTime && (Time.time - gameTime4) > interval4)
                 {
                     index4++;
                     if (index4 > loadings.Length - 1)
