@@ -260,13 +260,13 @@ public class GUIMainPage : MonoBehaviour
                     if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                     {
 
-                        Vector2 vec2 = new Vector2(touch.position.x, Screen.height - touch.position.y);
+                        Vector2 touchPoint = new Vector2(touch.position.x, Screen.height - touch.position.y);
                         foreach (KeyValuePair<string,Rect> item in new List<KeyValuePair<string,Rect>>(itemDic))
                         {
                            
                             if (item.Key.Equals(ItemType.Lodestone.ToString()) && PlayerGameStatusSys.GetInt(ItemType.Lodestone.ToString()) > 0)
                             {
-                                if (item.Value.Contains(vec2) && !isLodestone && !Config.isCrash)
+                                if (item.Value.Contains(touchPoint) && !isLodestone && !Config.isCrash)
                                 {
                                     isLodestone = true;
                                     DataTrack.TrackEvent("Item", "LodeStone", "Use");
@@ -282,7 +282,7 @@ public class GUIMainPage : MonoBehaviour
                             }
                             else if (item.Key.Equals(ItemType.Nitrogen.ToString()) && PlayerGameStatusSys.GetInt(ItemType.Nitrogen.ToString()) > 0)
                             {
-                                if (item.Value.Contains(vec2) && !isNitrogen && !Config.isCrash)
+                                if (item.Value.Contains(touchPoint) && !isNitrogen && !Config.isCrash)
                                 {
                                     isNitrogen = true;
                                     DataTrack.TrackEvent("Item", "Nitrogen", "Use");
@@ -299,7 +299,7 @@ public class GUIMainPage : MonoBehaviour
                             }
                             else if (item.Key.Equals(ItemType.Invincible.ToString()) && PlayerGameStatusSys.GetInt(ItemType.Invincible.ToString()) > 0)
                             {
-                                if (item.Value.Contains(vec2) && !isInvincible && !Config.isCrash)
+                                if (item.Value.Contains(touchPoint) && !isInvincible && !Config.isCrash)
                                 {
                                     isInvincible = true;
                                     DataTrack.TrackEvent("Item", "Invincible", "Use");
@@ -315,7 +315,7 @@ public class GUIMainPage : MonoBehaviour
                             }
                             else if (item.Key.Equals(ItemType.Time.ToString()) && PlayerGameStatusSys.GetInt(ItemType.Time.ToString()) > 0)
                             {
-                                if (item.Value.Contains(vec2) && !isTime && !Config.isCrash)
+                                if (item.Value.Contains(touchPoint) && !isTime && !Config.isCrash)
                                 {
                                     isTime = true;
                                     DataTrack.TrackEvent("Item", "Time", "Use");
