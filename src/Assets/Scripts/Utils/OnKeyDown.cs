@@ -67,11 +67,11 @@ public class OnKeyDown : MonoBehaviour
                     DataTrack.CloseTrack ();
                     break;
                 case GameMode.DailyMissionsMode:
-                    string seriesLetter = null;
+                    string dailyMissionStatus = null;
                     for (int i = 0; i < 5; i++) {
-                        seriesLetter += Config.dailyMissionList [i] + "#";
+                        dailyMissionStatus += Config.dailyMissionList [i] + "#";
                     }
-                    PlayerGameStatusSys.SetString (GameDataKey.DailyMissionStatus.ToString (), seriesLetter);
+                    PlayerGameStatusSys.SetString (GameDataKey.DailyMissionStatus.ToString (), dailyMissionStatus);
                     PlayerGameStatusSys.Flush ();
 
 
@@ -84,11 +84,11 @@ public class OnKeyDown : MonoBehaviour
                     break;
                 case GameMode.Achievement:
                     if (!GUIAchievement.isShare && !GUIAchievement.isShow) {
-                        string seriesLetterOne = null;
+                        string achievementStatus = null;
                         for (int i = 0; i < 25; i++) {
-                            seriesLetterOne += Config.achievementList [i] + "#";
+                            achievementStatus += Config.achievementList [i] + "#";
                         }
-                        PlayerGameStatusSys.SetString (GameDataKey.AchievementStatus.ToString (), seriesLetterOne);
+                        PlayerGameStatusSys.SetString (GameDataKey.AchievementStatus.ToString (), achievementStatus);
                         PlayerGameStatusSys.Flush ();
 
 
