@@ -57,7 +57,7 @@ public class GUIMainPage : MonoBehaviour
     private float gameTime3;
     private float gameTime4;
     public static Dictionary<string,Rect> itemDic = new Dictionary<string, Rect>();
-    private float invertal1, invertal2, invertal3, invertal4;
+    private float interval1, interval2, interval3, interval4;
 
     public static bool isLodestone, isNitrogen, isInvincible, isTime;
 
@@ -116,7 +116,7 @@ public class GUIMainPage : MonoBehaviour
             ComponentFactory.taskSystem.setTaskMode(TaskType.TimeLimit);
         }
         //初始化游戏区域
-        GUIConfig.centreVector = new Vector2((float)(Screen.width / 2), (float)(Screen.height / 2));
+        GUIConfig.centreVector = new Vector2(Screen.width / 2, Screen.height / 2);
         if (Screen.height >= GUIConfig.maxBGHeight && Screen.width >= GUIConfig.maxBGWidth)
         {
             GUIConfig.scalingX = 1f;
@@ -198,10 +198,10 @@ public class GUIMainPage : MonoBehaviour
         saveMeStyle.alignment = TextAnchor.MiddleCenter;
         saveMeStyle.fontStyle = FontStyle.Bold;
 
-        invertal1 = Config.lodestoneDuration / loadings.Length;
-        invertal2 = Config.nitrogenDuration / loadings.Length;
-        invertal3 = Config.invincibleDuration / loadings.Length;
-        invertal4 = Config.TimeAdd / loadings.Length;
+        interval1 = Config.lodestoneDuration / loadings.Length;
+        interval2 = Config.nitrogenDuration / loadings.Length;
+        interval3 = Config.invincibleDuration / loadings.Length;
+        interval4 = Config.TimeAdd / loadings.Length;
 
         itemRects = new Rect[]{ lodestoneBgRect, nitrogenBgRect, invincibleBgRect, timeBgRect };
         oriItemRects = new Rect[]{ lodestoneBgRect, nitrogenBgRect, invincibleBgRect, timeBgRect };
@@ -260,13 +260,13 @@ public class GUIMainPage : MonoBehaviour
                     if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
                     {
 
-                        Vector2 vec2 = new Vector2(touch.position.x, Screen.height - touch.position.y);
+                        Vector2 touchPoint = new Vector2(touch.position.x, Screen.height - touch.position.y);
                         foreach (KeyValuePair<string,Rect> item in new List<KeyValuePair<string,Rect>>(itemDic))
                         {
                            
                             if (item.Key.Equals(ItemType.Lodestone.ToString()) && PlayerGameStatusSys.GetInt(ItemType.Lodestone.ToString()) > 0)
                             {
-                                if (item.Value.Contains(vec2) && !isLodestone && !Config.isCrash)
+                                if (item.Value.Contains(touchPoint) && !isLodestone && !Config.isCrash)
                                 {
                                     isLodestone = true;
                                     DataTrack.TrackEvent("Item", "LodeStone", "Use");
@@ -282,7 +282,7 @@ public class GUIMainPage : MonoBehaviour
                             }
                             else if (item.Key.Equals(ItemType.Nitrogen.ToString()) && PlayerGameStatusSys.GetInt(ItemType.Nitrogen.ToString()) > 0)
                             {
-                                if (item.Value.Contains(vec2) && !isNitrogen && !Config.isCrash)
+                                if (item.Value.Contains(touchPoint) && !isNitrogen && !Config.isCrash)
                                 {
                                     isNitrogen = true;
                                     DataTrack.TrackEvent("Item", "Nitrogen", "Use");
@@ -299,7 +299,7 @@ public class GUIMainPage : MonoBehaviour
                             }
                             else if (item.Key.Equals(ItemType.Invincible.ToString()) && PlayerGameStatusSys.GetInt(ItemType.Invincible.ToString()) > 0)
                             {
-                                if (item.Value.Contains(vec2) && !isInvincible && !Config.isCrash)
+                                if (item.Value.Contains(touchPoint) && !isInvincible && !Config.isCrash)
                                 {
                                     isInvincible = true;
                                     DataTrack.TrackEvent("Item", "Invincible", "Use");
@@ -315,7 +315,7 @@ public class GUIMainPage : MonoBehaviour
                             }
                             else if (item.Key.Equals(ItemType.Time.ToString()) && PlayerGameStatusSys.GetInt(ItemType.Time.ToString()) > 0)
                             {
-                                if (item.Value.Contains(vec2) && !isTime && !Config.isCrash)
+                                if (item.Value.Contains(touchPoint) && !isTime && !Config.isCrash)
                                 {
                                     isTime = true;
                                     DataTrack.TrackEvent("Item", "Time", "Use");
@@ -334,7 +334,7 @@ public class GUIMainPage : MonoBehaviour
                     }
                 }
 
-                if (isLodestone && (Time.time - gameTime1) > invertal1)
+                if (isLodestone && (Time.time - gameTime1) > interval1)
                 {	
                     index1++;
                     if (index1 > loadings.Length - 1)
@@ -358,7 +358,7 @@ public class GUIMainPage : MonoBehaviour
                     }
                     gameTime1 = Time.time;
                 }
-                if (isNitrogen && (Time.time - gameTime2) > invertal2)
+                if (isNitrogen && (Time.time - gameTime2) > interval2)
                 {
                     index2++;
                     if (index2 > loadings.Length - 1)
@@ -385,7 +385,7 @@ public class GUIMainPage : MonoBehaviour
                     gameTime2 = Time.time;
                 }
 
-                if (isInvincible && (Time.time - gameTime3) > invertal3)
+                if (isInvincible && (Time.time - gameTime3) > interval3)
                 {
                     index3++;
                     if (index3 > loadings.Length - 1)
@@ -408,7 +408,7 @@ public class GUIMainPage : MonoBehaviour
                     gameTime3 = Time.time;
                 }
 
-                if (isTime && (Time.time - gameTime4) > invertal4)
+                if (isTime && (Time.time - gameTime4) > interval4)
                 {
                     index4++;
                     if (index4 > loadings.Length - 1)
