@@ -74,13 +74,11 @@ public class LetterTrigger : MonoBehaviour {
 	}
 
 	private string replaceDailyMissionStatus(string current, int index) {
-		string tmp = current;
-		char[] missionStatus = tmp.ToCharArray();
+		char[] missionStatus = current.ToCharArray();
 		for (int i = 0, n = missionStatus.Length; i < n; i++) {
 			if(i == index)
 				missionStatus[i] = '1';
 		}
-		tmp = new string(missionStatus);
-		return tmp;
+		return new string(missionStatus);
 	}
 }
