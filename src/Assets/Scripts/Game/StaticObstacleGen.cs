@@ -237,14 +237,14 @@ public class StaticObstacleGen : MonoBehaviour {
 	//加载生成的字母物品
 	private void LoadLetter()
 	{
-		char[] array = Config.word.ToCharArray();
-		if(Config.letterCount < array.Length && isLetter)
+		char[] letters = Config.word.ToCharArray();
+		if(Config.letterCount < letters.Length && isLetter)
 		{
 			
 			letterpostion = new Vector3(letterpostion.x,letterPre.transform.position.y,letterpostion.z );
-			Texture textre = Resource.LoadResource("letter_texture/"+array[Config.letterCount]) as Texture;
-			GameObject gold = UnityEngine.Object.Instantiate ( letterPre, letterpostion, letterPre.transform.rotation ) as GameObject;
-			gold.renderer.material.mainTexture = textre;
+			Texture texture = Resource.LoadResource("letter_texture/"+letters[Config.letterCount]) as Texture;
+			GameObject letter = UnityEngine.Object.Instantiate ( letterPre, letterpostion, letterPre.transform.rotation ) as GameObject;
+			letter.renderer.material.mainTexture = texture;
 			isLetter = false;
 			
 		}
