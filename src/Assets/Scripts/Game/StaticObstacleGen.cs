@@ -26,7 +26,7 @@ public class StaticObstacleGen : MonoBehaviour {
 		isGenerate = true;
 		this.roadway = roadway;
 		patternGold = Random.Range(6,10);
-		flag = RandomPattern();
+		pattern = RandomPattern();
 	}
 	
 	public void SetPositionForGoldRoad(float x1,float x2,float start,float end){
@@ -304,7 +304,7 @@ public class StaticObstacleGen : MonoBehaviour {
 	/**************************forGoldRoad****************************/
 	private int roadway;
 	private int patternGold;
-	private int flag ;
+	private int pattern ;
 	
 	private float xForGoldRoad1,xForGoldRoad2,start,end;
 	
@@ -317,13 +317,13 @@ public class StaticObstacleGen : MonoBehaviour {
 			switch(roadway)
 			{
 				case 1:
-						switch(flag)
+						switch(pattern)
 						{	
 							case 1:
 								currentPosition = new Vector3(currentPosition.x,goldPre.transform.position.y,currentPosition.z+Config.goldInvetalDistance);
 								if(goldCount == patternGold )
 								{
-									flag = 2;
+									pattern = 2;
 								}
 								break;
 							case 2:
@@ -333,37 +333,37 @@ public class StaticObstacleGen : MonoBehaviour {
 						
 						if(currentPosition.x >= 1.6f) {
 							roadway = 3;
-							flag = RandomPattern();
+							pattern = RandomPattern();
 						}
 						
 						break;
 				case 2:
-						switch(flag)
+						switch(pattern)
 						{	
 							case 1:
 								currentPosition = new Vector3(currentPosition.x-0.4f,goldPre.transform.position.y,currentPosition.z+Config.goldInvetalDistance);
 								if(currentPosition.x == -2f)
 								{
-									flag = 2;
+									pattern = 2;
 								}
 								break;
 							case 2:
 								currentPosition = new Vector3(currentPosition.x+0.4f,goldPre.transform.position.y,currentPosition.z+Config.goldInvetalDistance);
 								if(currentPosition.x == 2f)
 								{
-									flag = 1;
+									pattern = 1;
 								}
 								break;
 						}
 						break;
 				case 3:
-						switch(flag)
+						switch(pattern)
 						{	
 							case 1:
 								currentPosition = new Vector3(currentPosition.x,goldPre.transform.position.y,currentPosition.z+Config.goldInvetalDistance);
 								if(goldCount == patternGold )
 								{
-									flag = 2;
+									pattern = 2;
 								}
 								break;
 							case 2:
@@ -372,7 +372,7 @@ public class StaticObstacleGen : MonoBehaviour {
 						}
 						if(currentPosition.x <= -1.6f) {
 							roadway = 1;
-							flag = RandomPattern();
+							pattern = RandomPattern();
 						}
 						break;
 			}
