@@ -604,12 +604,12 @@ public class TaskSystem : MonoBehaviour
 
 			}
 			int min = Config.timeLimitCurrentTime / 60;
-			int tmp = Config.timeLimitCurrentTime % 60;
+			int seconds = Config.timeLimitCurrentTime % 60;
 			LimitTime = Time.time;
-			if (tmp < 10) {
-				timeContent = "00:0" + min + ":0" + tmp;
+			if (seconds < 10) {
+				timeContent = "00:0" + min + ":0" + seconds;
 			} else {
-				timeContent = "00:0" + min + ":" + tmp;
+				timeContent = "00:0" + min + ":" + seconds;
 			}
 		}
 		return timeContent;
@@ -643,11 +643,11 @@ public class TaskSystem : MonoBehaviour
 	public string TimeConvertToString(int time){
 		string str = string.Empty;
 		int min = time / 60;
-		int tmp = time % 60;
-		if (tmp < 10) {
-			str = "00:" + min.ToString("00") + ":0" + tmp;
+		int seconds = time % 60;
+		if (seconds < 10) {
+			str = "00:" + min.ToString("00") + ":0" + seconds;
 		} else {
-			str = "00:" + min.ToString("00") + ":" + tmp;
+			str = "00:" + min.ToString("00") + ":" + seconds;
 		}
 		return str;
 	}
@@ -826,7 +826,7 @@ public class TaskSystem : MonoBehaviour
 		speedUpTime = 0;
 		playTotalTime = 0;
 		playTotalDistance = 0;
-		int profectTime = Config.profectTime;
+		int perfectTime = Config.profectTime;
 		if (speedUpTime == 0) {
 			speedUpTime = Config.speedupTime;
 		}
@@ -844,7 +844,7 @@ public class TaskSystem : MonoBehaviour
 		float distanceRate=0;
 		float scoreRate=0;
 		float speedRate=0;
-		if (profectTime >MissionSys.GetOverCarCount()*0.3f && profectTime > 20) {
+		if (perfectTime >MissionSys.GetOverCarCount()*0.3f && perfectTime > 20) {
 			carRate = 1;
 		}
 		int score=ComponentFactory.motorGen.GetMotorAI ().GetScore ();
@@ -861,8 +861,8 @@ public class TaskSystem : MonoBehaviour
 		}else if(score>=50000){
 			scoreRate=5;
 		}
-		float temp=speedUpTime / playTotalTime;
-		if(temp>0.9 && score>30000){
+		float speedUpShare=speedUpTime / playTotalTime;
+		if(speedUpShare>0.9 && score>30000){
 			speedRate=1;
 		}
 		switch (Config.currentTaskType) {
