@@ -386,8 +386,7 @@ public class TaskSystem : MonoBehaviour
 	/// <returns>Roadway</returns>
 	int GetRoadway ()
 	{
-		int roadway = Random.Range (1, 4);
-		return roadway;
+		return Random.Range (1, 4);
 	}
 
 	/// <summary>
@@ -581,8 +580,7 @@ public class TaskSystem : MonoBehaviour
 	//The distance between the ambulance and the motor to achieve
 	public int TimeLimitDistance ()
 	{
-		int distance = (int)(Vector3.Distance (ambulance.GetAmbulancePosition (), ComponentFactory.motorGen.GetMotorAI ().GetCurrentPosition ()));
-		return distance;
+		return (int)(Vector3.Distance (ambulance.GetAmbulancePosition (), ComponentFactory.motorGen.GetMotorAI ().GetCurrentPosition ()));
 	}
 
 	//Limited time mission countdown
@@ -698,8 +696,7 @@ public class TaskSystem : MonoBehaviour
 			Vector3 curPosition = ComponentFactory.motorGen.GetMotorAI ().GetCurrentPosition ();
 			if (ComponentFactory.staticObstacleGen.GetLastPosForGoldRoad ().z - curPosition.z < 80 || ComponentFactory.staticObstacleGen.GetLastPosForGoldRoad () == Vector3.zero) {
 				if (isCreate) {
-					float tmp = curPosition.z;
-					if (tmp + 100 > start) {
+					if (curPosition.z + 100 > start) {
 						isCreate = false;
 
 						int roadway = GetRoadway ();
