@@ -59,10 +59,10 @@ public class RoadHandler : MonoBehaviour
 		    			}
 						goldRoad.transform.position = new Vector3(0f,0f,length);
 						
-						Vector3 vs=GameObject.Find("huangjinroad_men_Start").transform.position;
-						Vector3 ve=GameObject.Find("huangjinroad_men_End").transform.position;
-			            Config.startPosForGoldRoad = vs.z;
-			            Config.endPosForGoldRoad= ve.z;
+						Vector3 goldRoadStart=GameObject.Find("huangjinroad_men_Start").transform.position;
+						Vector3 goldRoadEnd=GameObject.Find("huangjinroad_men_End").transform.position;
+			            Config.startPosForGoldRoad = goldRoadStart.z;
+			            Config.endPosForGoldRoad= goldRoadEnd.z;
 			            
 						Config.isEnterGoldRoad = true;
 					
@@ -71,14 +71,14 @@ public class RoadHandler : MonoBehaviour
 			}
 		}
         length += offset;
-        int index1 = 0;
+        int roadIndex = 0;
         if (index == roads.Count) {	//重新开始循环
-			index1 = 0;
+			roadIndex = 0;
 		} else
 		{
-			index1 = index;
+			roadIndex = index;
 		}
-        roads[index1].position = new Vector3(0f, 0f, length);	//移动对应的道路
+        roads[roadIndex].position = new Vector3(0f, 0f, length);	//移动对应的道路
         lastRoadIndex = index;
     }
     
