@@ -561,10 +561,10 @@ public class MotorAI : MonoBehaviour {
     /// <summary>
     /// 禁用碰撞
     /// </summary>
-    /// <param name="onOfoff"></param>
-    public void DisableTrigger(bool onOfoff)
+    /// <param name="isTrigger"></param>
+    public void DisableTrigger(bool isTrigger)
     {
-        this.gameObject.collider.isTrigger = onOfoff;
+        this.gameObject.collider.isTrigger = isTrigger;
     }
 
     /// <summary>
@@ -1038,29 +1038,29 @@ public class MotorAI : MonoBehaviour {
     /// <param name="dataKey"></param>
     private void SetPropsToLock(int row, int col, string dataKey, int dataValue)
     {
-        string pro = PlayerGameStatusSys.GetString(GameDataKey.PropsUnlock.ToString(), string.Empty);
-        string[] temp1 = pro.Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
-        for (int i = 0; i < temp1.Length; i++)
+        string unlockText = PlayerGameStatusSys.GetString(GameDataKey.PropsUnlock.ToString(), string.Empty);
+        string[] rows = unlockText.Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
+        for (int i = 0; i < rows.Length; i++)
         {
-            string[] temp2 = temp1[i].Split(new char[] { '.' }, System.StringSplitOptions.RemoveEmptyEntries);
-            for (int j = 0; j < temp2.Length; j++)
+            string[] cells = rows[i].Split(new char[] { '.' }, System.StringSplitOptions.RemoveEmptyEntries);
+            for (int j = 0; j < cells.Length; j++)
             {
-                Config.propsUnlock[i, j] = System.Boolean.Parse(temp2[j]);
+                Config.propsUnlock[i, j] = System.Boolean.Parse(cells[j]);
             }
         }
         Config.propsUnlock[row, col] = false;
         PlayerGameStatusSys.SetInt(dataKey, dataValue);
-        pro = string.Empty;
+        unlockText = string.Empty;
         for (int i = 0; i < 4; i++)
         {
-            pro += "|";
+            unlockText += "|";
             for (int j = 0; j < 4; j++)
             {
-                pro += ".";
-                pro += Config.propsUnlock[i, j].ToString();
+                unlockText += ".";
+                unlockText += Config.propsUnlock[i, j].ToString();
             }
         }
-        PlayerGameStatusSys.SetString(GameDataKey.PropsUnlock.ToString(), pro);
+        PlayerGameStatusSys.SetString(GameDataKey.PropsUnlock.ToString(), unlockText);
         PlayerGameStatusSys.Flush();
     }
 }
