@@ -185,33 +185,33 @@ public class MotorAI : MonoBehaviour {
 
             rigidbody.velocity = new Vector3(rot, 0, currentSpeed);
 
-            float rot_z = rotationSpeed * rotationSpeed * rot * 1200;
-            float rot_z1 = rot_z;
+            float yaw = rotationSpeed * rotationSpeed * rot * 1200;
+            float lean = yaw;
 
-            float r_z_1 = 20, r_z_2 = 20;
+            float maxYaw = 20, maxLean = 20;
 
 
-            if (rot_z > r_z_1)
+            if (yaw > maxYaw)
             {
-                rot_z = r_z_1;
+                yaw = maxYaw;
             }
-            if (rot_z < -r_z_1)
+            if (yaw < -maxYaw)
             {
-                rot_z = -r_z_1;
+                yaw = -maxYaw;
             }
 
-            if (rot_z1 > r_z_2)
+            if (lean > maxLean)
             {
-                rot_z1 = r_z_2;
+                lean = maxLean;
             }
-            if (rot_z1 < -r_z_2)
+            if (lean < -maxLean)
             {
-                rot_z1 = -r_z_2;
+                lean = -maxLean;
 
             }
-            rot_z += 180;
+            yaw += 180;
 
-            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.AngleAxis(rot_z, Vector3.up) * Quaternion.AngleAxis(rot_z1, Vector3.forward), Time.deltaTime * currentSpeed / 4);
+            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.AngleAxis(yaw, Vector3.up) * Quaternion.AngleAxis(lean, Vector3.forward), Time.deltaTime * currentSpeed / 4);
         }
         else
         {
