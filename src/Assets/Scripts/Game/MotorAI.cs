@@ -639,12 +639,12 @@ public class MotorAI : MonoBehaviour {
         if (col.gameObject.tag == "car" || col.gameObject.tag == "road")
         {
 
-            GameObject[] m_obstacle = GameObject.FindGameObjectsWithTag("car");
+            GameObject[] cars = GameObject.FindGameObjectsWithTag("car");
 
-            foreach (GameObject item in m_obstacle)
+            foreach (GameObject car in cars)
             {
 
-                Destroy(item.gameObject.rigidbody);//撞毁
+                Destroy(car.rigidbody);//撞毁
 
             }
 
@@ -728,11 +728,11 @@ public class MotorAI : MonoBehaviour {
             {
                 return;
             }
-            GameObject[] m_obstacle = GameObject.FindGameObjectsWithTag("car");
+            GameObject[] cars = GameObject.FindGameObjectsWithTag("car");
 
-            foreach (GameObject item in m_obstacle)
+            foreach (GameObject car in cars)
             {
-                Destroy(item.gameObject.rigidbody);//撞毁
+                Destroy(car.rigidbody);//撞毁
             }
 
             PaticleSystem[] particleSystem = ComponentFactory.GetPaticleSystem();
