@@ -4,7 +4,7 @@ public class PaticleSystem : MonoBehaviour {
     ParticleAnimator particleAnimator;
     bool isFirst = true;
     float gameTime;
-    float speedUpTIme;
+    float speedUpTime;
     ItemType currentItemType;
 
     void Start() {
@@ -24,7 +24,7 @@ public class PaticleSystem : MonoBehaviour {
 
     public void StopParticle() {
         if (!isFirst)
-            speedUpTIme += Time.time - gameTime;
+            speedUpTime += Time.time - gameTime;
         isFirst = true;
         gameObject.particleEmitter.emit = false;
     }
@@ -39,10 +39,10 @@ public class PaticleSystem : MonoBehaviour {
 
     public float GetSpeedUpTime() {
         if (!isFirst) {
-            speedUpTIme += Time.time - gameTime;
+            speedUpTime += Time.time - gameTime;
             gameTime = Time.time;
         }
-        Config.speedupTime = speedUpTIme;
+        Config.speedupTime = speedUpTime;
         return Config.speedupTime;
     }
 }
