@@ -243,29 +243,29 @@ public class MoveObstacleGen : MonoBehaviour {
     /// <returns>行为</returns>
     private bool GetCarBehavior() {
         bool isTurn = false;
-        int isRand = 0;
+        int carBehavior = 0;
         int level = IntoHole.gameLevel;
-        int divson = 5;
-        int total = divson + level;
+        int turnThreshold = 5;
+        int total = turnThreshold + level;
         if (level == 1) {
-            isRand = Random.Range(1, total);
+            carBehavior = Random.Range(1, total);
         } else if (level == 2) {
-            isRand = Random.Range(1, total);
+            carBehavior = Random.Range(1, total);
         } else if (level == 3) {
-            isRand = Random.Range(1, total);
+            carBehavior = Random.Range(1, total);
         } else if (level == 4) {
-            isRand = Random.Range(1, total);
+            carBehavior = Random.Range(1, total);
         } else if (level == 5) {
-            isRand = Random.Range(1, total);
+            carBehavior = Random.Range(1, total);
         } else if (level == 6) {
-            isRand = Random.Range(1, total);
+            carBehavior = Random.Range(1, total);
         } else if (level % 2 == 0) {
-            isRand = Random.Range(1, divson + 3);
+            carBehavior = Random.Range(1, turnThreshold + 3);
         } else {
-            isRand = Random.Range(1, 11);
+            carBehavior = Random.Range(1, 11);
         }
 
-        if (isRand >= divson) {
+        if (carBehavior >= turnThreshold) {
             isTurn = true;
         }
         return isTurn;

@@ -408,8 +408,8 @@ public class TaskSystem : MonoBehaviour
 		int carBehavior=0;
 		int level=IntoHole.gameLevel;
 		
-		int roateType=5;
-		int randomMax=roateType+level;
+		int turnThreshold=5;
+		int randomMax=turnThreshold+level;
 		if(level==1){
 			carBehavior = Random.Range (1, randomMax);
 		}else if(level==2){
@@ -424,12 +424,12 @@ public class TaskSystem : MonoBehaviour
 			carBehavior = Random.Range (1, randomMax);
 		}else{
 			if(level % 2==0){
-				carBehavior = Random.Range (1, roateType+3);
+				carBehavior = Random.Range (1, turnThreshold+3);
 			}else{
 				carBehavior = Random.Range (1, 11);
 			}
 		}
-		if (carBehavior >= roateType) {
+		if (carBehavior >= turnThreshold) {
 			isTurn = true;
 		}
 		return isTurn;
