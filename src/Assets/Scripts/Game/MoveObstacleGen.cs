@@ -15,13 +15,13 @@ public class MoveObstacleGen : MonoBehaviour {
 
     private float initCarY;
     Vector3 initPosition;
-    Quaternion initRoation;
+    Quaternion initRotation;
     public static float carDistanceForMoto = 40.0f;
 
     void Start() {
         initCarY = 0.1f;
         initPosition = new Vector3(0, initCarY, -50);
-        initRoation = new Quaternion(0, 180, 0, 0);
+        initRotation = new Quaternion(0, 180, 0, 0);
         ClosedCar = Resource.GetGameObject("CarObject/ClosedCar",
             OrignalObjectName.CloseCarPre);
         PickupCar = Resource.GetGameObject("CarObject/PickUpCar",
