@@ -75,58 +75,58 @@ public class MotorGen : MonoBehaviour {
         foreach (Transform child in moto.transform) {
             switch (child.name) {
                 case "toukui01":
-                    child.gameObject.SetActive(props[1] == 0 ? true : false);
+                    child.gameObject.SetActive(props[1] == 0);
                     break;
                 case "toukui02":
-                    child.gameObject.SetActive(props[1] == 1 ? true : false);
+                    child.gameObject.SetActive(props[1] == 1);
                     break;
                 case "man":
-                    child.gameObject.SetActive(props[2] == 0 ? true : false);
+                    child.gameObject.SetActive(props[2] == 0);
                     break;
                 case "man_face":
-                    child.gameObject.SetActive(props[2] == 0 ? true : false);
+                    child.gameObject.SetActive(props[2] == 0);
                     break;
                 case "ans":
-                    child.gameObject.SetActive(props[2] == 1 ? true : false);
+                    child.gameObject.SetActive(props[2] == 1);
                     break;
                 case "woman":
-                    child.gameObject.SetActive(props[2] == 2 ? true : false);
+                    child.gameObject.SetActive(props[2] == 2);
                     break;
                 case "woman_face":
-                    child.gameObject.SetActive(props[2] == 2 ? true : false);
+                    child.gameObject.SetActive(props[2] == 2);
                     break;
                 case "woman_head":
-                    child.gameObject.SetActive(props[2] == 2 ? true : false);
+                    child.gameObject.SetActive(props[2] == 2);
                     break;
                 case "paiqiguan01":
-                    child.gameObject.SetActive(props[3] == 2 ? true : false);
+                    child.gameObject.SetActive(props[3] == 2);
                     break;
                 case "paiqiguan01 1":
-                    child.gameObject.SetActive(props[3] == 2 ? true : false);
+                    child.gameObject.SetActive(props[3] == 2);
                     break;
                 case "paiqiguan02":
-                    child.gameObject.SetActive(props[3] == 0 ? true : false);
+                    child.gameObject.SetActive(props[3] == 0);
                     break;
                 case "paiqiguan02 1":
-                    child.gameObject.SetActive(props[3] == 0 ? true : false);
+                    child.gameObject.SetActive(props[3] == 0);
                     break;
                 case "paiqiguan02 2":
-                    child.gameObject.SetActive(props[3] == 0 ? true : false);
+                    child.gameObject.SetActive(props[3] == 0);
                     break;
                 case "paiqiguan02 3":
-                    child.gameObject.SetActive(props[3] == 0 ? true : false);
+                    child.gameObject.SetActive(props[3] == 0);
                     break;
                 case "paiqiguan03":
-                    child.gameObject.SetActive(props[3] == 1 ? true : false);
+                    child.gameObject.SetActive(props[3] == 1);
                     break;
                 case "paiqiguan03 1":
-                    child.gameObject.SetActive(props[3] == 1 ? true : false);
+                    child.gameObject.SetActive(props[3] == 1);
                     break;
                 case "paiqiguan03 2":
-                    child.gameObject.SetActive(props[3] == 1 ? true : false);
+                    child.gameObject.SetActive(props[3] == 1);
                     break;
                 case "paiqiguan03 3":
-                    child.gameObject.SetActive(props[3] == 1 ? true : false);
+                    child.gameObject.SetActive(props[3] == 1);
                     break;
                 case "yaoxiang":
                     if (Config.currentTaskType != TaskType.TimeLimit) {
