@@ -112,7 +112,7 @@ public class CameraControl : MonoBehaviour
 
 		private void SwitchCameraStatus (int cameraStatus)
 		{
-				float iValue = (Time.time - changeStartTime) / 0.8f;
+				float progress = (Time.time - changeStartTime) / 0.8f;
 		
 				switch (cameraStatus) {
 				//马克狗进洞
@@ -122,8 +122,8 @@ public class CameraControl : MonoBehaviour
 										this.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, target.position.z - cameraMotoDistance1);
 								} else {
 										//汽车死掉时，如果保命失败，摄像头慢慢向下移动，产生下陷的效果，如果保命成功则摄像头向上移动
-										this.transform.position = new Vector3 (this.transform.position.x, Mathf.Lerp (this.cameraHeight, cameraHeightIntoHole, iValue * 0.8f), this.transform.position.z);
-										this.transform.rotation = Quaternion.Lerp (outHoleRotation, inHoleRotation, iValue);
+										this.transform.position = new Vector3 (this.transform.position.x, Mathf.Lerp (this.cameraHeight, cameraHeightIntoHole, progress * 0.8f), this.transform.position.z);
+										this.transform.rotation = Quaternion.Lerp (outHoleRotation, inHoleRotation, progress);
 										this.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, target.position.z - cameraMotoDistance1);
 								}
 					
@@ -142,8 +142,8 @@ public class CameraControl : MonoBehaviour
 										if (Config.prevCamera == 2 && Config.isSaveMe) {
 												this.transform.position = new Vector3 (target.position.x, cameraHeight, target.position.z - cameraMotoDistance2);
 										} else {
-												this.transform.position = new Vector3 (this.transform.position.x, Mathf.Lerp (cameraHeightIntoHole, cameraHeight, iValue), this.transform.position.z);
-												this.transform.rotation = Quaternion.Lerp (inHoleRotation, outHoleRotation, iValue);
+												this.transform.position = new Vector3 (this.transform.position.x, Mathf.Lerp (cameraHeightIntoHole, cameraHeight, progress), this.transform.position.z);
+												this.transform.rotation = Quaternion.Lerp (inHoleRotation, outHoleRotation, progress);
 												this.transform.position = new Vector3 (this.transform.position.x, this.transform.position.y, target.position.z - cameraMotoDistance1);
 										}
 								} else {
