@@ -156,7 +156,7 @@ public class CameraControl : MonoBehaviour
 				
 
 				//跳离车
-				case 3:
+				case (int)MotoCameraStatusType.Collision:
 						if (Time.time - changeStartTime > 1.0f) {
 								Config.gameoverTime = Time.time;
 								ComponentFactory.taskSystem.GetPlayParams (false);
