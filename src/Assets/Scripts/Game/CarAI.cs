@@ -351,7 +351,7 @@ public class CarAI : MonoBehaviour
 	
 		//处理一些例外情况，像在教学时和敌人一起开车时，AI不能相撞，保证一些必要的直线开法必须能够开过去
 		//转向时，它两的重点如果小于一定距离，它和它前边的车不能转向。
-		private void SolveCarTrunConflict ()
+		private void SolveCarTurnConflict ()
 		{
 				GameObject[] cars = GameObject.FindGameObjectsWithTag ("car");
 				foreach (GameObject car in cars) {
