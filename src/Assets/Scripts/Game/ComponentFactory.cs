@@ -20,7 +20,7 @@ public class ComponentFactory
 	//静止状态属性生成组件
 	public static PropertiesGen propertiesGen;
 	//道路生成器组件
-	public static RoadHandler roadHander;
+	public static RoadHandler roadHandler;
 	//静止状态下障碍物生成组件
 	public static StaticObstacleGen staticObstacleGen;
 	//任务系统
@@ -35,7 +35,7 @@ public class ComponentFactory
 			cameraControl = GameObject.FindGameObjectWithTag (GameObjectTagName.CameraControl.ToString()).GetComponent<CameraControl> ();
 			motorGen = GameObject.FindGameObjectWithTag (GameObjectTagName.MotorGen.ToString()).GetComponent<MotorGen> ();
 			moveObstacleGen = GameObject.FindGameObjectWithTag (GameObjectTagName.MoveObstacleGen.ToString()).GetComponent<MoveObstacleGen> ();
-			roadHander = GameObject.FindGameObjectWithTag (GameObjectTagName.RoadGen.ToString()).GetComponent<RoadHandler> ();
+			roadHandler = GameObject.FindGameObjectWithTag (GameObjectTagName.RoadGen.ToString()).GetComponent<RoadHandler> ();
 			staticObstacleGen = GameObject.FindGameObjectWithTag (GameObjectTagName.StaticObstacleGen.ToString()).GetComponent<StaticObstacleGen> ();
 			taskSystem = GameObject.FindGameObjectWithTag (GameObjectTagName.TaskSystem.ToString()).GetComponent<TaskSystem> ();
 		}

@@ -5,7 +5,7 @@ public class MoveRoad : MonoBehaviour {
 
 	void OnTriggerEnter(Collider col){
 		if(col.gameObject.collider.tag==GameObjectTagName.MotorAI.ToString()){
-			ComponentFactory.roadHander.RoadRenderHandler(index);
+			ComponentFactory.roadHandler.RoadRenderHandler(index);
 		}
 	}
 }

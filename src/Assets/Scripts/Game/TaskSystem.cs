@@ -46,30 +46,30 @@ public class TaskSystem : MonoBehaviour
 		//Initialize the road
 		switch (taskMode) {
 		case TaskType.Standard1:
-			ComponentFactory.roadHander.InitRoads(1);
+			ComponentFactory.roadHandler.InitRoads(1);
 			break;
 		case TaskType.Standard2:
-			ComponentFactory.roadHander.InitRoads(2);
+			ComponentFactory.roadHandler.InitRoads(2);
 			break;
 		case TaskType.Distance1:
 			distanceVector = new Vector3(0, 0, Config.distance1);
 			Config.isDistanceSuccess=false;
-			ComponentFactory.roadHander.InitRoads(2);
+			ComponentFactory.roadHandler.InitRoads(2);
 			break;
 		case TaskType.Distance2:
 			distanceVector = new Vector3(0, 0, Config.distance2);
 			Config.isDistanceSuccess=false;
-			ComponentFactory.roadHander.InitRoads(2);
+			ComponentFactory.roadHandler.InitRoads(2);
 			break;
 		case TaskType.Distance3:
 			distanceVector = new Vector3(0, 0, Config.distance3);
 			Config.isDistanceSuccess=false;
-			ComponentFactory.roadHander.InitRoads(3);
+			ComponentFactory.roadHandler.InitRoads(3);
 			break;
 		case TaskType.TimeLimit:
 			Config.timeLimitCurrentTime=Config.timeLimitMaxTime;
 			Config.isTimeLimitSuccess=false;
-			ComponentFactory.roadHander.InitRoads(3);
+			ComponentFactory.roadHandler.InitRoads(3);
 			TimeLimitTask();
 			break;
 		}
