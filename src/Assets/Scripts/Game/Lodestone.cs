@@ -21,8 +21,8 @@ public class Lodestone : MonoBehaviour {
 			
 			
 			
-			float floatX = motorPos.x - this.transform.position.x;
-			float floatZ = motorPos.z - this.transform.position.z;
+			float offsetX = motorPos.x - this.transform.position.x;
+			float offsetZ = motorPos.z - this.transform.position.z;
 			
 			if(motorPos.z >this.transform.position.z){
 				moveZ =-0.5f;
@@ -32,13 +32,13 @@ public class Lodestone : MonoBehaviour {
 			
 						
 			float moveX = 0;
-			if(floatX == 0){
+			if(offsetX == 0){
 				moveX = 0;
 				this.transform.position = new Vector3(motorPos.x,this.transform.position.y,this.transform.position.z-moveZ);  
 			}else{  //斜线
 				
-				moveX = (moveZ)*(floatX/floatZ);
-				if(Mathf.Abs(floatX) > Mathf.Abs(floatZ) ){
+				moveX = (moveZ)*(offsetX/offsetZ);
+				if(Mathf.Abs(offsetX) > Mathf.Abs(offsetZ) ){
 					this.transform.position = motorPos;  
 				}else{
 					this.transform.position = new Vector3(this.transform.position.x-moveX,this.transform.position.y,this.transform.position.z-moveZ);  
