@@ -185,33 +185,33 @@ public class MotorAI : MonoBehaviour {
 
             rigidbody.velocity = new Vector3(rot, 0, currentSpeed);
 
-            float rot_z = rotationSpeed * rotationSpeed * rot * 1200;
-            float rot_z1 = rot_z;
+            float yaw = rotationSpeed * rotationSpeed * rot * 1200;
+            float lean = yaw;
 
-            float r_z_1 = 20, r_z_2 = 20;
+            float maxYaw = 20, maxLean = 20;
 
 
-            if (rot_z > r_z_1)
+            if (yaw > maxYaw)
             {
-                rot_z = r_z_1;
+                yaw = maxYaw;
             }
-            if (rot_z < -r_z_1)
+            if (yaw < -maxYaw)
             {
-                rot_z = -r_z_1;
+                yaw = -maxYaw;
             }
 
-            if (rot_z1 > r_z_2)
+            if (lean > maxLean)
             {
-                rot_z1 = r_z_2;
+                lean = maxLean;
             }
-            if (rot_z1 < -r_z_2)
+            if (lean < -maxLean)
             {
-                rot_z1 = -r_z_2;
+                lean = -maxLean;
 
             }
-            rot_z += 180;
+            yaw += 180;
 
-            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.AngleAxis(rot_z, Vector3.up) * Quaternion.AngleAxis(rot_z1, Vector3.forward), Time.deltaTime * currentSpeed / 4);
+            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.AngleAxis(yaw, Vector3.up) * Quaternion.AngleAxis(lean, Vector3.forward), Time.deltaTime * currentSpeed / 4);
         }
         else
         {
@@ -561,10 +561,10 @@ public class MotorAI : MonoBehaviour {
     /// <summary>
     /// 禁用碰撞
     /// </summary>
-    /// <param name="onOfoff"></param>
-    public void DisableTrigger(bool onOfoff)
+    /// <param name="isTrigger"></param>
+    public void DisableTrigger(bool isTrigger)
     {
-        this.gameObject.collider.isTrigger = onOfoff;
+        this.gameObject.collider.isTrigger = isTrigger;
     }
 
     /// <summary>
@@ -639,12 +639,12 @@ public class MotorAI : MonoBehaviour {
         if (col.gameObject.tag == "car" || col.gameObject.tag == "road")
         {
 
-            GameObject[] m_obstacle = GameObject.FindGameObjectsWithTag("car");
+            GameObject[] cars = GameObject.FindGameObjectsWithTag("car");
 
-            foreach (GameObject item in m_obstacle)
+            foreach (GameObject car in cars)
             {
 
-                Destroy(item.gameObject.rigidbody);//撞毁
+                Destroy(car.rigidbody);//撞毁
 
             }
 
@@ -728,11 +728,11 @@ public class MotorAI : MonoBehaviour {
             {
                 return;
             }
-            GameObject[] m_obstacle = GameObject.FindGameObjectsWithTag("car");
+            GameObject[] cars = GameObject.FindGameObjectsWithTag("car");
 
-            foreach (GameObject item in m_obstacle)
+            foreach (GameObject car in cars)
             {
-                Destroy(item.gameObject.rigidbody);//撞毁
+                Destroy(car.rigidbody);//撞毁
             }
 
             PaticleSystem[] particleSystem = ComponentFactory.GetPaticleSystem();
@@ -1038,29 +1038,29 @@ public class MotorAI : MonoBehaviour {
     /// <param name="dataKey"></param>
     private void SetPropsToLock(int row, int col, string dataKey, int dataValue)
     {
-        string pro = PlayerGameStatusSys.GetString(GameDataKey.PropsUnlock.ToString(), string.Empty);
-        string[] temp1 = pro.Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
-        for (int i = 0; i < temp1.Length; i++)
+        string unlockText = PlayerGameStatusSys.GetString(GameDataKey.PropsUnlock.ToString(), string.Empty);
+        string[] rows = unlockText.Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
+        for (int i = 0; i < rows.Length; i++)
         {
-            string[] temp2 = temp1[i].Split(new char[] { '.' }, System.StringSplitOptions.RemoveEmptyEntries);
-            for (int j = 0; j < temp2.Length; j++)
+            string[] cells = rows[i].Split(new char[] { '.' }, System.StringSplitOptions.RemoveEmptyEntries);
+            for (int j = 0; j < cells.Length; j++)
             {
-                Config.propsUnlock[i, j] = System.Boolean.Parse(temp2[j]);
+                Config.propsUnlock[i, j] = System.Boolean.Parse(cells[j]);
             }
         }
         Config.propsUnlock[row, col] = false;
         PlayerGameStatusSys.SetInt(dataKey, dataValue);
-        pro = string.Empty;
+        unlockText = string.Empty;
         for (int i = 0; i < 4; i++)
         {
-            pro += "|";
+            unlockText += "|";
             for (int j = 0; j < 4; j++)
             {
-                pro += ".";
-                pro += Config.propsUnlock[i, j].ToString();
+                unlockText += ".";
+                unlockText += Config.propsUnlock[i, j].ToString();
             }
         }
-        PlayerGameStatusSys.SetString(GameDataKey.PropsUnlock.ToString(), pro);
+        PlayerGameStatusSys.SetString(GameDataKey.PropsUnlock.ToString(), unlockText);
         PlayerGameStatusSys.Flush();
     }
 }

@@ -26,7 +26,7 @@ public class StaticObstacleGen : MonoBehaviour {
 		isGenerate = true;
 		this.roadway = roadway;
 		patternGold = Random.Range(6,10);
-		flag = RandomPattern();
+		pattern = RandomPattern();
 	}
 	
 	public void SetPositionForGoldRoad(float x1,float x2,float start,float end){
@@ -237,14 +237,14 @@ public class StaticObstacleGen : MonoBehaviour {
 	//加载生成的字母物品
 	private void LoadLetter()
 	{
-		char[] array = Config.word.ToCharArray();
-		if(Config.letterCount < array.Length && isLetter)
+		char[] letters = Config.word.ToCharArray();
+		if(Config.letterCount < letters.Length && isLetter)
 		{
 			
 			letterpostion = new Vector3(letterpostion.x,letterPre.transform.position.y,letterpostion.z );
-			Texture textre = Resource.LoadResource("letter_texture/"+array[Config.letterCount]) as Texture;
-			GameObject gold = UnityEngine.Object.Instantiate ( letterPre, letterpostion, letterPre.transform.rotation ) as GameObject;
-			gold.renderer.material.mainTexture = textre;
+			Texture texture = Resource.LoadResource("letter_texture/"+letters[Config.letterCount]) as Texture;
+			GameObject letter = UnityEngine.Object.Instantiate ( letterPre, letterpostion, letterPre.transform.rotation ) as GameObject;
+			letter.renderer.material.mainTexture = texture;
 			isLetter = false;
 			
 		}
@@ -304,7 +304,7 @@ public class StaticObstacleGen : MonoBehaviour {
 	/**************************forGoldRoad****************************/
 	private int roadway;
 	private int patternGold;
-	private int flag ;
+	private int pattern ;
 	
 	private float xForGoldRoad1,xForGoldRoad2,start,end;
 	
@@ -317,13 +317,13 @@ public class StaticObstacleGen : MonoBehaviour {
 			switch(roadway)
 			{
 				case 1:
-						switch(flag)
+						switch(pattern)
 						{	
 							case 1:
 								currentPosition = new Vector3(currentPosition.x,goldPre.transform.position.y,currentPosition.z+Config.goldIntervalDistance);
 								if(goldCount == patternGold )
 								{
-									flag = 2;
+									pattern = 2;
 								}
 								break;
 							case 2:
@@ -333,37 +333,37 @@ public class StaticObstacleGen : MonoBehaviour {
 						
 						if(currentPosition.x >= 1.6f) {
 							roadway = 3;
-							flag = RandomPattern();
+							pattern = RandomPattern();
 						}
 						
 						break;
 				case 2:
-						switch(flag)
+						switch(pattern)
 						{	
 							case 1:
 								currentPosition = new Vector3(currentPosition.x-0.4f,goldPre.transform.position.y,currentPosition.z+Config.goldIntervalDistance);
 								if(currentPosition.x == -2f)
 								{
-									flag = 2;
+									pattern = 2;
 								}
 								break;
 							case 2:
 								currentPosition = new Vector3(currentPosition.x+0.4f,goldPre.transform.position.y,currentPosition.z+Config.goldIntervalDistance);
 								if(currentPosition.x == 2f)
 								{
-									flag = 1;
+									pattern = 1;
 								}
 								break;
 						}
 						break;
 				case 3:
-						switch(flag)
+						switch(pattern)
 						{	
 							case 1:
 								currentPosition = new Vector3(currentPosition.x,goldPre.transform.position.y,currentPosition.z+Config.goldIntervalDistance);
 								if(goldCount == patternGold )
 								{
-									flag = 2;
+									pattern = 2;
 								}
 								break;
 							case 2:
@@ -372,7 +372,7 @@ public class StaticObstacleGen : MonoBehaviour {
 						}
 						if(currentPosition.x <= -1.6f) {
 							roadway = 1;
-							flag = RandomPattern();
+							pattern = RandomPattern();
 						}
 						break;
 			}

@@ -46,30 +46,30 @@ public class TaskSystem : MonoBehaviour
 		//Initialize the road
 		switch (taskMode) {
 		case TaskType.Standard1:
-			ComponentFactory.roadHander.InitRoads(1);
+			ComponentFactory.roadHandler.InitRoads(1);
 			break;
 		case TaskType.Standard2:
-			ComponentFactory.roadHander.InitRoads(2);
+			ComponentFactory.roadHandler.InitRoads(2);
 			break;
 		case TaskType.Distance1:
 			distanceVector = new Vector3(0, 0, Config.distance1);
 			Config.isDistanceSuccess=false;
-			ComponentFactory.roadHander.InitRoads(2);
+			ComponentFactory.roadHandler.InitRoads(2);
 			break;
 		case TaskType.Distance2:
 			distanceVector = new Vector3(0, 0, Config.distance2);
 			Config.isDistanceSuccess=false;
-			ComponentFactory.roadHander.InitRoads(2);
+			ComponentFactory.roadHandler.InitRoads(2);
 			break;
 		case TaskType.Distance3:
 			distanceVector = new Vector3(0, 0, Config.distance3);
 			Config.isDistanceSuccess=false;
-			ComponentFactory.roadHander.InitRoads(3);
+			ComponentFactory.roadHandler.InitRoads(3);
 			break;
 		case TaskType.TimeLimit:
 			Config.timeLimitCurrentTime=Config.timeLimitMaxTime;
 			Config.isTimeLimitSuccess=false;
-			ComponentFactory.roadHander.InitRoads(3);
+			ComponentFactory.roadHandler.InitRoads(3);
 			TimeLimitTask();
 			break;
 		}
@@ -386,8 +386,7 @@ public class TaskSystem : MonoBehaviour
 	/// <returns>Roadway</returns>
 	int GetRoadway ()
 	{
-		int roadway = Random.Range (1, 4);
-		return roadway;
+		return Random.Range (1, 4);
 	}
 
 	/// <summary>
@@ -409,8 +408,8 @@ public class TaskSystem : MonoBehaviour
 		int carBehavior=0;
 		int level=IntoHole.gameLevel;
 		
-		int roateType=5;
-		int randomMax=roateType+level;
+		int turnThreshold=5;
+		int randomMax=turnThreshold+level;
 		if(level==1){
 			carBehavior = Random.Range (1, randomMax);
 		}else if(level==2){
@@ -425,12 +424,12 @@ public class TaskSystem : MonoBehaviour
 			carBehavior = Random.Range (1, randomMax);
 		}else{
 			if(level % 2==0){
-				carBehavior = Random.Range (1, roateType+3);
+				carBehavior = Random.Range (1, turnThreshold+3);
 			}else{
 				carBehavior = Random.Range (1, 11);
 			}
 		}
-		if (carBehavior >= roateType) {
+		if (carBehavior >= turnThreshold) {
 			isTurn = true;
 		}
 		return isTurn;
@@ -581,8 +580,7 @@ public class TaskSystem : MonoBehaviour
 	//The distance between the ambulance and the motor to achieve
 	public int TimeLimitDistance ()
 	{
-		int distance = (int)(Vector3.Distance (ambulance.GetAmbulancePosition (), ComponentFactory.motorGen.GetMotorAI ().GetCurrentPosition ()));
-		return distance;
+		return (int)(Vector3.Distance (ambulance.GetAmbulancePosition (), ComponentFactory.motorGen.GetMotorAI ().GetCurrentPosition ()));
 	}
 
 	//Limited time mission countdown
@@ -604,12 +602,12 @@ public class TaskSystem : MonoBehaviour
 
 			}
 			int min = Config.timeLimitCurrentTime / 60;
-			int tmp = Config.timeLimitCurrentTime % 60;
+			int seconds = Config.timeLimitCurrentTime % 60;
 			LimitTime = Time.time;
-			if (tmp < 10) {
-				timeContent = "00:0" + min + ":0" + tmp;
+			if (seconds < 10) {
+				timeContent = "00:0" + min + ":0" + seconds;
 			} else {
-				timeContent = "00:0" + min + ":" + tmp;
+				timeContent = "00:0" + min + ":" + seconds;
 			}
 		}
 		return timeContent;
@@ -643,11 +641,11 @@ public class TaskSystem : MonoBehaviour
 	public string TimeConvertToString(int time){
 		string str = string.Empty;
 		int min = time / 60;
-		int tmp = time % 60;
-		if (tmp < 10) {
-			str = "00:" + min.ToString("00") + ":0" + tmp;
+		int seconds = time % 60;
+		if (seconds < 10) {
+			str = "00:" + min.ToString("00") + ":0" + seconds;
 		} else {
-			str = "00:" + min.ToString("00") + ":" + tmp;
+			str = "00:" + min.ToString("00") + ":" + seconds;
 		}
 		return str;
 	}
@@ -698,8 +696,7 @@ public class TaskSystem : MonoBehaviour
 			Vector3 curPosition = ComponentFactory.motorGen.GetMotorAI ().GetCurrentPosition ();
 			if (ComponentFactory.staticObstacleGen.GetLastPosForGoldRoad ().z - curPosition.z < 80 || ComponentFactory.staticObstacleGen.GetLastPosForGoldRoad () == Vector3.zero) {
 				if (isCreate) {
-					float tmp = curPosition.z;
-					if (tmp + 100 > start) {
+					if (curPosition.z + 100 > start) {
 						isCreate = false;
 
 						int roadway = GetRoadway ();
@@ -861,8 +858,8 @@ public class TaskSystem : MonoBehaviour
 		}else if(score>=50000){
 			scoreRate=5;
 		}
-		float temp=speedUpTime / playTotalTime;
-		if(temp>0.9 && score>30000){
+		float speedUpShare=speedUpTime / playTotalTime;
+		if(speedUpShare>0.9 && score>30000){
 			speedRate=1;
 		}
 		switch (Config.currentTaskType) {
