@@ -21,28 +21,28 @@ public class MotorGen : MonoBehaviour {
 
     private void InitMoto() {
         ResourceName name = ResourceName.Moto1;
-        string resourcePath = "Props/moto01";
+        string resourcePath = Config.ResourcePath.moto1;
         OrignalObjectName orignalName = OrignalObjectName.Moto1;
         selectMoto = PlayerGameStatusSys.GetInt(GameDataKey.Props1.ToString(), 0);
         switch (selectMoto) {
             case 0:
                 name = ResourceName.Moto1;
-                resourcePath = "Props/moto01";
+                resourcePath = Config.ResourcePath.moto1;
                 orignalName = OrignalObjectName.Moto1;
                 break;
             case 1:
                 name = ResourceName.Moto2;
-                resourcePath = "Props/moto02";
+                resourcePath = Config.ResourcePath.moto2;
                 orignalName = OrignalObjectName.Moto2;
                 break;
             case 2:
                 name = ResourceName.Moto3;
-                resourcePath = "Props/moto03";
+                resourcePath = Config.ResourcePath.moto3;
                 orignalName = OrignalObjectName.Moto3;
                 break;
             case 3:
                 name = ResourceName.Moto4;
-                resourcePath = "Props/moto04";
+                resourcePath = Config.ResourcePath.moto4;
                 orignalName = OrignalObjectName.Moto4;
                 break;
         }

@@ -22,17 +22,17 @@ public class MoveObstacleGen : MonoBehaviour {
         initCarY = 0.1f;
         initPosition = new Vector3(0, initCarY, -50);
         initRotation = new Quaternion(0, 180, 0, 0);
-        ClosedCar = Resource.GetGameObject("CarObject/ClosedCar",
+        ClosedCar = Resource.GetGameObject(Config.ResourcePath.CloseCarPath,
             OrignalObjectName.CloseCarPre);
-        PickupCar = Resource.GetGameObject("CarObject/PickUpCar",
+        PickupCar = Resource.GetGameObject(Config.ResourcePath.PickUpCarPath,
             OrignalObjectName.PickupCarPre);
-        FreightCar = Resource.GetGameObject("CarObject/FreightCar",
+        FreightCar = Resource.GetGameObject(Config.ResourcePath.FreightCarPath,
             OrignalObjectName.FreightCarPre);
-        FireTruckCar = Resource.GetGameObject("CarObject/FireTruck",
+        FireTruckCar = Resource.GetGameObject(Config.ResourcePath.FireTruckCarPath,
             OrignalObjectName.FireTruckCarPre);
-        PikaCar = Resource.GetGameObject("CarObject/PikaCar",
+        PikaCar = Resource.GetGameObject(Config.ResourcePath.PikaCarPath,
             OrignalObjectName.PikaCarPre);
-        SchoolBus = Resource.GetGameObject("CarObject/SchoolBus",
+        SchoolBus = Resource.GetGameObject(Config.ResourcePath.SchoolBusPath,
             OrignalObjectName.SchoolBusPre);
     }
 

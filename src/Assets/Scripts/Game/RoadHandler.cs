@@ -53,7 +53,7 @@ public class RoadHandler : MonoBehaviour
 		    			if(goldRoad == null){
 		    				goldRoad = GameObject.Find("GoldRoads(Clone)");
 		    				if(goldRoad == null){
-					    		GameObject originalRoad = Resource.GetGameObject("Roads/GoldRoads",OrignalObjectName.GoldRoad);
+					    		GameObject originalRoad = Resource.GetGameObject(Config.ResourcePath.goldRoad,OrignalObjectName.GoldRoad);
 								goldRoad = UnityEngine.Object.Instantiate(originalRoad) as GameObject;
 		    				}
 		    			}
@@ -196,25 +196,25 @@ public class RoadHandler : MonoBehaviour
 			switch(roadType)
     		{
     			case 0:
-    				GameObject originalRoad1 = Resource.GetGameObject("Roads/Road",OrignalObjectName.Road1);
+    				GameObject originalRoad1 = Resource.GetGameObject(Config.ResourcePath.road1,OrignalObjectName.Road1);
 					roadObject = UnityEngine.Object.Instantiate(originalRoad1) as GameObject;
 					GlobalCacheSys.AddCacheGameObject(roadObject,ResourceName.Road1,GlobalCacheType.Other);
 					GlobalCacheSys.SetGameObjectIsUsed(roadObject.GetInstanceID(),false);
     				break;
     			case 1:
-					GameObject originalRoad2 = Resource.GetGameObject("Roads/RoadHighwayOne",OrignalObjectName.Road2);
+					GameObject originalRoad2 = Resource.GetGameObject(Config.ResourcePath.road2,OrignalObjectName.Road2);
 					roadObject = UnityEngine.Object.Instantiate(originalRoad2) as GameObject;
 					GlobalCacheSys.AddCacheGameObject(roadObject,ResourceName.Road2,GlobalCacheType.Other);
 					GlobalCacheSys.SetGameObjectIsUsed(roadObject.GetInstanceID(),false);
     				break;
     			case 2:
-					GameObject originalRoad3 = Resource.GetGameObject("Roads/RoadPark",OrignalObjectName.Road3);
+					GameObject originalRoad3 = Resource.GetGameObject(Config.ResourcePath.road3,OrignalObjectName.Road3);
 					roadObject = UnityEngine.Object.Instantiate(originalRoad3) as GameObject;
 					GlobalCacheSys.AddCacheGameObject(roadObject,ResourceName.Road3,GlobalCacheType.Other);
 					GlobalCacheSys.SetGameObjectIsUsed(roadObject.GetInstanceID(),false);
     				break;
     			case 3:
-					GameObject originalRoad4 = Resource.GetGameObject("Roads/RoadTown",OrignalObjectName.Road4);
+					GameObject originalRoad4 = Resource.GetGameObject(Config.ResourcePath.road4,OrignalObjectName.Road4);
 					roadObject = UnityEngine.Object.Instantiate(originalRoad4) as GameObject;
 					GlobalCacheSys.AddCacheGameObject(roadObject,ResourceName.Road4,GlobalCacheType.Other);
 					GlobalCacheSys.SetGameObjectIsUsed(roadObject.GetInstanceID(),false);

@@ -242,7 +242,7 @@ public class StaticObstacleGen : MonoBehaviour {
 		{
 			
 			letterpostion = new Vector3(letterpostion.x,letterPre.transform.position.y,letterpostion.z );
-			Texture texture = Resource.LoadResource("letter_texture/"+letters[Config.letterCount]) as Texture;
+			Texture texture = Resource.LoadResource(Config.ResourcePath.letterTexture+letters[Config.letterCount]) as Texture;
 			GameObject letter = UnityEngine.Object.Instantiate ( letterPre, letterpostion, letterPre.transform.rotation ) as GameObject;
 			letter.renderer.material.mainTexture = texture;
 			isLetter = false;

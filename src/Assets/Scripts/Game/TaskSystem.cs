@@ -562,7 +562,7 @@ public class TaskSystem : MonoBehaviour
 	{
 		GameObject obj = GlobalCacheSys.GetGameObject (ResourceName.Ambulance);
 		if (obj == null) {
-			obj = Instantiate (Resource.GetGameObject ("CarObject/jiuhuche", OrignalObjectName.AmbulancePre)) as GameObject;
+			obj = Instantiate (Resource.GetGameObject (Config.ResourcePath.AmbulanceCarPath, OrignalObjectName.AmbulancePre)) as GameObject;
 			GlobalCacheSys.AddCacheGameObject (obj, ResourceName.Ambulance, GlobalCacheType.Other);
 			GlobalCacheSys.SetGameObjectIsUsed (obj.GetInstanceID (), false);
 			ambulance = obj.AddComponent<Ambulance> ();
@@ -753,25 +753,25 @@ public class TaskSystem : MonoBehaviour
 			switch (propsType) {
 			case 0:
 				if (propsInstance [propsType] == null) {
-					GameObject originalObj=Resource.GetGameObject("Props/PropsGIft/danqi", OrignalObjectName.NitrogenGift);
+					GameObject originalObj=Resource.GetGameObject(Config.ResourcePath.nitrogenGift, OrignalObjectName.NitrogenGift);
 					propsInstance [propsType] = Instantiate (originalObj) as GameObject;
 				}
 				break;
 			case 1:
 				if (propsInstance [propsType] == null) {
-					GameObject originalObj=Resource.GetGameObject("Props/PropsGIft/xitieshi", OrignalObjectName.MagnetGift);
+					GameObject originalObj=Resource.GetGameObject(Config.ResourcePath.magnetGift, OrignalObjectName.MagnetGift);
 					propsInstance [propsType] = Instantiate (originalObj) as GameObject;
 				}
 				break;
 			case 2:
 				if (propsInstance [propsType] == null) {
-					GameObject originalObj=Resource.GetGameObject("Props/PropsGIft/dunpai", OrignalObjectName.InvincibleGift);
+					GameObject originalObj=Resource.GetGameObject(Config.ResourcePath.invincibleGift, OrignalObjectName.InvincibleGift);
 					propsInstance [propsType] = Instantiate (originalObj) as GameObject;
 				}
 				break;
 			case 3:
 				if (propsInstance [propsType] == null) {
-					GameObject originalObj=Resource.GetGameObject("Props/PropsGIft/lock", OrignalObjectName.TimeGift);
+					GameObject originalObj=Resource.GetGameObject(Config.ResourcePath.timeGift, OrignalObjectName.TimeGift);
 					propsInstance [propsType] = Instantiate (originalObj) as GameObject;
 				}
 				break;
@@ -785,7 +785,7 @@ public class TaskSystem : MonoBehaviour
 			emeraldTime=Config.GamePlayTotalTime + (Time.time - GameInfo.start_time);
 			PlayerGameStatusSys.SetFloat (GameDataKey.GiveEmeraldTime.ToString (), emeraldTime);
 			if (propsInstance [4] == null) {
-				GameObject originalObj=Resource.GetGameObject("Props/PropsGIft/baoshi", OrignalObjectName.Emerald);
+				GameObject originalObj=Resource.GetGameObject(Config.ResourcePath.emeraldGift, OrignalObjectName.Emerald);
 				propsInstance [4] = Instantiate (originalObj) as GameObject;
 			}
 			propsInstance [4].SetActive (true);

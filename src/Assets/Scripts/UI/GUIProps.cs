@@ -526,7 +526,7 @@ public class GUIProps : MonoBehaviour {
 			GameObject go = GlobalCacheSys.GetGameObjectIgnoreIsUse(ResourceName.Moto1);
 			if (go == null)
 			{
-				go = Resource.GetGameObject("Props/moto01", OrignalObjectName.Moto1);
+				go = Resource.GetGameObject(Config.ResourcePath.moto1, OrignalObjectName.Moto1);
 				instance1[0] = Instantiate(go) as GameObject; 
 				GlobalCacheSys.AddCacheGameObject (instance1[0], ResourceName.Moto1, GlobalCacheType.Other);
 				GlobalCacheSys.SetGameObjectIsUsed(instance1[0].GetInstanceID(), false);
@@ -538,7 +538,7 @@ public class GUIProps : MonoBehaviour {
 			GameObject go = GlobalCacheSys.GetGameObjectIgnoreIsUse(ResourceName.Moto2);
 			if (go == null)
 			{
-				go = Resource.GetGameObject("Props/moto02", OrignalObjectName.Moto2);
+				go = Resource.GetGameObject(Config.ResourcePath.moto2, OrignalObjectName.Moto2);
 				instance1[1] = Instantiate(go) as GameObject; 
 				GlobalCacheSys.AddCacheGameObject (instance1[1], ResourceName.Moto2, GlobalCacheType.Other);
 				GlobalCacheSys.SetGameObjectIsUsed(instance1[1].GetInstanceID(), false);
@@ -550,7 +550,7 @@ public class GUIProps : MonoBehaviour {
 			GameObject go = GlobalCacheSys.GetGameObjectIgnoreIsUse(ResourceName.Moto3);
 			if (go == null)
 			{
-				go = Resource.GetGameObject("Props/moto03", OrignalObjectName.Moto3);
+				go = Resource.GetGameObject(Config.ResourcePath.moto3, OrignalObjectName.Moto3);
 				instance1[2] = Instantiate(go) as GameObject; 
 				GlobalCacheSys.AddCacheGameObject (instance1[2], ResourceName.Moto3, GlobalCacheType.Other);
 				GlobalCacheSys.SetGameObjectIsUsed(instance1[2].GetInstanceID(), false);
@@ -562,7 +562,7 @@ public class GUIProps : MonoBehaviour {
 			GameObject go = GlobalCacheSys.GetGameObjectIgnoreIsUse(ResourceName.Moto4);
 			if (go == null)
 			{
-				go = Resource.GetGameObject("Props/moto04", OrignalObjectName.Moto4);
+				go = Resource.GetGameObject(Config.ResourcePath.moto4, OrignalObjectName.Moto4);
 				instance1[3] = Instantiate(go) as GameObject; 
 				GlobalCacheSys.AddCacheGameObject (instance1[3], ResourceName.Moto4, GlobalCacheType.Other);
 				GlobalCacheSys.SetGameObjectIsUsed(instance1[3].GetInstanceID(), false);
@@ -699,7 +699,7 @@ public class GUIProps : MonoBehaviour {
 						GameObject go = GlobalCacheSys.GetGameObjectIgnoreIsUse(ResourceName.Moto1);
 						if (go == null)
 						{
-							go = Resource.GetGameObject("Props/moto01", OrignalObjectName.Moto1);
+							go = Resource.GetGameObject(Config.ResourcePath.moto1, OrignalObjectName.Moto1);
 							instance1[0] = Instantiate(go) as GameObject; 
 							GlobalCacheSys.AddCacheGameObject (instance1[0], ResourceName.Moto1, GlobalCacheType.Other);
 							GlobalCacheSys.SetGameObjectIsUsed(instance1[0].GetInstanceID(), false);
@@ -744,7 +744,7 @@ public class GUIProps : MonoBehaviour {
 						GameObject go = GlobalCacheSys.GetGameObjectIgnoreIsUse(ResourceName.Nitrogen);
 						if (go == null)
 						{
-							go = Resource.GetGameObject("Props/danqi", OrignalObjectName.Nitrogen);
+							go = Resource.GetGameObject(Config.ResourcePath.nitrogen, OrignalObjectName.Nitrogen);
 							instance5[0] = Instantiate(go) as GameObject; 
 							GlobalCacheSys.AddCacheGameObject (instance5[0], ResourceName.Nitrogen, GlobalCacheType.Other);
 							GlobalCacheSys.SetGameObjectIsUsed(instance5[0].GetInstanceID(), false);
@@ -802,7 +802,7 @@ public class GUIProps : MonoBehaviour {
 							GameObject go = GlobalCacheSys.GetGameObjectIgnoreIsUse(ResourceName.Moto1);
 							if (go == null)
 							{
-								go = Resource.GetGameObject("Props/moto01", OrignalObjectName.Moto1);
+								go = Resource.GetGameObject(Config.ResourcePath.moto1, OrignalObjectName.Moto1);
 								instance1[0] = Instantiate(go) as GameObject; 
 								GlobalCacheSys.AddCacheGameObject (instance1[0], ResourceName.Moto1, GlobalCacheType.Other);
 								GlobalCacheSys.SetGameObjectIsUsed(instance1[0].GetInstanceID(), false);
@@ -823,7 +823,7 @@ public class GUIProps : MonoBehaviour {
 							GameObject go = GlobalCacheSys.GetGameObjectIgnoreIsUse(ResourceName.Moto2);
 							if (go == null)
 							{
-								go = Resource.GetGameObject("Props/moto02", OrignalObjectName.Moto2);
+								go = Resource.GetGameObject(Config.ResourcePath.moto2, OrignalObjectName.Moto2);
 								instance1[1] = Instantiate(go) as GameObject; 
 								GlobalCacheSys.AddCacheGameObject (instance1[1], ResourceName.Moto2, GlobalCacheType.Other);
 								GlobalCacheSys.SetGameObjectIsUsed(instance1[1].GetInstanceID(), false);
@@ -850,7 +850,7 @@ public class GUIProps : MonoBehaviour {
 							GameObject go = GlobalCacheSys.GetGameObjectIgnoreIsUse(ResourceName.Moto3);
 							if (go == null)
 							{
-								go = Resource.GetGameObject("Props/moto03", OrignalObjectName.Moto3);
+								go = Resource.GetGameObject(Config.ResourcePath.moto3, OrignalObjectName.Moto3);
 								instance1[2] = Instantiate(go) as GameObject; 
 								GlobalCacheSys.AddCacheGameObject (instance1[2], ResourceName.Moto3, GlobalCacheType.Other);
 								GlobalCacheSys.SetGameObjectIsUsed(instance1[2].GetInstanceID(), false);
@@ -876,7 +876,7 @@ public class GUIProps : MonoBehaviour {
 							GameObject go = GlobalCacheSys.GetGameObjectIgnoreIsUse(ResourceName.Moto4);
 							if (go == null)
 							{
-								go = Resource.GetGameObject("Props/moto04", OrignalObjectName.Moto4);
+								go = Resource.GetGameObject(Config.ResourcePath.moto4, OrignalObjectName.Moto4);
 								instance1[3] = Instantiate(go) as GameObject; 
 								GlobalCacheSys.AddCacheGameObject (instance1[3], ResourceName.Moto4, GlobalCacheType.Other);
 								GlobalCacheSys.SetGameObjectIsUsed(instance1[3].GetInstanceID(), false);
@@ -1146,7 +1146,7 @@ public class GUIProps : MonoBehaviour {
 							GameObject go = GlobalCacheSys.GetGameObjectIgnoreIsUse(ResourceName.Nitrogen);
 							if (go == null)
 							{
-								go = Resource.GetGameObject("Props/danqi", OrignalObjectName.Nitrogen);
+								go = Resource.GetGameObject(Config.ResourcePath.nitrogen, OrignalObjectName.Nitrogen);
 								instance5[0] = Instantiate(go) as GameObject; 
 								GlobalCacheSys.AddCacheGameObject (instance5[0], ResourceName.Nitrogen, GlobalCacheType.Other);
 								GlobalCacheSys.SetGameObjectIsUsed(instance5[0].GetInstanceID(), false);
@@ -1164,7 +1164,7 @@ public class GUIProps : MonoBehaviour {
 							GameObject go = GlobalCacheSys.GetGameObjectIgnoreIsUse(ResourceName.Magnet);
 							if (go == null)
 							{
-								go = Resource.GetGameObject("Props/xitieshi", OrignalObjectName.Magnet);
+								go = Resource.GetGameObject(Config.ResourcePath.magnet, OrignalObjectName.Magnet);
 								instance5[1] = Instantiate(go) as GameObject; 
 								GlobalCacheSys.AddCacheGameObject (instance5[1], ResourceName.Magnet, GlobalCacheType.Other);
 								GlobalCacheSys.SetGameObjectIsUsed(instance5[1].GetInstanceID(), false);
@@ -1183,7 +1183,7 @@ public class GUIProps : MonoBehaviour {
 							GameObject go = GlobalCacheSys.GetGameObjectIgnoreIsUse(ResourceName.Invincible);
 							if (go == null)
 							{
-								go = Resource.GetGameObject("Props/dunpai", OrignalObjectName.Invincible);
+								go = Resource.GetGameObject(Config.ResourcePath.invincible, OrignalObjectName.Invincible);
 								instance5[2] = Instantiate(go) as GameObject; 
 								GlobalCacheSys.AddCacheGameObject (instance5[2], ResourceName.Invincible, GlobalCacheType.Other);
 								GlobalCacheSys.SetGameObjectIsUsed(instance5[2].GetInstanceID(), false);
@@ -1201,7 +1201,7 @@ public class GUIProps : MonoBehaviour {
 							GameObject go = GlobalCacheSys.GetGameObjectIgnoreIsUse(ResourceName.Time);
 							if (go == null)
 							{
-								go = Resource.GetGameObject("Props/lock", OrignalObjectName.Time);
+								go = Resource.GetGameObject(Config.ResourcePath.time, OrignalObjectName.Time);
 								instance5[3] = Instantiate(go) as GameObject; 
 								GlobalCacheSys.AddCacheGameObject (instance5[3], ResourceName.Time, GlobalCacheType.Other);
 								GlobalCacheSys.SetGameObjectIsUsed(instance5[3].GetInstanceID(), false);
@@ -2351,28 +2351,28 @@ public class GUIProps : MonoBehaviour {
 		switch(childSelected[0])
 		{
 		case 0:
-			GameObject go = Resource.GetGameObject ("Props/moto01", OrignalObjectName.Moto1);
+			GameObject go = Resource.GetGameObject (Config.ResourcePath.moto1, OrignalObjectName.Moto1);
 			instance1[0] = Instantiate (go) as GameObject;
 			GlobalCacheSys.AddCacheGameObject (instance1[0], ResourceName.Moto1, GlobalCacheType.Other);
 			GlobalCacheSys.SetGameObjectIsUsed (instance1[0].GetInstanceID(), false);
 			SetMotoRotateEnable (instance1[0]);
 			break;
 		case 1:
-			go = Resource.GetGameObject ("Props/moto02", OrignalObjectName.Moto2);
+			go = Resource.GetGameObject (Config.ResourcePath.moto2, OrignalObjectName.Moto2);
 			instance1[1] = Instantiate (go) as GameObject;
 			GlobalCacheSys.AddCacheGameObject (instance1[1], ResourceName.Moto2, GlobalCacheType.Other);
 			GlobalCacheSys.SetGameObjectIsUsed (instance1[1].GetInstanceID(), false);
 			SetMotoRotateEnable (instance1[1]);
 			break;
 		case 2:
-			go = Resource.GetGameObject ("Props/moto03", OrignalObjectName.Moto3);
+			go = Resource.GetGameObject (Config.ResourcePath.moto3, OrignalObjectName.Moto3);
 			instance1[2] = Instantiate (go) as GameObject;
 			GlobalCacheSys.AddCacheGameObject (instance1[2], ResourceName.Moto3, GlobalCacheType.Other);
 			GlobalCacheSys.SetGameObjectIsUsed (instance1[2].GetInstanceID(), false);
 			SetMotoRotateEnable (instance1[2]);
 			break;
 		case 3:
-			go = Resource.GetGameObject ("Props/moto04", OrignalObjectName.Moto4);
+			go = Resource.GetGameObject (Config.ResourcePath.moto4, OrignalObjectName.Moto4);
 			instance1[3] = Instantiate (go) as GameObject;
 			GlobalCacheSys.AddCacheGameObject (instance1[3], ResourceName.Moto4, GlobalCacheType.Other);
 			GlobalCacheSys.SetGameObjectIsUsed (instance1[3].GetInstanceID(), false);
